@@ -1,0 +1,49 @@
+using UnityEngine;
+
+/// <summary>
+/// Projects this object through one camera's screen onto the y = 0 plane as seen by a second
+/// camera.
+/// </summary>
+public class ObjectSliderFromCameraToCamera : MonoBehaviour {
+
+    public string CamFromTag;
+    public string CamToTag;
+
+    public GameObject GO;
+
+    private Camera CamFrom;
+    private Camera CamTo;
+
+    public bool UseYRotation = true;
+
+	void Start () {
+        // A missing tag makes FindGameObjectWithTag return null and the GetComponent call throws
+        // before the check below.
+        CamFrom = GameObject.FindGameObjectWithTag(CamFromTag).GetComponent<Camera>();
+        CamTo = GameObject.FindGameObjectWithTag(CamToTag).GetComponent<Camera>();
+        if (!CamFrom || !CamTo) {
+            enabled = false;
+        }
+	}
+
+    private void LateUpdate() {
+        // Stops working for good once GO is destroyed.
+        if (GO == null) {
+            enabled = false;
+            return;
+        }
+
+        Vector3 _view = CamFrom.WorldToScreenPoint(transform.position);
+
+        Ray _sd = CamTo.ScreenPointToRay(_view);
+        // Same ground-plane intersection as ObjectSlider, but with CamTo's ray.
+        var view = _sd.origin - _sd.direction * (_sd.origin.y / _sd.direction.y);
+
+        GO.transform.position = view;
+        GO.transform.rotation = transform.rotation;
+
+        if (UseYRotation) {
+            GO.transform.rotation = Quaternion.Euler(0, GO.transform.rotation.eulerAngles.y, 0);
+        }
+    }
+}

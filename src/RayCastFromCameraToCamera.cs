@@ -1,0 +1,48 @@
+using UnityEngine;
+
+/// <summary>
+/// At start places PlaceObject where this object, as seen by one camera, hits a collider through
+/// another camera.
+/// </summary>
+[AddComponentMenu("Game/Other/Raycast from camera to camera")]
+public class RayCastFromCameraToCamera : MonoBehaviour {
+
+    public GameObject PlaceObject;
+    public string CamFromTag;
+    public string CamToTag;
+
+    void Start()
+    {
+        Camera camFrom = FindCam(CamFromTag);
+        Camera camTo = FindCam(CamToTag);
+
+        if (!camFrom || !camTo) {
+            return;
+        }
+
+        Vector3 _v = camFrom.WorldToScreenPoint(transform.position);
+        Ray _ray = camTo.ScreenPointToRay(_v);
+
+        RaycastHit _rh;
+        // Nothing is placed when the ray hits no collider.
+        if (Physics.Raycast(_ray,out _rh, float.MaxValue)) {
+            Instantiate(PlaceObject, _rh.point, Quaternion.identity);
+        }
+    }
+
+    void Update()
+    {
+
+    }
+
+    Camera FindCam(string tag)
+    {
+        GameObject _o = GameObject.FindGameObjectWithTag(tag);
+
+        if (!_o) {
+            return null;
+        }
+
+        return _o.GetComponent<Camera>() as Camera;
+    }
+}
