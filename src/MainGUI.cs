@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Store;
+using Stores;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -206,7 +206,7 @@ public class MainGUI : MonoBehaviour
         }
         foreach (var a in Crystal_UI)
         {
-            a.text = GameEnvironment.Scores.ToString("0000000");
+            a.text = GameEnvironment.Crystals.ToString("0000000");
         }
 
         if (Rank_UI)

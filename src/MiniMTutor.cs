@@ -54,7 +54,7 @@ public class MiniMTutor : MonoBehaviour {
 			Cam = GetComponentInParent<Canvas>().worldCamera;
 		} //if
 
-		return false;
+		return true;
 	} //enf EnabledMM
 	
 	IEnumerator Scenario() {

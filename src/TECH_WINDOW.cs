@@ -18,6 +18,7 @@ public partial class TECH_WINDOW : uScriptLogic
    /// enum's default value.
    /// </summary>
    private TECH_WINDOW.ContinueExecution m_ContinueExecution = TECH_WINDOW.ContinueExecution.WaitOneFrame;
+   private enum ContinueExecution { WaitOneFrame }
    private bool m_Breakpoint = false;
    /// <summary>
    /// Fixed cap of 1000 paired with relayCallCount below. Both are plain ints, so the counter

@@ -471,7 +471,7 @@ public class UI_Wnd_FinalStat : MonoBehaviour
         Mission.Progress.fillAmount = EndAmount;
         // A OneGame mission that is still incomplete loses its progress. It is shown briefly,
         // drains back to zero, and the stored progress is reset.
-        if (Mission.Mission.Type == MissionType.OneGame && EndAmount < 1)
+        if (Mission.Mission.Type == ChallengeType.OneTime && EndAmount < 1)
         {
             time = 0;
             while (time < ProgressBarTimeShow)

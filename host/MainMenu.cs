@@ -1,0 +1,23 @@
+// The main-menu scene as the engine would load it: its objects come from the "Menu/MainGUI" prefab.
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class MainMenu
+{
+	public static GameObject Open()
+	{
+		Application.LoadLevel("MainMenu");
+		var menu = (GameObject)Object.Instantiate(Resources.Load("Menu/MainGUI"));
+		Engine.Step();
+		return menu;
+	}
+
+	public static string Show()
+	{
+		var gui = MainGUI.Instance;
+		return string.Format("Coins {0}\nCrystals {1}\nEnergy {2}\nRank {3}\nShip {4} ({5})",
+			gui.Coins_UI[0].text, gui.Crystal_UI[0].text,
+			UI_Energy.Instance.Value.text, gui.Rank_UI.Rank.text,
+			GameEnvironment.CurrentShip.name, gui.ShipPic.sprite ? gui.ShipPic.sprite.name : "");
+	}
+}

@@ -1,0 +1,8 @@
+public enum ColorBall
+{
+    Black,
+    Green,
+    Yellow,
+    Red,
+    AllCollor
+}

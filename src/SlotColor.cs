@@ -1,0 +1,11 @@
+/// <summary>
+/// Colour of a mod's slot mark.
+/// </summary>
+public enum SlotColor
+{
+    White,
+    Red,
+    Green,
+    Blue,
+    Yellow
+}

@@ -1,0 +1,5 @@
+public enum TrainAction
+{
+    Move,
+    Boss
+}

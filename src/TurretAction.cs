@@ -1,0 +1,9 @@
+public enum TurretAction
+{
+    Activate,
+    DeActivate,
+    StartBoss,
+    StopBoss,
+    StopBossCenter,
+    Pause
+}

@@ -1,0 +1,6 @@
+public enum TurretState
+{
+    Idle,
+    Pump,
+    Fire
+}

@@ -1,0 +1,5 @@
+public enum WagonAction
+{
+    Activate,
+    DeActivate
+}

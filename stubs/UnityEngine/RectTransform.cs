@@ -1,0 +1,41 @@
+// Stand-in for UnityEngine's RectTransform (the engine is not rebuilt here): the anchored position is the local x/y.
+namespace UnityEngine
+{
+	public sealed class RectTransform : Transform
+	{
+		internal Vector2 m_SizeDelta = new Vector2(100, 100);
+		public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
+		public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
+		public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
+		public Vector2 sizeDelta { get { return m_SizeDelta; } set { m_SizeDelta = value; } }
+
+		public Vector2 anchoredPosition
+		{
+			get { return new Vector2(m_LocalPosition.x, m_LocalPosition.y); }
+			set { m_LocalPosition = new Vector3(value.x, value.y, m_LocalPosition.z); }
+		}
+		public Vector3 anchoredPosition3D
+		{
+			get { return m_LocalPosition; }
+			set { m_LocalPosition = value; }
+		}
+
+		Vector2 ParentSize { get { return m_Parent is RectTransform p ? p.rect.size : Vector2.zero; } }
+		public Rect rect
+		{
+			get
+			{
+				Vector2 ps = ParentSize;
+				Vector2 size = m_SizeDelta + new Vector2((anchorMax.x - anchorMin.x) * ps.x, (anchorMax.y - anchorMin.y) * ps.y);
+				return new Rect(-pivot.x * size.x, -pivot.y * size.y, size.x, size.y);
+			}
+		}
+		public void SetSizeWithCurrentAnchors(Axis axis, float size)
+		{
+			Vector2 ps = ParentSize;
+			if (axis == Axis.Horizontal) m_SizeDelta.x = size - (anchorMax.x - anchorMin.x) * ps.x;
+			else m_SizeDelta.y = size - (anchorMax.y - anchorMin.y) * ps.y;
+		}
+		public enum Axis { Horizontal, Vertical }
+	}
+}
