@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -18,5 +19,18 @@ public static class GameRun
 		Engine.Reset(folder);
 		GameEnvironment.loaded = false;
 		Engine.RunInitializers(typeof(GameEnvironment).Assembly);
+	}
+}
+
+// A stage as its scene holds it: the level is loaded, then its camera, HUD and start point are placed.
+public static class StageRun
+{
+	public static void Place(string level)
+	{
+		Application.LoadLevel(level);
+		Engine.Step();
+		foreach (string part in new[] { "Stage/CameraSlider", "Stage/GameGUI", "Stage/StartLevel" })
+			Object.Instantiate(Resources.Load(part));
+		Engine.Step(2);
 	}
 }
