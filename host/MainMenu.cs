@@ -8,6 +8,10 @@ public static class MainMenu
 	{
 		Application.LoadLevel("MainMenu");
 		var menu = (GameObject)Object.Instantiate(Resources.Load("Menu/MainGUI"));
+		// The scene holds the shop window (inactive) under the menu.
+		var shop = (GameObject)Object.Instantiate(Resources.Load("IAP/Shop"));
+		shop.transform.SetParent(menu.transform, false);
+		menu.GetComponent<MainGUI>().IAP_Shop = shop.GetComponent<UI_Wnd_IAP>();
 		Engine.Step();
 		return menu;
 	}

@@ -52,6 +52,7 @@ public class Boss6 : MonoBehaviour
     NPCRemote[] _npcRemote;
     // Count of rotation around GenPlanes[idx] container rotateAngle parent
     float CenterAngle;
+    float _appliedAngle;
 
     float _time;
     int _TekIdAction;
@@ -108,15 +109,12 @@ public class Boss6 : MonoBehaviour
 
     public void LateUpdate()
     {
-        // CenterAngle is added on top of the current rotation every frame, so it works as a
-        // per-frame spin rate, not an absolute angle.
-        Vector3 v = RotationCenter.transform.localRotation.eulerAngles;
-        v.x += CenterAngle;
-        RotationCenter.transform.localRotation = Quaternion.Euler(v);
-
-        v = RotationMiddle.transform.localRotation.eulerAngles;
-        v.z += CenterAngle;
-        RotationMiddle.transform.localRotation = Quaternion.Euler(v);
+        // Only the part of CenterAngle not yet applied is added, so the planes stand still at
+        // their angle between the swaps.
+        float d = CenterAngle - _appliedAngle;
+        RotationCenter.transform.localRotation *= Quaternion.Euler(d, 0, 0);
+        RotationMiddle.transform.localRotation *= Quaternion.Euler(0, 0, d);
+        _appliedAngle = CenterAngle;
     }
 
     /// <summary>
@@ -154,18 +152,19 @@ public class Boss6 : MonoBehaviour
         // be reported.
         GetActivGenerators();
 
+        Boss_npc = GetComponent<NPCControl>();
         foreach (NPCControl npc in _npc)
         {
             npc.isBoss = true;
-            // Health sums every NPCControl under the boss, including the boss's own one.
-            Health += npc.Health;
+            // Health sums the mobs, as the bar does each frame; the boss's own one is left out.
+            if (npc != Boss_npc)
+                Health += npc.Health;
             npc.OnDie += NPCDie;
         }
         _health = Health;
         _HP = GameGUI.Instance.UI_BossHP;
         _HP.rectTransform.parent.parent.gameObject.SetActive(true);
         _HP.fillAmount = 1; 
-        Boss_npc = GetComponent<NPCControl>();
 	}
 
     /// <summary>
@@ -187,8 +186,6 @@ public class Boss6 : MonoBehaviour
         _health = 0;
         foreach(NPCControl npc in _npc)
         {
-            // The boss's own NPCControl is left out here although it is in the total, so the bar
-            // reaches zero while the boss body still has health.
             if (npc != Boss_npc)
                 _health += npc.Health;
         }

@@ -179,7 +179,7 @@ public class Bullet : MonoBehaviour {
 		// The extra 0.01 s lets DestroyList children go first.
 		_Destroy(gameObject, DestroyTimer + 0.01f);
 		DestroyAll();
-		if(snd_msg) SendMessage("OnDie", 0, SendMessageOptions.DontRequireReceiver); 
+		if(snd_msg) SendMessage("OnDie", 0f, SendMessageOptions.DontRequireReceiver); 
 	}
 
 	private void DestroyAll(){

@@ -29,14 +29,14 @@ public class DistanceBoost : MonoBehaviour
     void OnDestroy()
     {
         if (Instance == this) Instance = null;
+        // A stage left mid-boost does not hand the boost on to the next one.
+        if (_run) GameEnvironment.DistanceBoost = false;
     }
 
     public void GoDistance()
     {
         if (_run) return;
         _run = true;
-        // The boost serves one run.
-        GameEnvironment.DistanceBoost = false;
         StageEnviroment.DistanceBoostOnStage++;
         StartCoroutine(Boost());
     }
@@ -54,6 +54,8 @@ public class DistanceBoost : MonoBehaviour
         if (cs) cs.Speed = speed;
         if (ShipContol.Instance) ShipContol.Instance.IDDQD = false;
         if (BoostFx) BoostFx.SetActive(false);
+        // The boost serves one run; till it ends the boost shop does not sell it again.
+        GameEnvironment.DistanceBoost = false;
         _run = false;
     }
 }

@@ -108,10 +108,12 @@ public class GameEnvironment
 		set
 		{
 			// Only a decrease triggers the top-panel effect; increases and equal values assign
-			// silently. The same rule applies to Crystals and Energy.
-			if(coins>value)
-				UI_Pnl_Top.CoinsGreenShow();
+			// silently. The same rule applies to Crystals and Energy. The effect refreshes the menu,
+			// so the new value is in place first.
+			int old = coins;
 			coins = value;
+			if(old>value)
+				UI_Pnl_Top.CoinsGreenShow();
 		}
 	}
 
@@ -182,6 +184,8 @@ public class GameEnvironment
 		isFirstStart = !PlayerPrefs.HasKey("NotFirstStart");
 		PlayerPrefs.SetInt("NotFirstStart",1);
 		CheckInternet.getInternetConnect();
+		// The mail list exists from boot on, so the menu's mailbox can load the saved mail into it.
+		UI_MailBox.Init();
 
 		Translator = LanguageManager.Instance;
 		if (Translator != null)
@@ -579,13 +583,13 @@ public class GameEnvironment
 			return;
 		}
 		var langs = Translator.GetSupportedLanguages();
-		string availLang = string.Empty;
+		string availLang = ";";
 		foreach (var item in langs) {
 			availLang+=item.languageCode+";";
 		}
-		// The code is matched as a substring of the joined supported codes, and anything not found
-		// falls back to English. CurrentLng always ends up naming the language actually applied.
-		if(availLang.Contains(lng))
+		// The code must be one of the supported codes, and anything not found falls back to
+		// English. CurrentLng always ends up naming the language actually applied.
+		if(availLang.Contains(";"+lng+";"))
 		{
 			Translator.ChangeLanguage(lng);
 			CurrentLng = lng;
@@ -753,6 +757,8 @@ public class GameEnvironment
 		{
 			{"COINS",Coins.ToString()},
 			{"CRYSTALS",Crystals.ToString()}, 
+			{"ENERGY",Energy.ToString()}, 
+			{"DATA_EXIT",StartDisable.ToString()}, 
 			{"SCORES",Scores.ToString()}, 
 			{"RANK",Rank.ToString()}, 
 			{"KillCount",KillCount.ToString()}, 

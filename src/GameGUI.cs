@@ -45,6 +45,8 @@ public class GameGUI : MonoBehaviour
     public float BoostButtonXMin = 100f;
     public float BoostButtonXMax = 300f;
     public GameObject PauseArt;
+    // The pause window; it destroys itself when closed, so each pause opens a new one.
+    public GameObject PausePrefab;
 
     [Header("Windows")]
     public UI_Pnl_Revive Revive;
@@ -59,6 +61,16 @@ public class GameGUI : MonoBehaviour
         // The boss bar shows only when a boss comes.
         if (UI_BossHP && UI_BossHP.rectTransform.parent && UI_BossHP.rectTransform.parent.parent)
             UI_BossHP.rectTransform.parent.parent.gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// The pause button's handler: opens the pause window over the HUD.
+    /// </summary>
+    public void Pause()
+    {
+        if (isPaused || !PausePrefab) return;
+        GameObject p = Instantiate(PausePrefab);
+        p.transform.SetParent(transform, false);
     }
 
     void OnDestroy()

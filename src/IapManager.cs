@@ -173,7 +173,9 @@ public class IapManager : MonoBehaviour, IStoreListener
         FillShopList();
         if (UI_Wnd_IAP.Instance)
         {
+            // The store answered, so the network is back too.
             UI_Wnd_IAP.Instance.Connected = true;
+            UI_Wnd_IAP.Instance.InternetError = false;
         }
     }
 

@@ -282,6 +282,7 @@ public class MainGUI : MonoBehaviour
         int s = PlayerPrefs.GetInt("CurrentSale", 0);
         PlayerPrefs.SetInt("CurrentSale", 0);
         PlayerPrefs.SetString("SaleTimer", 0.ToString());
+        GameEnvironment.SaleTimer = 0;
         PlayerPrefs.SetString("IapSale" + s, "End");
     }
 

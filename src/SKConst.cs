@@ -9,10 +9,10 @@ using GooglePlayGames.BasicApi.SavedGame;
 
 /// <summary>
 /// The player's key/value store: the file zanachka.ini in Application.persistentDataPath. Every
-/// write merges into the keys already stored, so GameEnvironment.Save, the energy timer
-/// (ENERGY, DATA_EXIT) and the mailbox (MailBox) keep each other's keys. While the player is
-/// signed in to Play Games, the whole store is also written as the player's saved game, and
-/// LoadCloudGame brings that saved game back into the file.
+/// write merges into the keys already stored, so GameEnvironment.Save, the energy timer (which
+/// also stores ENERGY and DATA_EXIT between saves) and the mailbox (MailBox) keep each other's
+/// keys. While the player is signed in to Play Games, the whole store is also written as the
+/// player's saved game, and LoadCloudGame brings that saved game back into the file.
 /// </summary>
 public static class SKConst
 {

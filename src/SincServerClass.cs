@@ -32,12 +32,15 @@ public static class SincServerClass
     public static void setDicSync(Dictionary<string, string> dict)
     {
         List<string> keys = new List<string>();
-		// Presence is checked on lowercased keys, while values are read with lowercased ids, so
-		// incoming dictionary keys must be lowercase.
-		foreach (string key in dict.Keys) 
+		// Keys are compared lowercased, for the check and for reading values alike, so "COINS" and
+		// "coins" both arrive.
+		Dictionary<string, string> low = new Dictionary<string, string>();
+		foreach (var item in dict) 
 		{
-			keys.Add(key.ToLower());
+			keys.Add(item.Key.ToLower());
+			low[item.Key.ToLower()] = item.Value;
 		}
+		dict = low;
 		if (keys.Contains("coins"))
 		{
 			GameEnvironment.Coins = GetIntPar(dict, "COINS");
@@ -60,7 +63,9 @@ public static class SincServerClass
 		}
 		if (keys.Contains("funtime"))
 		{
-			GameEnvironment.InGameTime = GetIntPar(dict, "FunTime");
+			float funTime;
+			float.TryParse(GetStringPar(dict, "FunTime"), out funTime);
+			GameEnvironment.InGameTime = funTime;
 		}
 		if (keys.Contains("modlist"))
 		{

@@ -64,13 +64,12 @@ public class StageInfoData
 
         foreach (MiniMission mission in Mission2)
         {
-            // A leading '|' appears here when Mission1 is empty.
-            res += '|' + mission.Progress.ToString();
+            res += (res != string.Empty ? "|" : string.Empty) + mission.Progress.ToString();
         }
 
         foreach (MiniMission mission in Mission3)
         {
-            res += '|' + mission.Progress.ToString();
+            res += (res != string.Empty ? "|" : string.Empty) + mission.Progress.ToString();
         }
         
         if (res != string.Empty)

@@ -24,6 +24,10 @@ public class StartLevel : MonoBehaviour
         FontainOfCoins.isWork = false;
         CameraSlider.isRevive = false;
         CameraSlider.isGameOver = false;
+        // A run left through the pause menu silenced the dialogs, and a dialog still open when
+        // the last stage was unloaded never released IsShow; the new run starts with neither.
+        UI_ShowDialog.NotShow = false;
+        UI_ShowDialog.IsShow = false;
 
         // The stage of the loaded level, else the one chosen in the menu.
         StageInfoData stage = null;

@@ -103,8 +103,7 @@ public class UI_Btn_IAP_WatchADS : MonoBehaviour
         }
 
         UI_Wnd_IAP.Instance.SetActiveTabs(false);
-        // Subscribed per view and removed only in OnDisable, so each further view adds another
-        // handler while the object stays enabled.
+        // Subscribed per view and removed again when the view's result arrives.
         AdsTimeLine.OnAdsShow += IAPPurchase;
         AdsTimeLine.ShowAds();
         while (TryBuy)
@@ -197,6 +196,7 @@ public class UI_Btn_IAP_WatchADS : MonoBehaviour
     void IAPPurchase(bool Succsses)
     {
         Debug.Log("+++++++ Buy ++++++++");
+        AdsTimeLine.OnAdsShow -= IAPPurchase;
 
         if (!Succsses)
         {

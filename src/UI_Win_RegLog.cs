@@ -128,6 +128,7 @@ public class UI_Win_RegLog : MonoBehaviour {
 
 	public void Login()
 	{
+		AccountServer.Login (EMail2.text, Password2.text, OnLogin);
 	}
 
 	/// <summary>
@@ -158,6 +159,7 @@ public class UI_Win_RegLog : MonoBehaviour {
 
 	public void Restore()
 	{
+		AccountServer.Restore (EMail3.text, OnRestore);
 	}
 
 	private void OnRestore (int status, string error)
@@ -184,6 +186,7 @@ public class UI_Win_RegLog : MonoBehaviour {
 
 	public void Register()
 	{
+		AccountServer.Register (Name.text, EMail1.text, Password1.text, OnRegister);
 	}
 
 	/// <summary>

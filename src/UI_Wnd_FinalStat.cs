@@ -469,7 +469,7 @@ public class UI_Wnd_FinalStat : MonoBehaviour
             yield return null;
         }
         Mission.Progress.fillAmount = EndAmount;
-        // A OneGame mission that is still incomplete loses its progress. It is shown briefly,
+        // A OneTime mission that is still incomplete loses its progress. It is shown briefly,
         // drains back to zero, and the stored progress is reset.
         if (Mission.Mission.Type == ChallengeType.OneTime && EndAmount < 1)
         {
@@ -626,7 +626,7 @@ public class UI_Wnd_FinalStat : MonoBehaviour
         // The rewards are committed before the menu loads. GetLoot saves, so this runs only once
         // per path.
         _stage.Fix();
-        if (UpdStgMiss) _stage.UpdateMissionProgress();
+        if (UpdStgMiss) { _stage.UpdateMissionProgress(); UpdStgMiss = false; }
         GetLoot();
 
         SoundClose.Play();
@@ -675,7 +675,7 @@ public class UI_Wnd_FinalStat : MonoBehaviour
     public void StartStage()
     {
         _stage.Fix();
-        if (UpdStgMiss) _stage.UpdateMissionProgress();
+        if (UpdStgMiss) { _stage.UpdateMissionProgress(); UpdStgMiss = false; }
 
         // If there is not enough energy, the shop is shown and nothing is spent or collected.
         if (GameEnvironment.Energy < StageEnviroment.Current.EnergyCost)

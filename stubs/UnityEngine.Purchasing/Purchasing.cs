@@ -125,7 +125,9 @@ namespace UnityEngine.Purchasing
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
             var store = new Store(listener, builder.definitions.Select(d => new Product(d)).ToList());
-            if (builder.definitions.Count == 0) listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable);
+            // Without a network the store cannot be reached.
+            if (Application.internetReachability == NetworkReachability.NotReachable) listener.OnInitializeFailed(InitializationFailureReason.PurchasingUnavailable);
+            else if (builder.definitions.Count == 0) listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable);
             else listener.OnInitialized(store, store);
         }
     }

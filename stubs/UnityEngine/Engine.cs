@@ -23,6 +23,7 @@ namespace UnityEngine
 			Physics.Reset();
 			OutsideServices.Reset();
 			Application.Reset(persistentDataPath);
+			Random.InitState(0);
 		}
 
 		public static void RunInitializers(Assembly asm)

@@ -1,0 +1,311 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+using Xunit;
+
+public class ShopTests
+{
+	// A fresh start with the store's manager and the main menu (the shop window sits under it).
+	static UI_Wnd_IAP Menu(string folder = null, bool online = true)
+	{
+		GameRun.Boot(folder ?? GameRun.NewFolder());
+		UI_Wnd_IAP.Animating = false;
+		UI_Wnd_IAP.IAPList = null;
+		IapManager.StartBuy = false;
+		if (!online)
+			Application.internetReachability = NetworkReachability.NotReachable;
+		Object.Instantiate(Resources.Load("IAP/IapManager"));
+		MainMenu.Open();
+		Engine.Step(5);
+		return UI_Wnd_IAP.Instance;
+	}
+
+	static T Part<T>(UI_Wnd_IAP shop, string path) where T : Component
+	{
+		return shop.transform.Find(path).GetComponent<T>();
+	}
+
+	static string Text(UI_Wnd_IAP shop, string path)
+	{
+		return Part<Text>(shop, path).text;
+	}
+
+	static int Count<T>() where T : Object
+	{
+		return Object.FindObjectsOfType<T>().Length;
+	}
+
+	static string Saved(string key)
+	{
+		return SKConst.LoadCript()[key];
+	}
+
+	[Fact]
+	public void AnUnpaidPackClosesItsPushAndTellsTheStoreFromTheNetwork()
+	{
+		var shop = Menu();
+		MainGUI.Instance.ShowIAP_Coins();
+		Engine.Step();
+		Assert.Equal("5000", Text(shop, "Coins/Pack 1/Value"));
+		Assert.Equal("$ 0.01", Text(shop, "Coins/Pack 1/Price"));
+
+		Part<Button>(shop, "Coins/Pack 1").onClick.Invoke();
+		Engine.Step();
+		var push = GameObject.Find("Push(Clone)");
+		Assert.False(push.GetComponent<Animator>().GetBool("show"));
+		Engine.RunSeconds(0.5f);
+		Assert.True(push == null);
+		Assert.False(UI_Wnd_IAP.Animating);
+		Assert.Equal(1000, GameEnvironment.Coins);
+		Assert.False(shop.Connected);
+		Assert.False(shop.InternetError);
+		Assert.False(shop.transform.Find("Error/No Internet").gameObject.activeSelf);
+
+		Application.internetReachability = NetworkReachability.NotReachable;
+		Part<Button>(shop, "Coins/Pack 1").onClick.Invoke();
+		Engine.RunSeconds(0.5f);
+		Assert.True(shop.InternetError);
+		Assert.True(shop.transform.Find("Error/No Internet").gameObject.activeSelf);
+		Assert.Equal(1000, GameEnvironment.Coins);
+	}
+
+	[Fact]
+	public void AnOfflineShopShowsTheErrorAndRestoreAsksTheStoreAgain()
+	{
+		var shop = Menu(online: false);
+		MainGUI.Instance.ShowIAP_Coins();
+		Engine.Step();
+		Assert.False(shop.Connected);
+		Assert.True(shop.transform.Find("Error/No Internet").gameObject.activeSelf);
+		Assert.Equal("", Text(shop, "Coins/Pack 1/Price"));
+
+		Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
+		Part<Button>(shop, "Error/Restore").onClick.Invoke();
+		Engine.Step();
+		Assert.True(shop.Connected);
+		Assert.False(shop.transform.Find("Error/No Internet").gameObject.activeSelf);
+		shop.CrystalTab();
+		Assert.Equal("50", Text(shop, "Crystals/Pack 4/Value"));
+		Assert.Equal("$ 0.01", Text(shop, "Crystals/Pack 4/Price"));
+	}
+
+	[Fact]
+	public void APaidPackFliesItsCoinsAndCountsTheBalanceUp()
+	{
+		var shop = Menu();
+		MainGUI.Instance.ShowIAP_Coins();
+		Engine.Step();
+		StandardPurchasingModule.AllowNextPurchase();
+		Part<Button>(shop, "Coins/Pack 1").onClick.Invoke();
+		Assert.Equal("6000", Saved("COINS"));
+
+		Engine.RunSeconds(0.5f);
+		var fx = Object.FindObjectOfType<UIRespawn>();
+		int shown = int.Parse(MainGUI.Instance.Coins_UI[0].text);
+		Assert.InRange(shown, 1001, 5999);
+		Assert.InRange(fx.transform.childCount, 5, 19);
+		Assert.True(UI_Wnd_IAP.Animating);
+
+		Engine.RunSeconds(4);
+		Assert.Equal(6000, GameEnvironment.Coins);
+		Assert.Equal("0006000", MainGUI.Instance.Coins_UI[0].text);
+		Assert.True(fx == null);
+		Assert.False(UI_Wnd_IAP.Animating);
+	}
+
+	[Fact]
+	public void CrystalsTradeForCoinsAndTheTradeIsSaved()
+	{
+		var shop = Menu();
+		MainGUI.Instance.ShowIAP_Coins();
+		Engine.Step();
+		Assert.Equal("1000", Text(shop, "Coins/Trade 1/Value"));
+		Assert.Equal("10", Text(shop, "Coins/Trade 1/Price"));
+
+		Part<Button>(shop, "Coins/Trade 1").onClick.Invoke();
+		Engine.RunSeconds(4);
+		Assert.Equal(2000, GameEnvironment.Coins);
+		Assert.Equal(0, GameEnvironment.Crystals);
+		Assert.Equal("2000", Saved("COINS"));
+		Assert.Equal("0", Saved("CRYSTALS"));
+		Assert.False(UI_Wnd_IAP.Animating);
+		Assert.Equal(0, Count<UIRespawn>());
+	}
+
+	[Fact]
+	public void TooFewCrystalsFlashRedAndOpenTheCrystalShop()
+	{
+		var shop = Menu();
+		GameEnvironment.Crystals = 5;
+		MainGUI.Instance.ShowIAP_Coins();
+		Engine.Step();
+		Part<Button>(shop, "Coins/Trade 1").onClick.Invoke();
+		Engine.Step();
+		Assert.NotNull(GameObject.Find("Red Push(Clone)"));
+		Assert.True(MainGUI.Instance.Top.Crystal.Red.activeSelf);
+		Engine.RunSeconds(1.2f);
+		Assert.True(shop.CrystalShop.activeSelf);
+		Assert.False(shop.CoinShop.activeSelf);
+		Assert.Equal(CrystalShopOpen.CoinsShop, shop.Source);
+		Assert.Equal(1000, GameEnvironment.Coins);
+		Assert.Equal(5, GameEnvironment.Crystals);
+	}
+
+	[Fact]
+	public void AWatchedAdPaysMutesTheMusicAndStartsTheCooldown()
+	{
+		var shop = Menu();
+		MainGUI.Instance.ShowIAP_Coins();
+		Engine.Step();
+		Assert.Equal("100", Text(shop, "Coins/Watch Ads/Value"));
+		var volumes = new List<float>();
+		var screens = new List<int>();
+		GameEnvironment.Music.VolumeChange += v => { volumes.Add(v); screens.Add(Count<UI_Pnl_Info>()); };
+
+		Part<Button>(shop, "Coins/Watch Ads").onClick.Invoke();
+		Engine.RunSeconds(3);
+		Assert.Equal(new[] { 0f, GameEnvironment.MusicVolume }, volumes);
+		Assert.Equal(new[] { 0, 1 }, screens);
+		Assert.Equal(0, Count<UI_Pnl_Info>());
+		Assert.Equal(1100, GameEnvironment.Coins);
+		Assert.Equal("1100", Saved("COINS"));
+		Assert.Equal(1, PlayerPrefs.GetInt("CurrentAds"));
+		Assert.Equal("150", Text(shop, "Coins/Watch Ads/Value"));
+		var timer = shop.transform.Find("Coins/Watch Ads").GetComponentInChildren<UI_Timer>();
+		Assert.NotNull(timer);
+
+		// During the cooldown the timer covers the button: a tap shows the red push, and an ad
+		// asked for anyway is refused.
+		timer.GetComponent<Button>().onClick.Invoke();
+		Assert.NotNull(GameObject.Find("Red Push(Clone)"));
+		Part<Button>(shop, "Coins/Watch Ads").onClick.Invoke();
+		Engine.RunSeconds(3);
+		Assert.Equal(1100, GameEnvironment.Coins);
+		Assert.Equal(1, GameEnvironment.DataBase.AdsTime.Current);
+		Assert.False(UI_Wnd_IAP.Animating);
+
+		// Once the cooldown is over the next ad pays its own reward once.
+		GameEnvironment.DataBase.AdsTime.LastShow = System.DateTime.Now.AddHours(-1);
+		Part<Button>(shop, "Coins/Watch Ads").onClick.Invoke();
+		Engine.RunSeconds(3);
+		Assert.Equal(1250, GameEnvironment.Coins);
+	}
+
+	[Fact]
+	public void LootBoxesGiveCoresAModTheShipAndSellOut()
+	{
+		var shop = Menu();
+		GameEnvironment.Crystals = 500;
+		MainGUI.Instance.ShowIAP_Chest();
+		Engine.Step();
+		var randomMods = new[] { "BLASTER 2", "LASER 2", "SHIELD" };
+		int owned = randomMods.Count(m => GameEnvironment.GetMod(m).Enabled);
+
+		Part<UI_Btn_IAP_Box>(shop, "Boxes/Core Box").OnPointerClick(null);
+		Assert.Equal(400, GameEnvironment.Crystals);
+		Engine.RunSeconds(1);
+		Assert.Equal(10, GameEnvironment.DataBase.CoreList[3].Count);
+		Assert.Equal(owned + 1, randomMods.Count(m => GameEnvironment.GetMod(m).Enabled));
+
+		Part<UI_Btn_IAP_Box>(shop, "Boxes/FireFly Box").OnPointerClick(null);
+		Engine.RunSeconds(1);
+		Assert.Equal(100, GameEnvironment.Crystals);
+		Assert.Equal(HangarShipStatus.Equip, GameEnvironment.HShipStatus[2]);
+		Assert.True(new[] { "ARMOR+LASER", "LASER 1", "SHIELD 2" }.All(m => GameEnvironment.GetMod(m).Enabled));
+		Assert.True(shop.transform.Find("Boxes/FireFly Box/Sold Out").gameObject.activeSelf);
+		Assert.Equal("100", Saved("CRYSTALS"));
+		Assert.Equal(((int)HangarShipStatus.Equip).ToString(), Saved("HShipStatus3"));
+
+		GameEnvironment.Crystals = 50;
+		Part<UI_Btn_IAP_Box>(shop, "Boxes/Core Box").OnPointerClick(null);
+		Engine.RunSeconds(1.2f);
+		Assert.Equal(50, GameEnvironment.Crystals);
+		Assert.True(shop.CrystalShop.activeSelf);
+		Assert.Equal(CrystalShopOpen.BoxShop, shop.Source);
+	}
+
+	[Fact]
+	public void TheSpecialShipBoughtFillsItsModsAndMarksTheOfferSold()
+	{
+		var shop = Menu();
+		MainGUI.Instance.ShowIAP_Chest();
+		Engine.Step();
+		Assert.False(shop.transform.Find("Boxes/FireFly Box/Sold Out").gameObject.activeSelf);
+
+		new GameObject("Sale").AddComponent<IapItemBuy>().BuySpecial();
+		Assert.Equal(HangarShipStatus.Equip, GameEnvironment.HShipStatus[2]);
+		var mod = GameEnvironment.GetMod("LASER 1");
+		Assert.Equal(mod.AllPoints, mod.Points);
+		Assert.True(shop.transform.Find("Boxes/FireFly Box/Sold Out").gameObject.activeSelf);
+	}
+
+	static UI_MailBox MailBox()
+	{
+		var box = Object.FindObjectOfType<UI_MailBox>();
+		if (box)
+			return box;
+		var go = new GameObject("Mail Box");
+		box = go.AddComponent<UI_MailBox>();
+		box.Count = new GameObject("Count").AddComponent<Text>();
+		box.Art = new GameObject("Art");
+		box.Pic = go.AddComponent<Image>();
+		Engine.Step();
+		return box;
+	}
+
+	static UI_Pnl_MailInfo OpenMail(UI_MailBox box)
+	{
+		box.OnPointerClick(null);
+		Engine.Step();
+		return Object.FindObjectOfType<UI_Pnl_MailInfo>();
+	}
+
+	[Fact]
+	public void MailedPrizesWaitInTheBoxAcrossARestartAndGrantOnClose()
+	{
+		string folder = GameRun.NewFolder();
+		Menu(folder);
+		var box = MailBox();
+		Assert.False(box.Art.activeSelf);
+		UI_MailBox.MailForPlayer(1, 0, 3, null, "2026-12-01");
+		UI_MailBox.MailForPlayer(2, 0, 5, null, "2026-12-02");
+		UI_MailBox.MailForPlayer(3, 0, 5, null, "2026-12-02");
+		Assert.Equal("2", box.Count.text);
+		Assert.True(box.Art.activeSelf);
+
+		var info = OpenMail(box);
+		Assert.Equal("name, you reached rank 3!", info.TextTop.text);
+		Assert.True(info.transform.Find("Mod").gameObject.activeSelf);
+		Assert.NotEqual("", info.ModInfo.text);
+		Assert.Equal("1", box.Count.text);
+		Assert.False(GameEnvironment.GetMod("BLASTER 2").Enabled);
+		info.transform.Find("Close").GetComponent<Button>().onClick.Invoke();
+		Engine.RunSeconds(0.5f);
+		Assert.True(info == null);
+		Assert.True(GameEnvironment.GetMod("BLASTER 2").Enabled);
+		Application.Quit();
+
+		Menu(folder);
+		box = MailBox();
+		Assert.True(GameEnvironment.GetMod("BLASTER 2").Enabled);
+		Assert.Equal("1", box.Count.text);
+		OpenMail(box).CloseInfo();
+		Engine.RunSeconds(0.5f);
+		Assert.True(GameEnvironment.GetMod("LASER 2").Enabled);
+		Assert.Equal("0", box.Count.text);
+
+		// A prize mod the player owns already is paid in crystals.
+		int crystals = GameEnvironment.Crystals;
+		UI_MailBox.MailForPlayer(1, 0, 7, null, "2026-12-03");
+		info = OpenMail(box);
+		Assert.True(info.transform.Find("Crystals").gameObject.activeSelf);
+		Assert.Equal("10", info.CryInfo.text);
+		info.CloseInfo();
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(crystals + 10, GameEnvironment.Crystals);
+		Assert.Equal((crystals + 10).ToString(), Saved("CRYSTALS"));
+	}
+}
