@@ -21,6 +21,12 @@ public class Train : MonoBehaviour
         _timer = Timer;
     }
 
+    void Start()
+    {
+        // The stage's countdown sits in the HUD when the train doesn't name one.
+        if (!_timer) _timer = FindObjectOfType<UI_Pnl_Timer>();
+    }
+
     void OnDestroy()
     {
         if (Instance == this)

@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Object = UnityEngine.Object;
 using Xunit;
@@ -17,8 +20,36 @@ public static class GameRun
 	public static void Boot(string folder)
 	{
 		Engine.Reset(folder);
-		GameEnvironment.loaded = false;
+		FreshStatics();
 		Engine.RunInitializers(typeof(GameEnvironment).Assembly);
+	}
+
+	static Dictionary<FieldInfo, object> first;
+
+	// A new process starts with the game's static fields at their first values.
+	static void FreshStatics()
+	{
+		if (first == null)
+		{
+			first = new Dictionary<FieldInfo, object>();
+			foreach (Type t in typeof(GameEnvironment).Assembly.GetTypes())
+				if (!t.IsGenericTypeDefinition)
+					foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (!f.IsLiteral && !f.IsInitOnly)
+							first[f] = Copy(f.GetValue(null));
+			return;
+		}
+		foreach (var field in first)
+			field.Key.SetValue(null, Copy(field.Value));
+	}
+
+	static object Copy(object value)
+	{
+		if (value is Array array)
+			return array.Clone();
+		if (value is ICollection && value.GetType().IsGenericType)
+			return Activator.CreateInstance(value.GetType(), value);
+		return value;
 	}
 }
 

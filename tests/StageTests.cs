@@ -125,7 +125,8 @@ public class StageTests
 	[Fact]
 	public void LiftingTheFingerStopsTimeAndShowsTheButtonsTouchResumes()
 	{
-		var ship = Fly();
+		Fly();
+		var pauseButton = GameGUI.Instance.GetComponent<TapControl>().PauseButton;
 		Finger(540, 960);
 		Engine.Step(2);
 		Finger(540, 960, false);
@@ -134,11 +135,11 @@ public class StageTests
 		Assert.True(GameGUI.Instance.BoostButtons.gameObject.activeSelf);
 		Engine.RunSeconds(4);
 		Assert.Equal(0f, Time.timeScale);
-		Assert.True(ship.GetComponent<Transform>() != null && GameGUI.Instance.GetComponent<TapControl>().PauseButton.activeSelf);
+		Assert.True(pauseButton.activeSelf);
 		Finger(540, 960);
 		Engine.Step(2);
 		Assert.Equal(1f, Time.timeScale);
-		Assert.False(GameGUI.Instance.GetComponent<TapControl>().PauseButton.activeSelf);
+		Assert.False(pauseButton.activeSelf);
 	}
 
 	[Fact]
@@ -218,7 +219,6 @@ public class StageTests
 		Assert.True(ship.IDDQD);
 		Engine.RunSeconds(6);
 		Assert.False(ship.IDDQD);
-
 		Ram(ship, 1000);
 		Engine.RunSeconds(5);
 		Assert.False(revive.gameObject.activeSelf);
