@@ -1,4 +1,4 @@
-// The main-menu scene as the engine would load it: its objects come from the "Menu/MainGUI" prefab.
+// The main-menu scene as the engine would load it: the store's manager, the "Menu/MainGUI" prefab and its shop window.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -7,6 +7,7 @@ public static class MainMenu
 	public static GameObject Open()
 	{
 		Application.LoadLevel("MainMenu");
+		Object.Instantiate(Resources.Load("IAP/IapManager"));
 		var menu = (GameObject)Object.Instantiate(Resources.Load("Menu/MainGUI"));
 		// The scene holds the shop window (inactive) under the menu.
 		var shop = (GameObject)Object.Instantiate(Resources.Load("IAP/Shop"));

@@ -461,4 +461,97 @@ public class BossesTests
 		Assert.False(bar.transform.parent.parent.gameObject.activeSelf);
 		Assert.False(timer.enabled);
 	}
+
+	[Fact]
+	public void SurvivalBossIsBuiltForItsRankDescendsAndHandsFireOnEachPause()
+	{
+		ShipContol ship = Stage();
+		ship.transform.position += new Vector3(6, 0, 0);
+		GameObject boss = Put("Bosses/Survival Boss", new Vector3(0, 0, 20), 180);
+		boss.GetComponent<BossSurvival>().Rank = 7;
+		NPCControl npc = boss.GetComponent<NPCControl>();
+		Engine.Step(2);
+		Transform t = boss.transform;
+		Turret main = t.GetComponentsInChildren<Turret>().Single(x => x.name.StartsWith("Survival Main High"));
+		Turret[] mid = t.Find("Mid L").GetComponentsInChildren<Turret>().Concat(t.Find("Mid R").GetComponentsInChildren<Turret>()).ToArray();
+		Turret[] side = t.Find("Side L").GetComponentsInChildren<Turret>().Concat(t.Find("Side R").GetComponentsInChildren<Turret>()).ToArray();
+		Assert.Equal(2, mid.Length);
+		Assert.All(mid.Concat(side), x => Assert.True(x.name.StartsWith("Survival Gun High") && x.Rank == 7));
+		Assert.True(npc.Indestructible);
+		Image bar = GameGUI.Instance.UI_BossHP;
+		Assert.False(bar.transform.parent.parent.gameObject.activeSelf);
+
+		Engine.RunSeconds(2);
+		Assert.InRange(t.position.z, 12, 12.5f);
+		Assert.True(bar.transform.parent.parent.gameObject.activeSelf);
+		Assert.False(npc.Indestructible);
+		Assert.True(main.enabled);
+		Assert.All(mid, x => Assert.False(x.enabled));
+		Engine.RunSeconds(3);
+		Assert.NotEqual(0, t.position.x);
+		Assert.False(main.enabled);
+		Assert.All(mid, x => Assert.True(x.enabled));
+		Engine.RunSeconds(2);
+		Assert.All(mid, x => Assert.False(x.enabled));
+		Assert.All(side, x => Assert.True(x.enabled));
+
+		npc.DoDamage(new DmgPar(250, t.position));
+		Engine.Step();
+		Assert.Equal(0.75f, bar.fillAmount, 3);
+		Kill(boss);
+		Engine.Step();
+		Assert.False(bar.transform.parent.parent.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void Boss5StageTakesTheCamerasFliesTheShipAndTurnsTheWorld()
+	{
+		ShipContol ship = Stage();
+		CameraSlider.Instance.name = "GameCameraContainer";
+		GameObject back = Put("Bosses/BackGround_move", Vector3.zero);
+		back.name = "BackGround_move";
+		Transform mirror = back.transform.Find("Mirror"), drift = back.transform.Find("Drift");
+		Engine.Step();
+		Assert.Null(back.GetComponent<S_06_serv>());
+		Assert.Equal(ship.gameObject, mirror.GetComponent<MirrorMove>().Target);
+		ship.transform.position += new Vector3(2, 0, 0);
+		Engine.Step();
+		Assert.Equal(-2, mirror.position.x, 3);
+
+		GameObject level = Put("Bosses/Level 5", Vector3.zero);
+		Engine.Step();
+		Assert.Same(level.transform, back.transform.parent);
+		Assert.Equal("Пивот  игровой камеры", CameraSlider.Instance.transform.parent.name);
+		Assert.Same(CameraSlider.Instance.transform.parent, ship.transform.parent.parent);
+		Assert.Same(ship.transform.parent, StartLevel.Instance.transform.parent);
+		Assert.False(mirror.GetComponent<MirrorMove>().enabled);
+		Assert.False(drift.GetComponent<SimpleMove>().enabled);
+		Assert.True(level.GetComponent<PlaySound>().pAS.isPlaying);
+		Assert.Equal(ShipControlType.Non, ship.ControlType);
+
+		// The stage's first pause lets the camera settle and the boss come in.
+		GameGUI.Instance.Pause();
+		Engine.Step(2);
+		Assert.Equal(Vector3.zero, CameraSlider.Instance.transform.position);
+		Assert.True(CameraSlider.Instance.Off);
+		Transform boss = level.transform.Find("Boss 5");
+		Assert.True(boss.GetComponent<Animator>().GetBool("Intro"));
+		Object.Destroy(Object.FindObjectOfType<UI_Pnl_Pause>().gameObject);
+		Engine.RunSeconds(1.1f);
+		Assert.True(Boss5.isLaunched);
+		Assert.True(boss.GetComponent<Turret>().enabled);
+
+		Quaternion turn = level.transform.rotation;
+		Vector3 p = ship.transform.position;
+		Engine.SetMouse(new Vector3(540, 600, 0), true);
+		Engine.Step();
+		for (int i = 1; i <= 20; i++)
+		{
+			Engine.SetMouse(new Vector3(540 + i * 20, 600, 0), true);
+			Engine.Step();
+		}
+		Assert.True(ship.transform.position.x > p.x + 1);
+		Engine.RunSeconds(0.5f);
+		Assert.True(Quaternion.Angle(turn, level.transform.rotation) > 1);
+	}
 }

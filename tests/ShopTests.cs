@@ -17,7 +17,6 @@ public class ShopTests
 		IapManager.StartBuy = false;
 		if (!online)
 			Application.internetReachability = NetworkReachability.NotReachable;
-		Object.Instantiate(Resources.Load("IAP/IapManager"));
 		MainMenu.Open();
 		Engine.Step(5);
 		return UI_Wnd_IAP.Instance;
