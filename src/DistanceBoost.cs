@@ -43,8 +43,10 @@ public class DistanceBoost : MonoBehaviour
 
     IEnumerator Boost()
     {
-        // Scaled time: a boost bought in the paused boost shop starts when the game does.
+        // Scaled time: a boost bought in the paused boost shop starts when the game does; the
+        // ship comes once the shop has closed.
         yield return null;
+        while (!ShipContol.Instance) yield return null;
         CameraSlider cs = CameraSlider.Instance;
         float speed = cs ? cs.Speed : 0;
         if (cs) cs.Speed = speed * SpeedFactor;

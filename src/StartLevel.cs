@@ -36,12 +36,14 @@ public class StartLevel : MonoBehaviour
         if (stage == null) stage = GameEnvironment.MenuActiveStage;
         if (stage != null) StageEnviroment.Current = stage;
         EnableMissions();
-
-        if (!Ship) PlaceShip();
     }
 
-    void Start()
+    IEnumerator Start()
     {
+        // The ship reads the charges bought in the boost shop in its Start: it comes once the
+        // shop has closed.
+        while (FindObjectOfType<UI_HyperSpace>()) yield return null;
+        if (!Ship) PlaceShip();
         IsStarted = true;
     }
 

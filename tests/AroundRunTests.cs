@@ -358,4 +358,18 @@ public class AroundRunTests
 		Engine.Step(3);
 		Assert.Empty(Object.FindObjectsOfType<UI_ShowDialog>());
 	}
+
+	[Fact]
+	public void ZZExperiment()
+	{
+		Stage();
+		StageEnviroment.Scores = 1000;
+		StageEnviroment.Win = true;
+		FontainOfCoins.isWork = true;
+		for (int i = 0; i < 300 && UI_Wnd_FinalStat.Instance == null; i++) Engine.Step();
+		var fs = UI_Wnd_FinalStat.Instance;
+		var log = new System.Text.StringBuilder();
+		for (int i = 0; i < 100; i++) { log.Append(fs.Score.text + " "); Engine.Step(); }
+		System.IO.File.WriteAllText("/tmp/fixes-exp.txt", log.ToString() + " scores=" + StageEnviroment.Scores);
+	}
 }

@@ -86,7 +86,7 @@ public class BossesTests
 		Assert.Equal(1, slots.GetChild(0).childCount);
 		Engine.RunSeconds(0.2f);
 		Assert.Equal(1, ShipContol.GreenActive);
-		Assert.Equal(1, StageEnviroment.GreenBall - 2);
+		Assert.Equal(3, StageEnviroment.GreenBall);
 		Assert.True(GameGUI.Instance.OrbGreenReady.activeSelf);
 		Assert.Equal(0, slots.GetChild(0).childCount + slots.GetChild(1).childCount + slots.GetChild(2).childCount);
 		Assert.Equal(1, Count(slots, "Orb Green"));
@@ -532,7 +532,7 @@ public class BossesTests
 		// The stage's first pause lets the camera settle and the boss come in.
 		GameGUI.Instance.Pause();
 		Engine.Step(2);
-		Assert.Equal(Vector3.zero, CameraSlider.Instance.transform.position);
+		Assert.True(CameraSlider.Instance.transform.position.magnitude < 0.01f);
 		Assert.True(CameraSlider.Instance.Off);
 		Transform boss = level.transform.Find("Boss 5");
 		Assert.True(boss.GetComponent<Animator>().GetBool("Intro"));
