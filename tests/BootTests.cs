@@ -6,7 +6,7 @@ public class BootTests
 	[Fact]
 	public void ANewPlayerStartsWithTheDefaults()
 	{
-		GameRun.Boot(GameRun.NewFolder());
+		GameRun.Boot(GameRun.NewFolder(), SystemLanguage.Russian);
 
 		Assert.Equal(1000, GameEnvironment.Coins);
 		Assert.Equal(10, GameEnvironment.Crystals);
@@ -14,6 +14,10 @@ public class BootTests
 		Assert.Equal(0, GameEnvironment.Rank);
 		Assert.Equal("Ship 1", GameEnvironment.CurrentShip.name);
 		Assert.Equal(HangarShipStatus.Equiped, GameEnvironment.HShipStatus[0]);
+		Assert.Equal("RAILGUN  2|RAILGUN 1|SHIELD 1|BLASTER 1|SHIELD+BLASTER|ARMOR|ARMOR+LASER|LASER 1|SHIELD 2",
+			string.Join("|", System.Array.ConvertAll(GameEnvironment.ShipSlots, s => s.Mod.Name)));
+		Assert.Equal(new[] { 0, 0, 1, 0 }, System.Array.ConvertAll(GameEnvironment.DataBase.CoreList, c => c.Count));
+		Assert.Equal("ru", GameEnvironment.CurrentLng);
 	}
 
 	[Fact]

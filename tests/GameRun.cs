@@ -17,9 +17,10 @@ public static class GameRun
 		return Path.Combine(Path.GetTempPath(), "shooter-" + Guid.NewGuid().ToString("N"));
 	}
 
-	public static void Boot(string folder)
+	public static void Boot(string folder, SystemLanguage language = SystemLanguage.English)
 	{
 		Engine.Reset(folder);
+		Application.systemLanguage = language;
 		FreshStatics();
 		Engine.RunInitializers(typeof(GameEnvironment).Assembly);
 	}
