@@ -280,8 +280,6 @@ public class ShipContol : MonoBehaviour {
                 t.AllwaysInRect = true;
             }
 
-            _turret = GetComponents<Turret>();
-
             MeshRenderer p = GetComponentInChildren<MeshRenderer>();
 
             BB = p.bounds.extents.z + FingerSize;  

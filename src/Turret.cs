@@ -102,8 +102,11 @@ public class Turret : MonoBehaviour
             {
                 b.trt = this;
                 b.blst = _pool;
-                // Only bullets with a collider can be renewed.
-                b.ReCircle = b.BulletCollider != null || b.GetComponent<Collider>() != null;
+                // Only bullets with a collider can be renewed; one that steers its own flight keeps
+                // that flight's state, so it is shot new each time.
+                b.ReCircle = (b.BulletCollider != null || b.GetComponent<Collider>() != null)
+                    && !b.GetComponent<Bullet_elipse>() && !b.GetComponent<Homing>()
+                    && !b.GetComponent<JetPack>() && !b.GetComponent<BulletBraker>();
             }
         }
         if (b && proto) b.Damage = proto.Damage + addDMG;

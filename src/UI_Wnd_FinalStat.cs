@@ -766,9 +766,12 @@ public class UI_Wnd_FinalStat : MonoBehaviour
 		inHyper = false;
 		MainGUI.Instance.ShowHungar (null);
         GameGUI.Instance.gameObject.SetActive(false);
+        // This window is off with the HUD, so the menu's object waits for the hangar to close.
+        MainGUI.Instance.StartCoroutine(WaitHungar());
 	}
     public IEnumerator WaitHungar()
     {
+        while (!UI_Hungar.Instance) yield return null;
         while (UI_Hungar.Instance) yield return null;
         GameGUI.Instance.gameObject.SetActive(true);
         yield break; 

@@ -126,7 +126,7 @@ public class AroundRunTests
 		Assert.Equal("05", fs.Energy.text);
 		Assert.Equal("01", fs.Nom.text);
 		Assert.Equal(new[] { "03", "04", "02" }, new[] { fs.Cry.text, fs.Nrg.text, fs.Box.text });
-		Assert.True(int.Parse(fs.Score.text) < 1200);
+		Assert.InRange(int.Parse(fs.Score.text), 1, 1199);
 		Assert.Equal(1000, GameEnvironment.Coins);
 
 		Engine.RunSeconds(1.5f);
@@ -360,16 +360,42 @@ public class AroundRunTests
 	}
 
 	[Fact]
-	public void ZZExperiment()
+	public void AChargeBoughtInTheBoostShopIsOnTheShipOfThatRun()
+	{
+		GameRun.Boot(GameRun.NewFolder());
+		MainMenu.Open();
+		foreach (TutorInfo t in GameEnvironment.DataBase.Tutorials) t.Done = t.Count;
+		Application.LoadLevel("S_01EASY");
+		Engine.Step();
+		foreach (string part in new[] { "Stage/CameraSlider", "Stage/GameGUI", "GUI/Hyper Space", "Stage/StartLevel" })
+			Object.Instantiate(Resources.Load(part));
+		Engine.RunSeconds(2.1f);
+		Assert.Null(ShipContol.Instance);
+		var shop = Object.FindObjectOfType<UI_HyperSpace>();
+		Click(shop, "Offers/Green");
+		Click(shop, "Play");
+		Engine.RunSeconds(1);
+		Assert.NotNull(ShipContol.Instance);
+		Assert.Equal(1, ShipContol.GreenActive);
+		Assert.True(GameGUI.Instance.OrbGreenReady.activeSelf);
+		Assert.False(GameEnvironment.GreenBonus);
+	}
+
+	[Fact]
+	public void TheResultsComeBackWhenTheHangarCloses()
 	{
 		Stage();
-		StageEnviroment.Scores = 1000;
-		StageEnviroment.Win = true;
-		FontainOfCoins.isWork = true;
-		for (int i = 0; i < 300 && UI_Wnd_FinalStat.Instance == null; i++) Engine.Step();
-		var fs = UI_Wnd_FinalStat.Instance;
-		var log = new System.Text.StringBuilder();
-		for (int i = 0; i < 100; i++) { log.Append(fs.Score.text + " "); Engine.Step(); }
-		System.IO.File.WriteAllText("/tmp/fixes-exp.txt", log.ToString() + " scores=" + StageEnviroment.Scores);
+		var fs = Results(false, 5, 0);
+		Click(fs, "Hangar");
+		Engine.RunSeconds(1.5f);
+		Object.Instantiate(Resources.Load("Hangar/Hangar"));
+		Engine.Step(2);
+		Assert.False(GameGUI.Instance.gameObject.activeSelf);
+		Application.LoadLevel("MainMenu");
+		Engine.Step(2);
+		Assert.True(GameGUI.Instance.gameObject.activeSelf && fs.gameObject.activeInHierarchy);
+		Click(fs, "Menu");
+		Engine.RunSeconds(2);
+		Assert.True(GameGUI.Instance == null);
 	}
 }

@@ -431,4 +431,23 @@ public class StageTests
 		Assert.False(GameGUI.Instance.BoostButtons.gameObject.activeSelf);
 		Assert.Equal(1f, Time.timeScale);
 	}
+
+	[Fact]
+	public void QuittingWhileTheHullFlashesSilencesTheGunsAtOnce()
+	{
+		var ship = Fly();
+		var guns = ship.GetComponentsInChildren<Turret>();
+		ship._shild = 0;
+		ship.DoDamage(new DmgPar(1, ship.transform.position));
+		GameGUI.Instance.Pause();
+		Object.FindObjectOfType<UI_Pnl_Pause>().transform.Find("Menu").GetComponent<Button>().onClick.Invoke();
+		for (int i = 0; i < 20; i++)
+		{
+			Engine.Step();
+			// A shot leaving a gun is still within half a metre of it.
+			Assert.DoesNotContain(Object.FindObjectsOfType<Bullet>(), b => b.gameObject.activeInHierarchy && b.trt && b.trt.IsPlayer
+				&& guns.Any(g => (g.transform.position - b.transform.position).magnitude < 0.6f));
+		}
+		Assert.False(ship.gameObject.activeSelf);
+	}
 }

@@ -330,4 +330,20 @@ public class WeaponsTests
 		Engine.Step(2);
 		Assert.Equal(4, boss.Got.Count);
 	}
+
+	[Fact]
+	public void ASpentElipseBulletShotAgainFliesItsLoopFromTheTube()
+	{
+		Stage(false);
+		var gun = new GameObject("Gun").AddComponent<Turret>();
+		gun.transform.position = Ship(-6, 2);
+		gun.Bullet = (GameObject)Resources.Load("Bullets/Elipse");
+		gun.BulletDelay = 2.5f;
+		gun.AllwaysInRect = true;
+		Engine.RunSeconds(5.55f);
+		Bullet b = Object.FindObjectsOfType<Bullet>().Single(x => x.gameObject.activeInHierarchy);
+		Vector3 d = b.transform.position - gun.transform.position;
+		Assert.Equal(2, d.x, 0);
+		Assert.Equal(4, d.z, 0);
+	}
 }
