@@ -7,12 +7,20 @@ using Object = UnityEngine.Object;
 
 public class BossesTests
 {
-	static ShipContol Stage(bool boosts = false)
+	static ShipContol Stage(bool boosts = false, int ship = 0)
 	{
 		GameRun.Boot(GameRun.NewFolder());
 		// Bought boosts give a charge of each special; tutorials are seen.
 		GameEnvironment.GreenBonus = GameEnvironment.YellowBonus = GameEnvironment.RedBonus = boosts;
 		foreach (TutorInfo t in GameEnvironment.DataBase.Tutorials) t.Done = t.Count;
+		if (ship > 0)
+		{
+			GameEnvironment.CurrentShip = (GameObject)Resources.Load(GameEnvironment.DataBase.StartShip[ship]);
+			GameEnvironment.AddModsForShip(GameEnvironment.CurrentShip, ship);
+		}
+		// With boosts the ship's mods give its specials +25 % rate and +50 % damage.
+		for (int i = 0; boosts && i < 3; i++)
+			GameEnvironment.ShipSlots[ship * 3 + i].Mod = new Modificator { Points = 10, Grade = new[] { new ModGrade { Grade = 1, Point = 10, Rate = i == 0 ? 25 : 0, Damage = i == 0 ? 50 : 0 } } };
 		MainMenu.Open();
 		StageRun.Place("S_01EASY");
 		return ShipContol.Instance;
@@ -146,36 +154,27 @@ public class BossesTests
 		for (int i = 1; i < 5; i++) Equal(18, Mathf.DeltaAngle(fan[i - 1], fan[i]), 2);
 	}
 
-	static GameObject Specials(ShipContol ship, string prefab)
-	{
-		ship.Slots = new[] { new ModSlot { Mod = new Modificator { Points = 10, Grade = new[] { new ModGrade { Grade = 1, Point = 10, Rate = 25, Damage = 50 } } } } };
-		GameObject sp = Put(prefab, At());
-		sp.transform.SetParent(ship.transform);
-		return sp;
-	}
-
 	[Fact]
 	public void FireFlySpecialsHealSwapTurretsAndSpendTheirCharges()
 	{
-		ShipContol ship = Stage(true);
-		GameObject sp = Specials(ship, "Bonuses/FireFly Specials");
-		Step();
+		ShipContol ship = Stage(true, 2);
+		GameObject sp = ship.transform.Find("Specials").gameObject;
 		GameObject t2 = sp.transform.Find("Turrets2").gameObject, t3 = sp.transform.Find("Turrets3").gameObject;
 		Equal(0.02f, t2.GetComponent<Turret>().addRof, 4);
 		SuperPowerFireFly super = t3.GetComponent<SuperPowerFireFly>();
 		Equal(0.375f, super.Time, 4);
 		Equal(30f, super.Damage, 4);
 
-		ship._health = 20;
+		ship._health = 60;
 		Gui.GreenB.onClick.Invoke();
 		Gui.YellowB.onClick.Invoke();
 		Step();
-		Equal(70, ship._health);
+		Equal(110, ship._health);
 		Equal(0, ShipContol.GreenActive);
 		Equal(1, ShipContol.YellowActive);
 		True(On(sp.transform, "Heal"));
 		Run(1.1f);
-		Equal(100, ship._health);
+		Equal(150, ship._health);
 		Run(2.2f);
 		False(ShipContol.BonusUsed);
 
@@ -213,10 +212,8 @@ public class BossesTests
 	public void MeatBallHealsInSmallStepsAndSwapsItsOwnGuns()
 	{
 		ShipContol ship = Stage(true);
-		GameObject sp = Specials(ship, "Bonuses/MeatBall Specials");
+		GameObject sp = ship.transform.Find("Specials").gameObject;
 		MeatBall meat = sp.GetComponent<MeatBall>();
-		meat.OrdinarTurrets = ship.OriginalTurrets;
-		Step();
 		Turret t3 = sp.transform.Find("Turrets3").GetComponent<Turret>();
 		Equal(0.01f, t3.addRof, 4);
 
