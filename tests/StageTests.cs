@@ -282,6 +282,10 @@ public class StageTests
 		Assert.Equal(ShipControlType.Touch, GameEnvironment.ControlType);
 		Assert.Equal(0.8f, GameEnvironment.ControlSensitivity, 3);
 		Assert.Equal(ShipControlType.Relative, ship.ControlType);
+		// This device has no force touch, so turning it on is refused.
+		pause.Touch3D_On.isOn = true;
+		Assert.False(GameEnvironment.ForceTouch);
+		Assert.True(pause.Touch3D_Off.isOn);
 
 		Engine.SetKey(KeyCode.Escape, true);
 		Engine.Step(2);
