@@ -13,8 +13,6 @@ namespace UnityEngine
 
 		public static string persistentDataPath { get; private set; } = "";
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return true; } }
 		public static string version { get { return "1.0"; } }
 		public static int targetFrameRate { get; set; } = -1;
 		// Set by the start or a test to stand for the device's settings and network.
@@ -26,7 +24,6 @@ namespace UnityEngine
 		public static readonly List<string> levelsInBuild = new List<string>();
 
 		public static string loadedLevelName { get { return s_LevelName; } }
-		public static int loadedLevel { get { return s_Level; } }
 
 		public static void OpenURL(string url) { openedURLs.Add(url); }
 

@@ -7,7 +7,6 @@ namespace UnityEngine
 	{
 		static readonly bool s_Verbose = Environment.GetEnvironmentVariable("UNITY_LOG") == "1";
 
-		public static bool isDebugBuild { get { return false; } }
 
 		public static void Log(object message) { if (s_Verbose) Console.WriteLine(message); }
 		public static void Log(object message, Object context) { Log(message); }
@@ -15,10 +14,8 @@ namespace UnityEngine
 		public static void LogFormat(Object context, string format, params object[] args) { Log(string.Format(format, args)); }
 		public static void LogWarning(object message) { if (s_Verbose) Console.WriteLine("Warning: " + message); }
 		public static void LogWarning(object message, Object context) { LogWarning(message); }
-		public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
 		public static void LogError(object message, Object context) { LogError(message); }
-		public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
 		public static void LogException(Exception exception) { Console.Error.WriteLine("Exception: " + exception); }
 		public static void LogException(Exception exception, Object context) { LogException(exception); }
 		public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }

@@ -42,8 +42,6 @@ namespace UnityEngine
 
 		public static Vector3 mousePosition { get { return s_Mouse; } }
 		public static bool GetMouseButton(int button) { return !Blocked && button >= 0 && button < 3 && s_Buttons[button]; }
-		public static bool GetMouseButtonDown(int button) { return GetMouseButton(button) && !s_PrevButtons[button]; }
-		public static bool GetMouseButtonUp(int button) { return !Blocked && button >= 0 && button < 3 && !s_Buttons[button] && s_PrevButtons[button]; }
 
 		public static int touchCount { get { return Blocked ? 0 : s_Touches.Length; } }
 		public static Touch[] touches { get { return Blocked ? new Touch[0] : (Touch[])s_Touches.Clone(); } }
@@ -51,7 +49,6 @@ namespace UnityEngine
 
 		public static bool GetKey(KeyCode key) { return !Blocked && s_Keys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return GetKey(key) && !s_PrevKeys.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return !Blocked && !s_Keys.Contains(key) && s_PrevKeys.Contains(key); }
 
 		public static float GetAxis(string axisName) { return GetAxisRaw(axisName); }
 		public static float GetAxisRaw(string axisName) { return !Blocked && s_Axes.TryGetValue(axisName, out float v) ? v : 0f; }

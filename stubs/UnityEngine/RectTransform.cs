@@ -14,11 +14,6 @@ namespace UnityEngine
 			get { return new Vector2(m_LocalPosition.x, m_LocalPosition.y); }
 			set { m_LocalPosition = new Vector3(value.x, value.y, m_LocalPosition.z); }
 		}
-		public Vector3 anchoredPosition3D
-		{
-			get { return m_LocalPosition; }
-			set { m_LocalPosition = value; }
-		}
 
 		Vector2 ParentSize { get { return m_Parent is RectTransform p ? p.rect.size : Vector2.zero; } }
 		public Rect rect
@@ -30,12 +25,5 @@ namespace UnityEngine
 				return new Rect(-pivot.x * size.x, -pivot.y * size.y, size.x, size.y);
 			}
 		}
-		public void SetSizeWithCurrentAnchors(Axis axis, float size)
-		{
-			Vector2 ps = ParentSize;
-			if (axis == Axis.Horizontal) m_SizeDelta.x = size - (anchorMax.x - anchorMin.x) * ps.x;
-			else m_SizeDelta.y = size - (anchorMax.y - anchorMin.y) * ps.y;
-		}
-		public enum Axis { Horizontal, Vertical }
 	}
 }

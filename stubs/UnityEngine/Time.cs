@@ -12,12 +12,10 @@ namespace UnityEngine
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float unscaledDeltaTime { get { return FrameLength; } }
 		public static float deltaTime { get { return s_InFixed ? fixedDeltaTime : FrameLength * timeScale; } }
-		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static float time { get { return (float)s_Time; } }
 		public static float unscaledTime { get { return (float)s_Unscaled; } }
 		public static float realtimeSinceStartup { get { return (float)s_Unscaled; } }
 		public static float timeSinceLevelLoad { get { return (float)(s_Time - s_LevelLoad); } }
-		public static float fixedTime { get { return (float)s_FixedTime; } }
 		public static int frameCount { get { return s_FrameCount; } }
 
 		internal static void Advance()

@@ -15,7 +15,5 @@ namespace UnityEngine
 		public int GetInteger(string name) => Get<int>(name);
 		public void SetFloat(string name, float value) { m_Parameters[name] = value; }
 		public float GetFloat(string name) => Get<float>(name);
-		public void SetTrigger(string name) { m_Parameters[name] = true; }
-		public void ResetTrigger(string name) { m_Parameters[name] = false; }
 	}
 }

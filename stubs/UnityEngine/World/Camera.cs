@@ -15,7 +15,6 @@ namespace UnityEngine
 		public float nearClipPlane = 0.3f;
 		public float farClipPlane = 1000f;
 		public float depth;
-		public int cullingMask = -1;
 
 		// The first enabled camera on an active object tagged "MainCamera".
 		public static Camera main

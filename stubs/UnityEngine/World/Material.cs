@@ -40,7 +40,6 @@ namespace UnityEngine
 		public Texture GetTexture(string name) => Get<Texture>(name);
 
 		public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-		public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
 	}
 
 	public class Texture : Object

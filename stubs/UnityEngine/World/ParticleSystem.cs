@@ -12,7 +12,6 @@ namespace UnityEngine
 
 		public bool isPlaying => m_Playing && !m_Paused;
 		public bool isPaused => m_Paused;
-		public bool isStopped => !m_Playing && !m_Paused;
 		public float time
 		{
 			get => isPlaying ? m_Time + (Time.time - m_StartedAt) : m_Time;

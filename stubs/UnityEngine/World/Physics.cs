@@ -27,12 +27,9 @@ namespace UnityEngine
 	public struct ContactPoint
 	{
 		internal Vector3 m_Point, m_Normal;
-		internal Collider m_This, m_Other;
 
 		public Vector3 point => m_Point;
 		public Vector3 normal => m_Normal;
-		public Collider thisCollider => m_This;
-		public Collider otherCollider => m_Other;
 	}
 
 	public class Collision
@@ -40,21 +37,17 @@ namespace UnityEngine
 		internal Rigidbody m_Rigidbody;
 		internal Collider m_Collider;
 		internal ContactPoint[] m_Contacts;
-		internal Vector3 m_RelativeVelocity;
 
 		public Collider collider => m_Collider;
 		public Rigidbody rigidbody => m_Rigidbody;
 		public GameObject gameObject => m_Rigidbody != null ? m_Rigidbody.gameObject : m_Collider.gameObject;
 		public Transform transform => m_Rigidbody != null ? m_Rigidbody.transform : m_Collider.transform;
 		public ContactPoint[] contacts => m_Contacts;
-		public Vector3 relativeVelocity => m_RelativeVelocity;
 	}
 
 	public static partial class Physics
 	{
-		public const int IgnoreRaycastLayer = 4;
 		public const int DefaultRaycastLayers = -5;
-		public const int AllLayers = -1;
 
 		// ---- queries ----
 
@@ -204,9 +197,8 @@ namespace UnityEngine
 					if (!s_Touching.Contains(key) && s_Touching.Contains((b, a))) key = (b, a);
 					bool enter = !s_Touching.Contains(key);
 					now.Add(key);
-					Vector3 va = ra != null ? ra.velocity : Vector3.zero, vb = rb != null ? rb.velocity : Vector3.zero;
-					AddEvents(events, a, ra, b, rb, n, p, va - vb, enter);
-					AddEvents(events, b, rb, a, ra, -n, p, vb - va, enter);
+					AddEvents(events, a, ra, b, rb, n, p, enter);
+					AddEvents(events, b, rb, a, ra, -n, p, enter);
 				}
 			s_Touching = now;
 
@@ -215,10 +207,10 @@ namespace UnityEngine
 					target.SendMessage(enter ? "OnCollisionEnter" : "OnCollisionStay", collision, SendMessageOptions.DontRequireReceiver);
 		}
 
-		static void AddEvents(List<(Collision, GameObject, bool)> events, Collider self, Rigidbody selfBody, Collider other, Rigidbody otherBody, Vector3 normal, Vector3 point, Vector3 relative, bool enter)
+		static void AddEvents(List<(Collision, GameObject, bool)> events, Collider self, Rigidbody selfBody, Collider other, Rigidbody otherBody, Vector3 normal, Vector3 point, bool enter)
 		{
-			var contact = new ContactPoint { m_Point = point, m_Normal = normal, m_This = self, m_Other = other };
-			var c = new Collision { m_Collider = other, m_Rigidbody = otherBody, m_Contacts = new[] { contact }, m_RelativeVelocity = relative };
+			var contact = new ContactPoint { m_Point = point, m_Normal = normal };
+			var c = new Collision { m_Collider = other, m_Rigidbody = otherBody, m_Contacts = new[] { contact } };
 			events.Add((c, self.gameObject, enter));
 			if (selfBody != null && selfBody.gameObject != self.gameObject) events.Add((c, selfBody.gameObject, enter));
 		}
