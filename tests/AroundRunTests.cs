@@ -14,7 +14,6 @@ public class AroundRunTests
 	{
 		folder = GameRun.NewFolder();
 		GameRun.Boot(folder);
-		Application.levelsInBuild.Add("MainMenu");
 		MainMenu.Open();
 		// A player who has had the stage tutorials.
 		foreach (TutorInfo t in GameEnvironment.DataBase.Tutorials) t.Done = t.Count;
@@ -326,7 +325,6 @@ public class AroundRunTests
 		Application.Quit();
 
 		GameRun.Boot(folder);
-		Application.levelsInBuild.Add("MainMenu");
 		MainMenu.Open();
 		StageRun.Place("S_01EASY");
 		Trigger("d02", 0);

@@ -12,9 +12,6 @@ public class ShopTests
 	static UI_Wnd_IAP Menu(string folder = null, bool online = true)
 	{
 		GameRun.Boot(folder ?? GameRun.NewFolder());
-		UI_Wnd_IAP.Animating = false;
-		UI_Wnd_IAP.IAPList = null;
-		IapManager.StartBuy = false;
 		if (!online)
 			Application.internetReachability = NetworkReachability.NotReachable;
 		MainMenu.Open();

@@ -20,7 +20,7 @@ namespace UnityEngine
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		// The URLs the game asked to open, oldest first.
 		public static readonly List<string> openedURLs = new List<string>();
-		// The levels of the build, by index (no scene files exist; a level's name gets an index when first loaded).
+		// The levels of the build, by index (no scene files exist; a level's name gets the next index when first loaded, so the first scene is 0).
 		public static readonly List<string> levelsInBuild = new List<string>();
 
 		public static string loadedLevelName { get { return s_LevelName; } }
@@ -34,7 +34,6 @@ namespace UnityEngine
 			int index = levelsInBuild.IndexOf(name);
 			if (index < 0)
 			{
-				if (levelsInBuild.Count == 0) levelsInBuild.Add("");
 				levelsInBuild.Add(name);
 				index = levelsInBuild.Count - 1;
 			}
