@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -51,6 +52,17 @@ public class StageTests
 		Engine.SetMouse(new Vector3(x, y, 0), down);
 	}
 
+	// What the engine reports as errors while the action runs.
+	static string Errors(System.Action act)
+	{
+		var log = new StringWriter();
+		TextWriter err = System.Console.Error;
+		System.Console.SetError(log);
+		try { act(); }
+		finally { System.Console.SetError(err); }
+		return log.ToString();
+	}
+
 	[Fact]
 	public void TheRunStartsWithTheShipTheHudTheCountdownAndTheTutorialOnce()
 	{
@@ -84,7 +96,8 @@ public class StageTests
 		Assert.True(count.Go.pAS.isPlaying);
 
 		Finger(540, 960, false);
-		StageRun.Place("S_01EASY");
+		// The old ship's specials are switched off before the ship lets go of its instance.
+		Assert.DoesNotContain("Exception", Errors(() => StageRun.Place("S_01EASY")));
 		Assert.Null(Object.FindObjectOfType<UI_ShipTuturial>());
 	}
 

@@ -222,6 +222,8 @@ namespace UnityEngine
 		internal override void DestroyNow()
 		{
 			if (m_Destroyed) return;
+			// As in Unity, the whole hierarchy is disabled before any of it gets OnDestroy.
+			foreach (MonoBehaviour b in Collect<MonoBehaviour>(this, true, true, true)) if (b.m_Live) { b.m_Live = false; b.Call("OnDisable"); }
 			foreach (Component c in m_Components.ToArray()) if (!(c is Transform)) c.DestroyNow();
 			foreach (Transform t in m_Transform.m_Children.ToArray()) t.m_GameObject.DestroyNow();
 			m_Transform.Detach();
