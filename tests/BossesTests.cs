@@ -229,6 +229,13 @@ public class BossesTests
 		Equal(1, ShipContol.RedActive);
 		True(t3.gameObject.activeSelf);
 		All(ship.OriginalTurrets, t => False(t.enabled));
+		// The swapped guns fire ahead of the ship, not into it.
+		Run(2.5f);
+		Gui.YellowB.onClick.Invoke();
+		Step();
+		True(On(sp.transform, "Turrets2"));
+		Run(3.5f);
+		Equal(70, ship._health);
 	}
 
 	[Fact]
