@@ -279,6 +279,7 @@ public class ShipContol : MonoBehaviour {
                 t.IsPlayer = true;
                 t.AllwaysInRect = true;
             }
+            Damage();
 
             MeshRenderer p = GetComponentInChildren<MeshRenderer>();
 

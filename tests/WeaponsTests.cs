@@ -68,7 +68,11 @@ public class WeaponsTests
 	[Fact]
 	public void TurretFiresAtItsRateOnScreenAndModsRaiseRateAndDamage()
 	{
-		Stage(false);
+		ShipContol ship = Stage(false);
+		// A new player's fitted railguns, +13 % rate and damage, are on the ship's guns.
+		Turret gun1 = ship.transform.Find("Gun 1").GetComponent<Turret>();
+		Assert.Equal(1.3f, gun1.addDMG, 3);
+		Assert.Equal(0.25f - 0.25f / 1.13f, gun1.addRof, 4);
 		Turret far = Put("Enemies/Fighter", Ship(5, 60)).GetComponentInChildren<Turret>();
 		Turret gun = Put("Enemies/Fighter", Ship(5, 10)).GetComponentInChildren<Turret>();
 		Engine.RunSeconds(1.7f);
