@@ -132,6 +132,11 @@ public class CameraSlider : MonoBehaviour
 
     void ShowFinal()
     {
+        // TapControl survives into the results; left running it would stop time under their
+        // scaled waits.
+        TapControl.Instance.StopAllCoroutines();
+        TapControl.Instance.enabled = false;
+        Time.timeScale = 1f;
         UI_Wnd_FinalStat.Instantiate();
     }
 }

@@ -22,7 +22,9 @@ public class AroundRunTests
 
 	static void Click(Component window, string path)
 	{
-		window.transform.Find(path).GetComponent<Button>().onClick.Invoke();
+		Button button = window.transform.Find(path).GetComponent<Button>();
+		Assert.True(button.isActiveAndEnabled && button.interactable, path);
+		button.onClick.Invoke();
 	}
 
 	// The run ends as the game ends it: the camera's GameOver opens the results window.
@@ -34,6 +36,21 @@ public class AroundRunTests
 		StageEnviroment.Coins = coins;
 		CameraSlider.Instance.GameOver(0);
 		Engine.Step(2);
+		return UI_Wnd_FinalStat.Instance;
+	}
+
+	// A run lost as a player loses it: the finger is lifted, the ship dies and the revive is refused.
+	static UI_Wnd_FinalStat Die(int scores, int coins)
+	{
+		StageEnviroment.Scores = scores;
+		StageEnviroment.Coins = coins;
+		Engine.SetMouse(new Vector3(540, 960, 0), true);
+		Engine.Step(2);
+		Engine.SetMouse(new Vector3(540, 960, 0), false);
+		ShipContol.Instance.DoDamage(new DmgPar(1000, ShipContol.Instance.transform.position));
+		Engine.RunSeconds(1);
+		Click(GameGUI.Instance.Revive, "Refuse");
+		Engine.RunSeconds(4);
 		return UI_Wnd_FinalStat.Instance;
 	}
 
@@ -174,7 +191,7 @@ public class AroundRunTests
 		GameEnvironment.SaveInt("S_01Medium_LastScore", 100);
 		StageEnviroment.DestroyEnemy = 20;
 		MiniMission allTime = StageEnviroment.Current.Mission1[4];
-		var fs = Results(false, 500, 40);
+		var fs = Die(500, 40);
 
 		Assert.True(fs.Lose.activeSelf && !fs.Win.activeSelf);
 		Assert.True(fs.ScoreDown.activeSelf && !fs.ScoreUp.activeSelf);
@@ -202,6 +219,7 @@ public class AroundRunTests
 		Assert.Equal("S_01EASY", Application.loadedLevelName);
 		Assert.True(GameGUI.Instance == null);
 		Assert.False(StageEnviroment.Lose);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
