@@ -7,9 +7,9 @@ using Xunit;
 public class StageTests
 {
 	// A run of the first stage; the ship tutorial is taken as seen unless asked for.
-	static ShipContol Fly(ShipControlType control = ShipControlType.Relative, bool tutorial = false, string level = "S_01EASY")
+	static ShipContol Fly(ShipControlType control = ShipControlType.Relative, bool tutorial = false, string level = "S_01EASY", string folder = null)
 	{
-		GameRun.Boot(GameRun.NewFolder());
+		GameRun.Boot(folder ?? GameRun.NewFolder());
 		MainMenu.Open();
 		GameEnvironment.ControlType = control;
 		if (!tutorial) foreach (TutorInfo t in GameEnvironment.DataBase.Tutorials) t.Done = t.Count;
@@ -50,6 +50,20 @@ public class StageTests
 	static void Finger(float x, float y, bool down = true)
 	{
 		Engine.SetMouse(new Vector3(x, y, 0), down);
+	}
+
+	// A panel that the stage's scene holds on its canvas.
+	static GameObject Panel(string prefab)
+	{
+		return (GameObject)Object.Instantiate(Resources.Load(prefab), GameGUI.Instance.transform);
+	}
+
+	// A button of the panel pressed as a player presses it.
+	static void Press(GameObject panel, string button)
+	{
+		Button b = panel.transform.Find(button).GetComponent<Button>();
+		Assert.True(b.isActiveAndEnabled && b.interactable, button);
+		b.onClick.Invoke();
 	}
 
 	// What the engine reports as errors while the action runs.
@@ -159,17 +173,15 @@ public class StageTests
 	public void TheChosenControlSchemeIsSaved()
 	{
 		string folder = GameRun.NewFolder();
-		GameRun.Boot(folder);
-		MainMenu.Open();
-		var go = new GameObject("Select Control");
-		go.AddComponent<Animator>();
-		var select = go.AddComponent<SelectControlType>();
+		Fly(folder: folder);
+		var select = Panel("Stage/Control Type");
 		Engine.Step();
 		Assert.True(GameGUI.isPaused);
 		Assert.Equal(0f, Time.timeScale);
-		select.Touch();
+		Press(select, "Touch");
 		Assert.False(GameGUI.isPaused);
-		Assert.False(go.GetComponent<Animator>().GetBool("show"));
+		Engine.RunSeconds(1.1f);
+		Assert.True(select == null);
 		Application.Quit();
 
 		GameRun.Boot(folder);
@@ -363,16 +375,12 @@ public class StageTests
 	public void SmallPanelsCloseTheWinPanelAndTheGoodBadHold()
 	{
 		Fly();
-		var win = new GameObject("Win");
-		win.AddComponent<Animator>().SetBool("show", true);
-		win.AddComponent<UI_Pnl_win>().Anim = win.GetComponent<Animator>();
+		var win = Panel("Stage/Win");
 		Engine.Step();
 		Assert.Same(win.GetComponent<UI_Pnl_win>(), UI_Pnl_win.Instance);
-		UI_Pnl_win.Instance.CloseBtn();
-		Assert.False(win.GetComponent<Animator>().GetBool("show"));
+		Press(win, "Close");
 
-		var gb = new GameObject("GoodBad");
-		gb.AddComponent<UIGoodBadControl>().anim = gb.AddComponent<Animator>();
+		var gb = Panel("Stage/Good Bad");
 		Finger(540, 960);
 		Engine.RunSeconds(1);
 		Assert.True(win == null);
