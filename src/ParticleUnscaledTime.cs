@@ -43,7 +43,8 @@ public class ParticleUnscaledTime : MonoBehaviour
     {
         foreach (var ps in list) {
             // Restart false continues from the current state; destroyed systems are skipped.
-            if (ps) ps.Simulate(Time.unscaledDeltaTime,true,false);
+            // Children are in the list themselves, so each system advances without them.
+            if (ps) ps.Simulate(Time.unscaledDeltaTime,false,false);
         }
     }
 }

@@ -124,6 +124,7 @@ public class SceneHelpersTests
 	{
 		var fx = new GameObject("Fx");
 		fx.AddComponent<ParticleUnscaledTime>();
+		fx.AddComponent<ParticleSystem>();
 		var sparks = new GameObject("Sparks").AddComponent<ParticleSystem>();
 		sparks.transform.SetParent(fx.transform);
 		var ui = new GameObject("UiFx").AddComponent<ParticleSystem>();
