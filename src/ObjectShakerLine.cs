@@ -77,7 +77,8 @@ public class ObjectShakerLine : MonoBehaviour
             // paused.
             yield return new WaitForSeconds(DeltaTime);
         }
-        // Restores the world position even in local-space mode.
+        // Restores the world position even in local-space mode; LateUpdate then eases to the start.
         Obj.transform.position = StartPos;
+        DestPos = StartPos;
     }
 }

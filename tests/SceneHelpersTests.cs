@@ -116,7 +116,7 @@ public class SceneHelpersTests
 		Assert.NotEqual(new Vector3(0, 5, 0), cameraCont.transform.position);
 		Assert.InRange(spinner.transform.eulerAngles.y, 20f, 35f);
 		Engine.RunSeconds(1f);
-		Assert.True((cameraCont.transform.position - new Vector3(0, 5, 0)).magnitude < 0.3f);
+		Near(new Vector3(0, 5, 0), cameraCont.transform.position);
 	}
 
 	[Fact]
