@@ -78,6 +78,10 @@ public class UI_Pnl_Stages : MonoBehaviour
     /// </summary>
     public void EndDrag(UI_Btn_Stage btn)
     {
+        if (!dragging)
+        {
+            return;
+        }
         dragging = false;
         ScrollStages(Mathf.RoundToInt(DragProgress));
     }
