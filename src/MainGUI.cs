@@ -310,9 +310,12 @@ public class MainGUI : MonoBehaviour
         // over.
         Time.timeScale = 1f;
 
-        if (GameEnvironment.MenuActiveStage != null && GameEnvironment.MenuActiveStage.UI != null)
+        foreach (StageInfoData stage in GameEnvironment.DataBase.Stages)
         {
-            GameEnvironment.MenuActiveStage.UI.Init();
+            if (stage.UI != null)
+            {
+                stage.UI.Init();
+            }
         }
     }
 
