@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.EventSystems;
 using UnityEngine.SocialPlatforms;
 using Object = UnityEngine.Object;
 using Xunit;
@@ -29,6 +30,13 @@ public class MainMenuTests
 
 	static T Find<T>() where T : Object { return Object.FindObjectOfType<T>(); }
 	static GameObject Child(Component c, string path) { return c.transform.Find(path).gameObject; }
+
+	static void Press(Component c)
+	{
+		var b = c.GetComponent<Button>();
+		Assert.True(b.isActiveAndEnabled && b.IsInteractable());
+		b.onClick.Invoke();
+	}
 
 	[Fact]
 	public void Counters_show_coins_crystals_rank_ship_and_flash_on_spending()
@@ -108,13 +116,14 @@ public class MainMenuTests
 		var pnl = Find<UI_Pnl_Stages>();
 		Assert.Equal(3, pnl.GetComponentsInChildren<UI_Btn_Stage>().Length);
 		Assert.Same(Stage(0), GameEnvironment.MenuActiveStage);
-		UI_Btn_Stage s2 = Stage(1).UI;
+		UI_Btn_Stage s1 = Stage(0).UI, s2 = Stage(1).UI;
+		var drag = s2.GetComponent<EventTrigger>();
 		Engine.SetMouse(new Vector3(600, 300, 0), true);
 		Engine.Step();
-		s2.BeginDrag(); s2.Drag();
+		drag.OnBeginDrag(null); drag.OnDrag(null);
 		Engine.SetMouse(new Vector3(200, 300, 0), true);
 		Engine.Step();
-		s2.Drag(); s2.EndDrag();
+		drag.OnDrag(null); drag.OnEndDrag(null);
 		Assert.Same(s2, pnl.ActiveButton);
 		Assert.Same(Stage(1), GameEnvironment.MenuActiveStage);
 		Engine.SetMouse(new Vector3(200, 300, 0), false);
@@ -123,9 +132,11 @@ public class MainMenuTests
 		Assert.Equal(1, Find<UIMainBack>().GetComponent<Animator>().GetInteger("ScrollState"));
 
 		Assert.Equal("01", s2.GetComponentInChildren<UI_Pnl_StageLock>().Rank.text);
-		s2.OnClick();
+		Press(s2);
 		Assert.True(gui.Top.Rank.Red.activeSelf);
 		Assert.True(UI_Wnd_StageInfo.Instance == null);
+		Press(s1);
+		Assert.Same(Stage(0), GameEnvironment.MenuActiveStage);
 
 		Finish(5);
 		Application.LoadLevel("MainMenu");
@@ -133,12 +144,15 @@ public class MainMenuTests
 		Assert.Null(s2.GetComponentInChildren<UI_Pnl_StageLock>());
 		Assert.Equal("Red Nebula", Find<UI_Pnl_UnlockStage>().Title.text);
 
-		s2.OnClick();
+		Press(s2);
+		Assert.Same(Stage(1), GameEnvironment.MenuActiveStage);
+		Press(s2);
 		Engine.Step();
 		Assert.Equal("S_02", UI_Wnd_StageInfo.Instance.LevelName);
 		Assert.Equal("Red Nebula", UI_Wnd_StageInfo.Instance.Title.text);
-		UI_Wnd_StageInfo.Instance.Close();
+		Press(UI_Wnd_StageInfo.Instance.transform.Find("Close"));
 		Engine.Step();
+		Assert.True(UI_Wnd_StageInfo.Instance == null);
 
 		var go = new GameObject("Load S_01", typeof(Button), typeof(UI_Btn_LoadLevel));
 		go.GetComponent<UI_Btn_LoadLevel>().LevelName = "S_01";
@@ -146,11 +160,17 @@ public class MainMenuTests
 		go.GetComponent<Button>().onClick.Invoke();
 		Engine.Step();
 		Assert.Equal("S_01", UI_Wnd_StageInfo.Instance.LevelName);
-		UI_Wnd_StageInfo.Instance.Close();
-		Engine.Step();
+		int energy = GameEnvironment.Energy;
+		Press(UI_Wnd_StageInfo.Instance.transform.Find("Play"));
+		Assert.Equal(energy - Stage(0).EnergyCost, GameEnvironment.Energy);
+		Assert.False(gui.MainMenu.gameObject.activeSelf);
+		Engine.RunSeconds(1.2f);
+		Assert.Equal("S_01EASY", Application.loadedLevelName);
+		Application.LoadLevel("MainMenu");
+		Engine.RunSeconds(2f);
 
 		Stage(1).ImgInfo = null;
-		s2.OnClick();
+		Press(s2);
 		Engine.Step(2);
 		Assert.NotNull(Find<UI_Loading>());
 		Assert.False(gui.MainMenu.gameObject.activeSelf);
