@@ -320,7 +320,8 @@ public class MainMenuTests
 	[Fact]
 	public void Accounts_register_refuse_a_wrong_password_log_in_and_restore()
 	{
-		var gui = Menu();
+		string folder = GameRun.NewFolder();
+		var gui = Menu(folder);
 		var info = ((GameObject)Object.Instantiate(gui.PlayerInfoPref)).GetComponent<UI_Wnd_PlayerInfo>();
 		Func<UI_Win_RegLog> open = () => ((GameObject)Object.Instantiate(Resources.Load("MainMenuWindows/RegLog"))).GetComponent<UI_Win_RegLog>();
 		var w = open();
@@ -376,6 +377,15 @@ public class MainMenuTests
 		Assert.Equal("Leader", board.GetComponent<UI_Win_LeaderBoard>().Board.text);
 		Assert.NotNull(Child(board.transform, "Me").GetComponent<UI_Pnl_LeaderBoard>());
 		Assert.Null(Child(board.transform, "Row").GetComponent<UI_Pnl_LeaderBoard>());
+
+		Menu(folder);
+		Object.Instantiate(MainGUI.Instance.PlayerInfoPref);
+		w = open();
+		Engine.Step();
+		w.EMail2.text = mail; w.Password2.text = "secret";
+		w.Login();
+		Engine.Step();
+		Assert.True(w == null);
 	}
 
 	[Fact]

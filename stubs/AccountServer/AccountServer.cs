@@ -1,13 +1,27 @@
-// Stand-in for the game's account server (not rebuilt here): it keeps the players' accounts and answers
-// each request with a status (0 done, -1 refused) and an error code whose text the language files hold as "AU_<code>".
+// Stand-in for the game's account server (not rebuilt here): it keeps the players' accounts in a file under
+// Application.persistentDataPath and answers each request with a status (0 done, -1 refused) and an error code
+// whose text the language files hold as "AU_<code>".
 using System;
 using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
 
 public static class AccountServer
 {
-	class Account { public string Name, Password; }
+	// One account a line: e-mail, password, name, split by tabs.
+	static string FilePath { get { return Path.Combine(Application.persistentDataPath, "Accounts.txt"); } }
 
-	static readonly Dictionary<string, Account> s_Accounts = new Dictionary<string, Account>(StringComparer.OrdinalIgnoreCase);
+	static Dictionary<string, string> Passwords()
+	{
+		var passwords = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+		if (File.Exists(FilePath))
+			foreach (string line in File.ReadAllLines(FilePath))
+			{
+				string[] f = line.Split('\t');
+				passwords[f[0]] = f[1];
+			}
+		return passwords;
+	}
 
 	static bool ValidEmail(string email)
 	{
@@ -18,16 +32,16 @@ public static class AccountServer
 	public static void Register(string name, string email, string password, Action<int, string> answer)
 	{
 		if (!ValidEmail(email)) { answer(-1, "INVALID_EMAIL"); return; }
-		if (s_Accounts.ContainsKey(email)) { answer(-1, "EMAIL_EXISTS"); return; }
-		s_Accounts[email] = new Account { Name = name, Password = password };
+		if (Passwords().ContainsKey(email)) { answer(-1, "EMAIL_EXISTS"); return; }
+		File.AppendAllText(FilePath, email + "\t" + password + "\t" + name + "\n");
 		answer(0, string.Empty);
 	}
 
 	public static void Login(string email, string password, Action<int, string> answer)
 	{
-		Account acc;
-		if (!s_Accounts.TryGetValue(email ?? string.Empty, out acc)) { answer(-1, "USER_NOT_FOUND"); return; }
-		if (acc.Password != password) { answer(-1, "WRONG_PASSWORD"); return; }
+		string known;
+		if (!Passwords().TryGetValue(email ?? string.Empty, out known)) { answer(-1, "USER_NOT_FOUND"); return; }
+		if (known != password) { answer(-1, "WRONG_PASSWORD"); return; }
 		answer(0, string.Empty);
 	}
 
@@ -35,7 +49,7 @@ public static class AccountServer
 	public static void Restore(string email, Action<int, string> answer)
 	{
 		if (!ValidEmail(email)) { answer(-1, "INVALID_EMAIL"); return; }
-		if (!s_Accounts.ContainsKey(email)) { answer(-1, "USER_NOT_FOUND"); return; }
+		if (!Passwords().ContainsKey(email)) { answer(-1, "USER_NOT_FOUND"); return; }
 		answer(0, string.Empty);
 	}
 }
