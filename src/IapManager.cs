@@ -7,8 +7,9 @@ using Stores;
 /// <summary>
 /// The game's real-money purchases over Unity IAP. Start registers the packs of IapList with the
 /// store; once the store answers, the packs it sells go to UI_Wnd_IAP.IAPList with their prices.
-/// A paid pack's coins or crystals are added (and saved), and the player is marked as paying (no
-/// ads), before OnPurchase(true) is sent; a refused or failed purchase sends OnPurchase(false).
+/// A paid pack's coins or crystals are added (and saved), the special ship's offer (the IapItemBuy
+/// on the pack's button) gets the ship, and the player is marked as paying (no ads), before
+/// OnPurchase(true) is sent; a refused or failed purchase sends OnPurchase(false).
 /// </summary>
 public class IapManager : MonoBehaviour, IStoreListener
 {
@@ -201,6 +202,15 @@ public class IapManager : MonoBehaviour, IStoreListener
             else
             {
                 GameEnvironment.AddCoins(pack.Count);
+            }
+            // The special ship's offer sells its product on its own buy button.
+            foreach (IapItemBuy offer in FindObjectsOfType<IapItemBuy>())
+            {
+                if (offer.GetComponent<UI_Btn_IAP_Buy>().ID == pack.Id)
+                {
+                    offer.BuySpecial();
+                    GameEnvironment.Save();
+                }
             }
             // Any paid pack also switches the ads off ("+No ADS" on the pack).
             SKConst.savePayData();

@@ -230,12 +230,22 @@ public class ShopTests
 		MainGUI.Instance.ShowIAP_Chest();
 		Engine.Step();
 		Assert.False(shop.transform.Find("Boxes/FireFly Box/Sold Out").gameObject.activeSelf);
+		var buy = Part<Button>(shop, "Boxes/Special Ship");
+		Assert.True(buy.isActiveAndEnabled && buy.IsInteractable());
+		Assert.Equal("$ 0.01", Text(shop, "Boxes/Special Ship/Price"));
 
-		new GameObject("Sale").AddComponent<IapItemBuy>().BuySpecial();
+		buy.onClick.Invoke();
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(HangarShipStatus.Buy, GameEnvironment.HShipStatus[2]);
+
+		StandardPurchasingModule.AllowNextPurchase();
+		buy.onClick.Invoke();
 		Assert.Equal(HangarShipStatus.Equip, GameEnvironment.HShipStatus[2]);
+		Assert.Equal(((int)HangarShipStatus.Equip).ToString(), Saved("HShipStatus3"));
 		var mod = GameEnvironment.GetMod("LASER 1");
 		Assert.Equal(mod.AllPoints, mod.Points);
 		Assert.True(shop.transform.Find("Boxes/FireFly Box/Sold Out").gameObject.activeSelf);
+		Assert.False(buy.IsInteractable());
 	}
 
 	static UI_MailBox MailBox()
