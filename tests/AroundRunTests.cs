@@ -96,7 +96,9 @@ public class AroundRunTests
 		Engine.Step(30);
 		Assert.Null(shop.transform.Find("Offers/Green"));
 		Assert.NotNull(shop.transform.Find("Offers/Yellow"));
-		UI_Wnd_IAP.Instance.Close();
+		var close = UI_Wnd_IAP.Instance.transform.Find("Close").GetComponent<Button>();
+		Assert.True(close.isActiveAndEnabled && close.interactable);
+		close.onClick.Invoke();
 		Assert.False(MainGUI.Instance.Top.gameObject.activeSelf);
 
 		Click(shop, "Play");

@@ -24,6 +24,14 @@ public class ShopTests
 		return shop.transform.Find(path).GetComponent<T>();
 	}
 
+	// A player's tap on a button the shop shows.
+	static void Press(UI_Wnd_IAP shop, string path)
+	{
+		var button = Part<Button>(shop, path);
+		Assert.True(button.isActiveAndEnabled && button.interactable);
+		button.onClick.Invoke();
+	}
+
 	static string Text(UI_Wnd_IAP shop, string path)
 	{
 		return Part<Text>(shop, path).text;
@@ -48,7 +56,7 @@ public class ShopTests
 		Assert.Equal("5000", Text(shop, "Coins/Pack 1/Value"));
 		Assert.Equal("$ 0.01", Text(shop, "Coins/Pack 1/Price"));
 
-		Part<Button>(shop, "Coins/Pack 1").onClick.Invoke();
+		Press(shop, "Coins/Pack 1");
 		Engine.Step();
 		var push = GameObject.Find("Push(Clone)");
 		Assert.False(push.GetComponent<Animator>().GetBool("show"));
@@ -61,7 +69,7 @@ public class ShopTests
 		Assert.False(shop.transform.Find("Error/No Internet").gameObject.activeSelf);
 
 		Application.internetReachability = NetworkReachability.NotReachable;
-		Part<Button>(shop, "Coins/Pack 1").onClick.Invoke();
+		Press(shop, "Coins/Pack 1");
 		Engine.RunSeconds(0.5f);
 		Assert.True(shop.InternetError);
 		Assert.True(shop.transform.Find("Error/No Internet").gameObject.activeSelf);
@@ -79,13 +87,16 @@ public class ShopTests
 		Assert.Equal("", Text(shop, "Coins/Pack 1/Price"));
 
 		Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
-		Part<Button>(shop, "Error/Restore").onClick.Invoke();
+		Press(shop, "Error/Restore");
 		Engine.Step();
 		Assert.True(shop.Connected);
 		Assert.False(shop.transform.Find("Error/No Internet").gameObject.activeSelf);
-		shop.CrystalTab();
+		Press(shop, "Tabs/Crystals");
 		Assert.Equal("50", Text(shop, "Crystals/Pack 4/Value"));
 		Assert.Equal("$ 0.01", Text(shop, "Crystals/Pack 4/Price"));
+
+		Press(shop, "Close");
+		Assert.False(shop.IsShow || shop.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -95,7 +106,7 @@ public class ShopTests
 		MainGUI.Instance.ShowIAP_Coins();
 		Engine.Step();
 		StandardPurchasingModule.AllowNextPurchase();
-		Part<Button>(shop, "Coins/Pack 1").onClick.Invoke();
+		Press(shop, "Coins/Pack 1");
 		Assert.Equal("6000", Saved("COINS"));
 
 		Engine.RunSeconds(0.5f);
@@ -121,7 +132,7 @@ public class ShopTests
 		Assert.Equal("1000", Text(shop, "Coins/Trade 1/Value"));
 		Assert.Equal("10", Text(shop, "Coins/Trade 1/Price"));
 
-		Part<Button>(shop, "Coins/Trade 1").onClick.Invoke();
+		Press(shop, "Coins/Trade 1");
 		Engine.RunSeconds(4);
 		Assert.Equal(2000, GameEnvironment.Coins);
 		Assert.Equal(0, GameEnvironment.Crystals);
@@ -138,7 +149,7 @@ public class ShopTests
 		GameEnvironment.Crystals = 5;
 		MainGUI.Instance.ShowIAP_Coins();
 		Engine.Step();
-		Part<Button>(shop, "Coins/Trade 1").onClick.Invoke();
+		Press(shop, "Coins/Trade 1");
 		Engine.Step();
 		Assert.NotNull(GameObject.Find("Red Push(Clone)"));
 		Assert.True(MainGUI.Instance.Top.Crystal.Red.activeSelf);
@@ -161,7 +172,7 @@ public class ShopTests
 		var screens = new List<int>();
 		GameEnvironment.Music.VolumeChange += v => { volumes.Add(v); screens.Add(Count<UI_Pnl_Info>()); };
 
-		Part<Button>(shop, "Coins/Watch Ads").onClick.Invoke();
+		Press(shop, "Coins/Watch Ads");
 		Engine.RunSeconds(3);
 		Assert.Equal(new[] { 0f, GameEnvironment.MusicVolume }, volumes);
 		Assert.Equal(new[] { 0, 1 }, screens);
@@ -177,7 +188,7 @@ public class ShopTests
 		// asked for anyway is refused.
 		timer.GetComponent<Button>().onClick.Invoke();
 		Assert.NotNull(GameObject.Find("Red Push(Clone)"));
-		Part<Button>(shop, "Coins/Watch Ads").onClick.Invoke();
+		Press(shop, "Coins/Watch Ads");
 		Engine.RunSeconds(3);
 		Assert.Equal(1100, GameEnvironment.Coins);
 		Assert.Equal(1, GameEnvironment.DataBase.AdsTime.Current);
@@ -185,7 +196,7 @@ public class ShopTests
 
 		// Once the cooldown is over the next ad pays its own reward once.
 		GameEnvironment.DataBase.AdsTime.LastShow = System.DateTime.Now.AddHours(-1);
-		Part<Button>(shop, "Coins/Watch Ads").onClick.Invoke();
+		Press(shop, "Coins/Watch Ads");
 		Engine.RunSeconds(3);
 		Assert.Equal(1250, GameEnvironment.Coins);
 	}
