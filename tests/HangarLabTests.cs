@@ -26,6 +26,14 @@ public class HangarLabTests
 
 	static int Count<T>() where T : Object { return Object.FindObjectsOfType<T>().Length; }
 
+	// A player's tap on a button the window shows.
+	static void Press(Component root, string path)
+	{
+		var button = Part<Button>(root, path);
+		Assert.True(button.isActiveAndEnabled && button.interactable);
+		button.onClick.Invoke();
+	}
+
 	[Fact]
 	public void ModCardShowsItsModAndOpensItsInfoOrTheNotAvailablePopup()
 	{
@@ -59,6 +67,10 @@ public class HangarLabTests
 		Engine.Step();
 		Assert.Equal(popups + 1, Count<UI_Pnl_Info>());
 		Assert.Single(Object.FindObjectsOfType<UI_Hungar_ModInfo>());
+
+		Press(lab, "Close");
+		Engine.Step();
+		Assert.True(lab == null);
 	}
 
 	[Fact]
