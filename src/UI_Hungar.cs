@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The hangar screen. ActiveObj, set by MainGUI.ShowHungar before the hangar loads, is shown when
-/// the hangar starts. ModInfo is the panel that shows a chosen or dropped mod card.
+/// the hangar starts. ModInfo is the panel that shows a chosen or dropped mod card. Close goes back
+/// to the main menu's scene.
 /// </summary>
 public class UI_Hungar : MonoBehaviour
 {
@@ -23,6 +24,11 @@ public class UI_Hungar : MonoBehaviour
             ActiveObj.SetActive(true);
         }
         ActiveObj = null;
+    }
+
+    public void Close()
+    {
+        Application.LoadLevel(GameSettings.Instance.MainMenuName);
     }
 
     void OnDestroy()

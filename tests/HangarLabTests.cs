@@ -144,6 +144,20 @@ public class HangarLabTests
 		// Something dropped that is not a mod card leaves the info as it is.
 		drop.OnDrop(Pointer(hangar.transform.Find("Ships/Ship 1").gameObject));
 		Assert.Same(Mods[6], hangar.ModInfo.Mod);
+
+		Press(hangar, "Ships/Ship 2/Equip");
+		Assert.Equal(new[] { HangarShipStatus.Equip, HangarShipStatus.Equiped, HangarShipStatus.Buy }, GameEnvironment.HShipStatus);
+		Assert.True(hangar.transform.Find("Ships/Ship 1/Equip").gameObject.activeSelf);
+		Press(hangar, "Slider/Next");
+		Assert.True(hangar.transform.Find("Slider/Info 2").gameObject.activeSelf);
+		Press(hangar, "Slider/Prev");
+		Assert.True(hangar.transform.Find("Slider/Info 1").gameObject.activeSelf);
+
+		Press(hangar, "Back");
+		Engine.Step();
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.True(hangar == null);
+		Assert.Equal("Ships/Ship2", MainGUI.Instance.ShipPic.sprite.name);
 	}
 
 	[Fact]
