@@ -145,6 +145,14 @@ public class HangarLabTests
 		drop.OnDrop(Pointer(hangar.transform.Find("Ships/Ship 1").gameObject));
 		Assert.Same(Mods[6], hangar.ModInfo.Mod);
 
+		// The hangar teaches that drag: a pointer goes from a mod card to the info panel.
+		var drag = hangar.GetComponentInChildren<UI_DragDropTutorial>();
+		Engine.RunSeconds(1.5f);
+		Assert.True(drag.Pos.position.x > drag.GetPos.position.x);
+		drag.Done = true;
+		Engine.RunSeconds(1.2f);
+		Assert.True(drag == null);
+
 		Press(hangar, "Ships/Ship 2/Equip");
 		Assert.Equal(new[] { HangarShipStatus.Equip, HangarShipStatus.Equiped, HangarShipStatus.Buy }, GameEnvironment.HShipStatus);
 		Assert.True(hangar.transform.Find("Ships/Ship 1/Equip").gameObject.activeSelf);

@@ -476,13 +476,5 @@ public class MainMenuTests
 		Assert.Equal(Stage(0).Mission1[0].Count, Stage(0).Mission1[0].Progress);
 		Assert.Null(Find<UI_Pnl_Skip>());
 		Assert.False(skipRow.activeSelf);
-
-		var drag = ((GameObject)Object.Instantiate(Resources.Load("MainMenuWindows/Drag Tutorial"))).GetComponent<UI_DragDropTutorial>();
-		drag.Parent = gui.gameObject;
-		Engine.RunSeconds(1.5f);
-		Assert.True(drag.Pos.position.x > drag.GetPos.position.x);
-		drag.Done = true;
-		Engine.RunSeconds(1.2f);
-		Assert.True(drag == null);
 	}
 }
