@@ -52,6 +52,14 @@ public static class GameRun
 			return Activator.CreateInstance(value.GetType(), value);
 		return value;
 	}
+
+	// A player presses the button at a child path: it is there, shown and can be pressed.
+	public static void Press(Component root, string path)
+	{
+		var button = root.transform.Find(path).GetComponent<UnityEngine.UI.Button>();
+		Assert.True(button.isActiveAndEnabled && button.IsInteractable(), path);
+		button.onClick.Invoke();
+	}
 }
 
 // A stage as its scene holds it: the level is loaded, then its camera, HUD and start point are placed.

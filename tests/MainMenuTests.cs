@@ -210,31 +210,36 @@ public class MainMenuTests
 		GameEnvironment.Scores = 20000;
 		gui.UpdateData();
 		Assert.True(gui.ScoreWarning.activeSelf);
-		gui.ScoreBtn();
+		GameRun.Press(gui, "Main Menu/Score");
 		Assert.Equal(1, Local.LeaderboardUIShown);
 		gui.UpdateData();
 		Assert.False(gui.ScoreWarning.activeSelf);
-		gui.RankButton();
+		GameRun.Press(gui, "Main Menu/Rank");
 		Assert.Equal(1, Local.AchievementsUIShown);
 
-		gui.Lab();
-		gui.ShowSettings();
+		GameRun.Press(gui, "Main Menu/Lab");
+		GameRun.Press(gui, "Main Menu/Settings");
 		Engine.Step();
 		Assert.NotNull(UI_Wnd_Lab.Instance);
 		Assert.Same(gui.UI2Camera, UI_Wnd_Lab.Instance.GetComponent<Canvas>().worldCamera);
 		Assert.NotNull(UI_Pnl_Settings.Instance);
-		gui.ShowIAP_Coins();
+		GameRun.Press(UI_Wnd_Lab.Instance, "Close");
+		Engine.Step();
+		Assert.True(UI_Wnd_Lab.Instance == null);
+		GameRun.Press(gui, "Main Menu/Coins");
 		Assert.True(gui.IAP_Shop.IsShow && gui.IAP_Shop.CoinShop.activeSelf);
-		gui.ShowIAP_Chest();
-		Assert.True(gui.IAP_Shop.BoxShop.activeSelf && !gui.IAP_Shop.CoinShop.activeSelf);
+		GameRun.Press(gui, "Main Menu/Crystals");
+		Assert.True(gui.IAP_Shop.CrystalShop.activeSelf && !gui.IAP_Shop.CoinShop.activeSelf);
+		GameRun.Press(gui, "Main Menu/Chest");
+		Assert.True(gui.IAP_Shop.BoxShop.activeSelf && !gui.IAP_Shop.CrystalShop.activeSelf);
+		GameRun.Press(gui, "Main Menu/Energy");
+		Assert.True(gui.IAP_Shop.CoinShop.activeSelf && !gui.IAP_Shop.BoxShop.activeSelf);
 		MainGUI.InDev();
 		Assert.True(gui.InDevelopment.activeSelf);
 
-		var ship = new GameObject("Ships tab");
-		ship.SetActive(false);
-		Object.DontDestroyOnLoad(ship);
-		gui.ShowHungar(ship);
-		Assert.Same(ship, UI_Hungar.ActiveObj);
+		UI_Hungar.ActiveObj = gui.gameObject;
+		GameRun.Press(gui, "Main Menu/Hangar");
+		Assert.Null(UI_Hungar.ActiveObj);
 		Engine.Step();
 		Assert.NotNull(Find<UI_Loading>());
 		Engine.RunSeconds(1.2f);
@@ -392,10 +397,11 @@ public class MainMenuTests
 	public void Tech_panel_grants_unlocks_resets_and_sets_its_toggles()
 	{
 		var gui = Menu();
-		gui.Tech();
+		GameRun.Press(gui, "Main Menu/Tech");
 		Engine.Step(3);
 		var tp = gui.tp;
-		tp.AddCoins(); tp.SetCrystal(); tp.SetEnergy();
+		foreach (string b in new[] { "Add Coins", "Set Crystal", "Set Energy", "Add Session", "Add Win", "Unload Res", "Send", "F1" })
+			GameRun.Press(tp, b);
 		Assert.Equal(1000000, GameEnvironment.Coins);
 		Assert.Equal(1000, GameEnvironment.Crystals);
 		Assert.NotNull(Stage(1).UI.GetComponentInChildren<UI_Pnl_StageLock>());
@@ -403,17 +409,17 @@ public class MainMenuTests
 		{
 			tp.Win.isOn = true;
 			Assert.True(UI_TechPanel.AllWin);
-			tp.UnlockStages();
+			GameRun.Press(tp, "Unlock Stages");
 			Engine.Step();
 			Assert.Null(Stage(1).UI.GetComponentInChildren<UI_Pnl_StageLock>());
 			}
 		finally { tp.Win.isOn = false; GameEnvironment.UnlockStages = false; }
-		tp.AllMod();
+		GameRun.Press(tp, "All Mod");
 		Assert.True(Array.TrueForAll(GameEnvironment.DataBase.ModList, m => m.Enabled));
 		Assert.Equal(999, GameEnvironment.DataBase.CoreList[0].Count);
 
 		GameEnvironment.ChangeLanguage("ru");
-		tp.f2();
+		GameRun.Press(tp, "F2");
 		Assert.Equal("en", GameEnvironment.CurrentLng);
 
 		Finish(5);
@@ -421,12 +427,12 @@ public class MainMenuTests
 		GameEnvironment.Save();
 		string ini = Path.Combine(Application.persistentDataPath, "zanachka.ini");
 		Assert.True(File.Exists(ini));
-		tp.Reset();
+		GameRun.Press(tp, "Reset");
 		Assert.False(File.Exists(ini));
 		Assert.Equal(1000, GameEnvironment.Coins);
 		Assert.Equal(0, Stage(0).MissionsProgress());
 		Assert.False(PlayerPrefs.HasKey("NotFirstStart"));
-		tp.close();
+		GameRun.Press(tp, "Close");
 		Assert.False(tp.gameObject.activeSelf);
 	}
 

@@ -91,16 +91,18 @@ public class PlayerStateTests
 	[Fact]
 	public void ASignedInSaveIsThePlayersSavedGameAndComesBackAfterTheTechReset()
 	{
-		GameRun.Boot(GameRun.NewFolder());
+		string folder = GameRun.NewFolder();
+		GameRun.Boot(folder);
 		SignInToPlayGames();
 		GameEnvironment.Coins = 2500;
 		GameEnvironment.Save();
 		string ini = Path.Combine(Application.persistentDataPath, SKConst.FileName);
 		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "PlayGamesSave_zanachka.bin")));
 
-		var tech = Part<UI_TechPanel>("Tech");
-		tech.Reset();
-		UnityEngine.Object.DestroyImmediate(tech.gameObject);
+		GameRun.Boot(folder);
+		MainMenu.Open();
+		GameRun.Press(MainGUI.Instance, "Main Menu/Tech");
+		GameRun.Press(MainGUI.Instance.tp, "Reset");
 		Assert.False(File.Exists(ini));
 		Assert.Equal(1000, GameEnvironment.Coins);
 
