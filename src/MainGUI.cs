@@ -388,6 +388,14 @@ public class MainGUI : MonoBehaviour
         s.GetComponent<Canvas>().worldCamera = UI2Camera;
     }
 
+    public void ShowPlayerInfo()
+    {
+        ButtonSound.Play();
+        GameObject p = Instantiate(PlayerInfoPref) as GameObject;
+        p.transform.SetParent(this.transform);
+        p.GetComponent<Canvas>().worldCamera = UI2Camera;
+    }
+
     public void ShowHungar()
     {
         ShowHungar(null);

@@ -13,6 +13,7 @@ public class UI_Wnd_PlayerInfo : MonoBehaviour
     public Image Shevron;
     public Text Scores;
     public Text Kills;
+    public GameObject RegLogPref;
 
     public void Start()
     {
@@ -41,6 +42,11 @@ public class UI_Wnd_PlayerInfo : MonoBehaviour
         {
             Instance = null;
         }
+    }
+
+    public void RegLog()
+    {
+        Instantiate(RegLogPref);
     }
 
     public void Close()

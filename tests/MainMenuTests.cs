@@ -31,11 +31,12 @@ public class MainMenuTests
 	static T Find<T>() where T : Object { return Object.FindObjectOfType<T>(); }
 	static GameObject Child(Component c, string path) { return c.transform.Find(path).gameObject; }
 
-	static void Press(Component c)
+	// A player types into the input field at a child path.
+	static void Type(Component window, string path, string text)
 	{
-		var b = c.GetComponent<Button>();
-		Assert.True(b.isActiveAndEnabled && b.IsInteractable());
-		b.onClick.Invoke();
+		var field = window.transform.Find(path).GetComponent<InputField>();
+		Assert.True(field.isActiveAndEnabled);
+		field.text = text;
 	}
 
 	[Fact]
@@ -132,10 +133,10 @@ public class MainMenuTests
 		Assert.Equal(1, Find<UIMainBack>().GetComponent<Animator>().GetInteger("ScrollState"));
 
 		Assert.Equal("01", s2.GetComponentInChildren<UI_Pnl_StageLock>().Rank.text);
-		Press(s2);
+		GameRun.Press(s2, "");
 		Assert.True(gui.Top.Rank.Red.activeSelf);
 		Assert.True(UI_Wnd_StageInfo.Instance == null);
-		Press(s1);
+		GameRun.Press(s1, "");
 		Assert.Same(Stage(0), GameEnvironment.MenuActiveStage);
 
 		Finish(5);
@@ -144,13 +145,13 @@ public class MainMenuTests
 		Assert.Null(s2.GetComponentInChildren<UI_Pnl_StageLock>());
 		Assert.Equal("Red Nebula", Find<UI_Pnl_UnlockStage>().Title.text);
 
-		Press(s2);
+		GameRun.Press(s2, "");
 		Assert.Same(Stage(1), GameEnvironment.MenuActiveStage);
-		Press(s2);
+		GameRun.Press(s2, "");
 		Engine.Step();
 		Assert.Equal("S_02", UI_Wnd_StageInfo.Instance.LevelName);
 		Assert.Equal("Red Nebula", UI_Wnd_StageInfo.Instance.Title.text);
-		Press(UI_Wnd_StageInfo.Instance.transform.Find("Close"));
+		GameRun.Press(UI_Wnd_StageInfo.Instance, "Close");
 		Engine.Step();
 		Assert.True(UI_Wnd_StageInfo.Instance == null);
 
@@ -161,7 +162,7 @@ public class MainMenuTests
 		Engine.Step();
 		Assert.Equal("S_01", UI_Wnd_StageInfo.Instance.LevelName);
 		int energy = GameEnvironment.Energy;
-		Press(UI_Wnd_StageInfo.Instance.transform.Find("Play"));
+		GameRun.Press(UI_Wnd_StageInfo.Instance, "Play");
 		Assert.Equal(energy - Stage(0).EnergyCost, GameEnvironment.Energy);
 		Assert.False(gui.MainMenu.gameObject.activeSelf);
 		Engine.RunSeconds(1.2f);
@@ -170,7 +171,7 @@ public class MainMenuTests
 		Engine.RunSeconds(2f);
 
 		Stage(1).ImgInfo = null;
-		Press(s2);
+		GameRun.Press(s2, "");
 		Engine.Step(2);
 		Assert.NotNull(Find<UI_Loading>());
 		Assert.False(gui.MainMenu.gameObject.activeSelf);
@@ -327,53 +328,61 @@ public class MainMenuTests
 	{
 		string folder = GameRun.NewFolder();
 		var gui = Menu(folder);
-		var info = ((GameObject)Object.Instantiate(gui.PlayerInfoPref)).GetComponent<UI_Wnd_PlayerInfo>();
-		Func<UI_Win_RegLog> open = () => ((GameObject)Object.Instantiate(Resources.Load("MainMenuWindows/RegLog"))).GetComponent<UI_Win_RegLog>();
+		GameRun.Press(gui, "Main Menu/Player");
+		Engine.Step();
+		var info = UI_Wnd_PlayerInfo.Instance;
+		Assert.Same(gui.UI2Camera, info.GetComponent<Canvas>().worldCamera);
+		Func<UI_Win_RegLog> open = () => { GameRun.Press(info, "Account"); return Find<UI_Win_RegLog>(); };
 		var w = open();
 		Engine.Step();
 		Assert.Equal("Registration", w.RegTitle[0].text);
 		string mail = Guid.NewGuid().ToString("N") + "@pilots.example";
-		w.Name.text = "Ace"; w.EMail1.text = mail; w.Password1.text = "secret";
+		Type(w, "Reg/Name", "Ace"); Type(w, "Reg/EMail", mail); Type(w, "Reg/Password", "secret");
 		GameEnvironment.Scores = 777;
-		w.Register();
+		GameRun.Press(w, "Reg/Button");
 		Engine.Step();
 		Assert.True(w == null);
 		Assert.Equal("777", info.Scores.text);
 
 		w = open();
 		Engine.Step();
-		w.Name.text = "Ace"; w.EMail1.text = mail; w.Password1.text = "x";
-		w.Register();
+		Type(w, "Reg/Name", "Ace"); Type(w, "Reg/EMail", mail); Type(w, "Reg/Password", "x");
+		GameRun.Press(w, "Reg/Button");
 		Assert.Equal("This e-mail is already registered.", w.Error1.text);
-		w.ToWin2();
+		GameRun.Press(w, "Tabs/Log");
 		Assert.True(w.LogTab.activeSelf && !w.RegTab.activeSelf);
-		w.EMail2.text = mail; w.Password2.text = "wrong";
-		w.Login();
+		Type(w, "Log/EMail", mail); Type(w, "Log/Password", "wrong");
+		GameRun.Press(w, "Log/Button");
 		Engine.Step();
 		Assert.True(w.Error2Obj.activeSelf);
 		Assert.Equal("Wrong password.", w.Error2.text);
 
-		w.ToWin3();
-		w.EMail3.text = "nobody@pilots.example";
-		w.Restore();
+		GameRun.Press(w, "Log/Forgot");
+		Type(w, "Res/EMail", "nobody@pilots.example");
+		GameRun.Press(w, "Res/Button");
 		Assert.Equal("No player with this e-mail.", w.Error3.text);
-		w.EMail3.text = mail;
-		w.Restore();
+		Type(w, "Res/EMail", mail);
+		GameRun.Press(w, "Res/Button");
 		Assert.False(w.Error3Obj.activeSelf);
 		Assert.Equal("Check your e-mail for the new password.", w.ResDesc.text);
 		Engine.RunSeconds(3.1f);
 		Assert.True(w.LogTab.activeSelf && !w.FogonTab.activeSelf);
-		w.Privacy();
+		GameRun.Press(w, "Privacy");
 		Assert.Contains("http://www.meltarix.com/privacy_policy/", Application.openedURLs);
-		w.Password2.text = "secret";
-		w.Login();
+		Type(w, "Log/Password", "secret");
+		GameRun.Press(w, "Log/Button");
 		Engine.Step();
 		Assert.True(w == null);
+		w = open();
+		GameRun.Press(w, "Close");
+		GameRun.Press(info, "Close");
+		Engine.Step();
+		Assert.True(w == null && info == null);
 
 		var lw = ((GameObject)Object.Instantiate(Resources.Load("MainMenuWindows/Login"))).GetComponent<UI_Win_Login>();
-		lw.ToWin2();
+		GameRun.Press(lw, "Win1/Forgot");
 		Assert.True(lw.Win2.activeSelf && !lw.Win1.activeSelf);
-		lw.Close();
+		GameRun.Press(lw, "Close");
 		Assert.False(lw.Win2.activeSelf || lw.Win1.activeSelf);
 
 		MainGUI.InitInit();
@@ -383,12 +392,13 @@ public class MainMenuTests
 		Assert.NotNull(Child(board.transform, "Me").GetComponent<UI_Pnl_LeaderBoard>());
 		Assert.Null(Child(board.transform, "Row").GetComponent<UI_Pnl_LeaderBoard>());
 
-		Menu(folder);
-		Object.Instantiate(MainGUI.Instance.PlayerInfoPref);
-		w = open();
+		GameRun.Press(Menu(folder), "Main Menu/Player");
 		Engine.Step();
-		w.EMail2.text = mail; w.Password2.text = "secret";
-		w.Login();
+		info = UI_Wnd_PlayerInfo.Instance;
+		w = open();
+		GameRun.Press(w, "Tabs/Log");
+		Type(w, "Log/EMail", mail); Type(w, "Log/Password", "secret");
+		GameRun.Press(w, "Log/Button");
 		Engine.Step();
 		Assert.True(w == null);
 	}

@@ -31,6 +31,14 @@ namespace UnityEngine.UI
 
     public class InputField : Selectable
     {
-        public string text = string.Empty;
+        [SerializeField] private string m_Text = string.Empty;
+        public Text textComponent;
+
+        // What is typed shows in the field's text component, where a window may read it.
+        public string text
+        {
+            get { return m_Text; }
+            set { m_Text = value; if (textComponent != null) textComponent.text = value; }
+        }
     }
 }
