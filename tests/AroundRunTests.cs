@@ -325,7 +325,7 @@ public class AroundRunTests
 		Assert.Equal("d03", d.Replica.ReplicID);
 		Assert.True((GameEnvironment.IsMan ? d.PicGirl : d.PicMan).activeSelf);
 		Engine.RunSeconds(2.1f);
-		d.CloseBtn();
+		d.OnPointerClick(null);
 		Engine.RunSeconds(1.2f);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(ShipContol.Instance.IDDQD || UI_ShowDialog.IsShow || GameGUI.isPaused);
@@ -339,7 +339,6 @@ public class AroundRunTests
 		Engine.RunSeconds(2.2f);
 		var d = Dialog();
 		d.CheckBox.GetComponentInChildren<Toggle>().isOn = true;
-		d.DontShow();
 		Engine.RunSeconds(1.2f);
 		Assert.True(GameEnvironment.GetDialogReplica("d02").DontShow);
 		Application.Quit();

@@ -95,7 +95,7 @@ public class MainMenuTests
 		Assert.True(gui.SaleTimer.Art.activeSelf);
 		var baner = Find<UI_Pnl_Baner>();
 		Assert.NotNull(baner);
-		baner.Shop();
+		GameRun.Press(baner, "Shop");
 		Assert.True(gui.IAP_Shop.IsShow);
 		Assert.True(gui.IAP_Shop.CrystalShop.activeSelf);
 		Engine.RunSeconds(1.2f);
@@ -272,12 +272,16 @@ public class MainMenuTests
 		Assert.Equal("ru", GameEnvironment.CurrentLng);
 		Assert.NotEqual("Login", GameEnvironment.GetTextValue("AU_LoginTitle"));
 
-		s.Credits();
+		GameRun.Press(s, "Credits");
 		var cr = Find<UI_Pnl_Credits>();
-		cr.Url("http://credits.example/");
+		GameRun.Press(cr, "Link");
 		Assert.Contains("http://credits.example/", Application.openedURLs);
-		cr.CloseCredits();
-		s.CloseSettings();
+		GameRun.Press(s, "Our Games");
+		Assert.Contains("http://www.studio.example/", Application.openedURLs);
+		GameRun.Press(s, "QBA");
+		Assert.Contains(Application.openedURLs, u => u.StartsWith("mailto:support@studio.example"));
+		GameRun.Press(cr, "Close");
+		GameRun.Press(s, "Close");
 		Engine.RunSeconds(0.4f);
 		Assert.Null(Find<UI_Pnl_Credits>());
 		Assert.Null(UI_Pnl_Settings.Instance);
@@ -291,8 +295,8 @@ public class MainMenuTests
 		Object.Instantiate(Resources.Load("MainMenuWindows/Story Line"));
 		Engine.RunSeconds(5.2f);
 		var sel = Find<Ui_Pnl_SelectChar>();
-		sel.SelectGirl();
-		sel.SelectMan();
+		GameRun.Press(sel, "Select Girl");
+		GameRun.Press(sel, "Select Man");
 		Assert.False(GameEnvironment.IsMan);
 		Engine.RunSeconds(7f);
 		Assert.Equal("S_01EASY", Application.loadedLevelName);
@@ -315,7 +319,7 @@ public class MainMenuTests
 		Engine.Step();
 		UI_StoryLine.Instance.Skip();
 		Engine.Step();
-		Find<Ui_Pnl_SelectChar>().SelectMan();
+		GameRun.Press(Find<Ui_Pnl_SelectChar>(), "Select Man");
 		Engine.RunSeconds(2.5f);
 		Assert.True(GameEnvironment.IsMan);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
@@ -453,11 +457,11 @@ public class MainMenuTests
 		var hint = Child(gui, "Main Menu/Lab Tutorial/Hint");
 		Engine.RunSeconds(1.2f);
 		Assert.True(hint.activeSelf);
-		gui.ShowSettings();
+		GameRun.Press(gui, "Main Menu/Settings");
 		Engine.Step(2);
 		Assert.True(hint == null);
 		Assert.Equal(1, Array.Find(GameEnvironment.DataBase.Tutorials, t => t.Id == "Lab").Done);
-		UI_Pnl_Settings.Instance.CloseSettings();
+		GameRun.Press(UI_Pnl_Settings.Instance, "Close");
 		Engine.RunSeconds(0.3f);
 
 		StageEnviroment.Current = Stage(0);
@@ -483,10 +487,10 @@ public class MainMenuTests
 		var skip = Find<UI_Pnl_Skip>();
 		Assert.Equal("200", skip.Coins.text);
 		GameEnvironment.Coins = 100;
-		skip.SkipForCoins();
+		GameRun.Press(skip, "Coins");
 		Assert.Equal(0, Stage(0).Mission1[0].Progress);
 		GameEnvironment.Coins = 1000;
-		skip.SkipForCoins();
+		GameRun.Press(skip, "Coins");
 		Engine.Step();
 		Assert.Equal(800, GameEnvironment.Coins);
 		Assert.Equal(Stage(0).Mission1[0].Count, Stage(0).Mission1[0].Progress);
