@@ -20,13 +20,6 @@ public class AroundRunTests
 		StageRun.Place("S_01EASY");
 	}
 
-	static void Click(Component window, string path)
-	{
-		Button button = window.transform.Find(path).GetComponent<Button>();
-		Assert.True(button.isActiveAndEnabled && button.interactable, path);
-		button.onClick.Invoke();
-	}
-
 	// The run ends as the game ends it: the camera's GameOver opens the results window.
 	static UI_Wnd_FinalStat Results(bool win, int scores, int coins)
 	{
@@ -49,7 +42,7 @@ public class AroundRunTests
 		Engine.SetMouse(new Vector3(540, 960, 0), false);
 		ShipContol.Instance.DoDamage(new DmgPar(1000, ShipContol.Instance.transform.position));
 		Engine.RunSeconds(1);
-		Click(GameGUI.Instance.Revive, "Refuse");
+		GameRun.Press(GameGUI.Instance.Revive, "Refuse");
 		Engine.RunSeconds(4);
 		return UI_Wnd_FinalStat.Instance;
 	}
@@ -77,9 +70,9 @@ public class AroundRunTests
 		Assert.Equal(1, shop.ShipPivot.transform.childCount);
 
 		Engine.RunSeconds(2.1f);
-		Click(shop, "Offers/Green");
-		Click(shop, "Offers/Distance");
-		Click(shop, "Offers/Distance");
+		GameRun.Press(shop, "Offers/Green");
+		GameRun.Press(shop, "Offers/Distance");
+		GameRun.Press(shop, "Offers/Distance");
 		Assert.Equal(1000 - 300 - 350, GameEnvironment.Coins);
 		Assert.True(GameEnvironment.GreenBonus);
 		Assert.Equal(1, StageEnviroment.DistanceBoostOnStage);
@@ -87,7 +80,7 @@ public class AroundRunTests
 		Assert.Equal(speed * 5, CameraSlider.Instance.Speed);
 		Assert.True(ShipContol.Instance.IDDQD);
 
-		Click(shop, "Offers/Yellow");
+		GameRun.Press(shop, "Offers/Yellow");
 		Assert.Equal(350, GameEnvironment.Coins);
 		Assert.False(GameEnvironment.YellowBonus);
 		Assert.True(UI_Wnd_IAP.Instance.IsShow);
@@ -101,7 +94,7 @@ public class AroundRunTests
 		close.onClick.Invoke();
 		Assert.False(MainGUI.Instance.Top.gameObject.activeSelf);
 
-		Click(shop, "Play");
+		GameRun.Press(shop, "Play");
 		Assert.Equal(matches + 1, GameEnvironment.MatchCount);
 		Assert.Equal(0f, Time.timeScale);
 		Engine.RunSeconds(0.7f);
@@ -158,13 +151,13 @@ public class AroundRunTests
 		Assert.True(rank.NewRank.activeSelf);
 		Assert.All(StageEnviroment.Current.Mission1, m => Assert.True(m.Progress >= m.Count));
 
-		Click(fs, "X2");
+		GameRun.Press(fs, "X2");
 		Assert.Equal(1120, GameEnvironment.Coins);
 		Assert.False(fs.BtnX2.gameObject.activeSelf);
 		Engine.RunSeconds(2.2f);
 		Assert.Equal("120", fs.Coins.text);
 
-		Click(fs, "Menu");
+		GameRun.Press(fs, "Menu");
 		Engine.RunSeconds(2);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.True(GameGUI.Instance == null && UI_Wnd_FinalStat.Instance == null);
@@ -203,8 +196,8 @@ public class AroundRunTests
 		Assert.Equal(100, GameEnvironment.LoadInt("S_01Medium_LastScore"));
 
 		GameEnvironment.Energy = 3;
-		Click(fs, "Replay");
-		Click(fs, "Replay");
+		GameRun.Press(fs, "Replay");
+		GameRun.Press(fs, "Replay");
 		Assert.Equal(3, GameEnvironment.Energy);
 		Assert.True(fs.Splash.Red.activeSelf);
 		Assert.True(UI_Wnd_IAP.Instance.IsShow);
@@ -214,8 +207,8 @@ public class AroundRunTests
 		Assert.Equal(20, allTime.Progress);
 
 		GameEnvironment.Energy = 20;
-		Click(fs, "Replay");
-		Click(fs, "Replay");
+		GameRun.Press(fs, "Replay");
+		GameRun.Press(fs, "Replay");
 		Assert.Equal(15, GameEnvironment.Energy);
 		Engine.RunSeconds(2.5f);
 		Assert.Equal("S_01EASY", Application.loadedLevelName);
@@ -230,13 +223,13 @@ public class AroundRunTests
 		Stage();
 		PlayerPrefs.SetInt("FinalCheckCount", 2);
 		var fs = Results(true, 10, 1);
-		Click(fs, "Menu");
+		GameRun.Press(fs, "Menu");
 		Engine.Step(2);
 		var rate = Object.FindObjectOfType<UI_Pnl_RateUs>();
 		Assert.NotNull(rate);
 		Engine.RunSeconds(3);
 		Assert.Equal("EmptyScene", Application.loadedLevelName);
-		Click(rate, "Yes");
+		GameRun.Press(rate, "Yes");
 		Assert.Contains(Application.openedURLs, u => u.Contains("play.google.com"));
 		Engine.RunSeconds(3.5f);
 		Assert.True(rate == null);
@@ -250,10 +243,10 @@ public class AroundRunTests
 		PlayerPrefs.SetInt("FinalCheckCount", 4);
 		PlayerPrefs.SetInt("RateUsShown", 1);
 		var fs = Results(true, 10, 1);
-		Click(fs, "Replay");
+		GameRun.Press(fs, "Replay");
 		Engine.Step(2);
 		var baner = Object.FindObjectOfType<UI_Pnl_Baner>();
-		Click(baner, "Shop");
+		GameRun.Press(baner, "Shop");
 		Assert.True(UI_Wnd_IAP.Instance.IsShow && UI_Wnd_IAP.Instance.CrystalShop.activeSelf);
 		Engine.RunSeconds(3.5f);
 		Assert.True(baner == null);
@@ -261,7 +254,7 @@ public class AroundRunTests
 
 		StageRun.Place("S_01EASY");
 		fs = Results(false, 5, 0);
-		Click(fs, "Hangar");
+		GameRun.Press(fs, "Hangar");
 		Assert.False(GameGUI.Instance.gameObject.activeSelf);
 		Engine.RunSeconds(1.5f);
 		Assert.Equal("hungar", Application.loadedLevelName);
@@ -274,7 +267,7 @@ public class AroundRunTests
 		SKConst.savePayData();
 		PlayerPrefs.SetInt("FinalCheckCount", 4);
 		PlayerPrefs.SetInt("RateUsShown", 1);
-		Click(Results(true, 10, 1), "Menu");
+		GameRun.Press(Results(true, 10, 1), "Menu");
 		Engine.Step(2);
 		Assert.Null(Object.FindObjectOfType<UI_Pnl_Baner>());
 		Engine.RunSeconds(2);
@@ -389,8 +382,8 @@ public class AroundRunTests
 		Engine.RunSeconds(2.1f);
 		Assert.Null(ShipContol.Instance);
 		var shop = Object.FindObjectOfType<UI_HyperSpace>();
-		Click(shop, "Offers/Green");
-		Click(shop, "Play");
+		GameRun.Press(shop, "Offers/Green");
+		GameRun.Press(shop, "Play");
 		Engine.RunSeconds(1);
 		Assert.NotNull(ShipContol.Instance);
 		Assert.Equal(1, ShipContol.GreenActive);
@@ -403,7 +396,7 @@ public class AroundRunTests
 	{
 		Stage();
 		var fs = Results(false, 5, 0);
-		Click(fs, "Hangar");
+		GameRun.Press(fs, "Hangar");
 		Engine.RunSeconds(1.5f);
 		Object.Instantiate(Resources.Load("Hangar/Hangar"));
 		Engine.Step(2);
@@ -411,7 +404,7 @@ public class AroundRunTests
 		Application.LoadLevel("MainMenu");
 		Engine.Step(2);
 		Assert.True(GameGUI.Instance.gameObject.activeSelf && fs.gameObject.activeInHierarchy);
-		Click(fs, "Menu");
+		GameRun.Press(fs, "Menu");
 		Engine.RunSeconds(2);
 		Assert.True(GameGUI.Instance == null);
 	}

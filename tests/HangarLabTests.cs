@@ -26,14 +26,6 @@ public class HangarLabTests
 
 	static int Count<T>() where T : Object { return Object.FindObjectsOfType<T>().Length; }
 
-	// A player's tap on a button the window shows.
-	static void Press(Component root, string path)
-	{
-		var button = Part<Button>(root, path);
-		Assert.True(button.isActiveAndEnabled && button.interactable);
-		button.onClick.Invoke();
-	}
-
 	[Fact]
 	public void ModCardShowsItsModAndOpensItsInfoOrTheNotAvailablePopup()
 	{
@@ -68,7 +60,7 @@ public class HangarLabTests
 		Assert.Equal(popups + 1, Count<UI_Pnl_Info>());
 		Assert.Single(Object.FindObjectsOfType<UI_Hungar_ModInfo>());
 
-		Press(lab, "Close");
+		GameRun.Press(lab, "Close");
 		Engine.Step();
 		Assert.True(lab == null);
 	}
@@ -153,15 +145,15 @@ public class HangarLabTests
 		Engine.RunSeconds(1.2f);
 		Assert.True(drag == null);
 
-		Press(hangar, "Ships/Ship 2/Equip");
+		GameRun.Press(hangar, "Ships/Ship 2/Equip");
 		Assert.Equal(new[] { HangarShipStatus.Equip, HangarShipStatus.Equiped, HangarShipStatus.Buy }, GameEnvironment.HShipStatus);
 		Assert.True(hangar.transform.Find("Ships/Ship 1/Equip").gameObject.activeSelf);
-		Press(hangar, "Slider/Next");
+		GameRun.Press(hangar, "Slider/Next");
 		Assert.True(hangar.transform.Find("Slider/Info 2").gameObject.activeSelf);
-		Press(hangar, "Slider/Prev");
+		GameRun.Press(hangar, "Slider/Prev");
 		Assert.True(hangar.transform.Find("Slider/Info 1").gameObject.activeSelf);
 
-		Press(hangar, "Back");
+		GameRun.Press(hangar, "Back");
 		Engine.Step();
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.True(hangar == null);

@@ -24,14 +24,6 @@ public class ShopTests
 		return shop.transform.Find(path).GetComponent<T>();
 	}
 
-	// A player's tap on a button the shop shows.
-	static void Press(UI_Wnd_IAP shop, string path)
-	{
-		var button = Part<Button>(shop, path);
-		Assert.True(button.isActiveAndEnabled && button.interactable);
-		button.onClick.Invoke();
-	}
-
 	static string Text(UI_Wnd_IAP shop, string path)
 	{
 		return Part<Text>(shop, path).text;
@@ -56,7 +48,7 @@ public class ShopTests
 		Assert.Equal("5000", Text(shop, "Coins/Pack 1/Value"));
 		Assert.Equal("$ 0.01", Text(shop, "Coins/Pack 1/Price"));
 
-		Press(shop, "Coins/Pack 1");
+		GameRun.Press(shop, "Coins/Pack 1");
 		Engine.Step();
 		var push = GameObject.Find("Push(Clone)");
 		Assert.False(push.GetComponent<Animator>().GetBool("show"));
@@ -69,7 +61,7 @@ public class ShopTests
 		Assert.False(shop.transform.Find("Error/No Internet").gameObject.activeSelf);
 
 		Application.internetReachability = NetworkReachability.NotReachable;
-		Press(shop, "Coins/Pack 1");
+		GameRun.Press(shop, "Coins/Pack 1");
 		Engine.RunSeconds(0.5f);
 		Assert.True(shop.InternetError);
 		Assert.True(shop.transform.Find("Error/No Internet").gameObject.activeSelf);
@@ -87,15 +79,15 @@ public class ShopTests
 		Assert.Equal("", Text(shop, "Coins/Pack 1/Price"));
 
 		Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
-		Press(shop, "Error/Restore");
+		GameRun.Press(shop, "Error/Restore");
 		Engine.Step();
 		Assert.True(shop.Connected);
 		Assert.False(shop.transform.Find("Error/No Internet").gameObject.activeSelf);
-		Press(shop, "Tabs/Crystals");
+		GameRun.Press(shop, "Tabs/Crystals");
 		Assert.Equal("50", Text(shop, "Crystals/Pack 4/Value"));
 		Assert.Equal("$ 0.01", Text(shop, "Crystals/Pack 4/Price"));
 
-		Press(shop, "Close");
+		GameRun.Press(shop, "Close");
 		Assert.False(shop.IsShow || shop.gameObject.activeSelf);
 	}
 
@@ -106,7 +98,7 @@ public class ShopTests
 		MainGUI.Instance.ShowIAP_Coins();
 		Engine.Step();
 		StandardPurchasingModule.AllowNextPurchase();
-		Press(shop, "Coins/Pack 1");
+		GameRun.Press(shop, "Coins/Pack 1");
 		Assert.Equal("6000", Saved("COINS"));
 
 		Engine.RunSeconds(0.5f);
@@ -132,7 +124,7 @@ public class ShopTests
 		Assert.Equal("1000", Text(shop, "Coins/Trade 1/Value"));
 		Assert.Equal("10", Text(shop, "Coins/Trade 1/Price"));
 
-		Press(shop, "Coins/Trade 1");
+		GameRun.Press(shop, "Coins/Trade 1");
 		Engine.RunSeconds(4);
 		Assert.Equal(2000, GameEnvironment.Coins);
 		Assert.Equal(0, GameEnvironment.Crystals);
@@ -149,7 +141,7 @@ public class ShopTests
 		GameEnvironment.Crystals = 5;
 		MainGUI.Instance.ShowIAP_Coins();
 		Engine.Step();
-		Press(shop, "Coins/Trade 1");
+		GameRun.Press(shop, "Coins/Trade 1");
 		Engine.Step();
 		Assert.NotNull(GameObject.Find("Red Push(Clone)"));
 		Assert.True(MainGUI.Instance.Top.Crystal.Red.activeSelf);
@@ -172,7 +164,7 @@ public class ShopTests
 		var screens = new List<int>();
 		GameEnvironment.Music.VolumeChange += v => { volumes.Add(v); screens.Add(Count<UI_Pnl_Info>()); };
 
-		Press(shop, "Coins/Watch Ads");
+		GameRun.Press(shop, "Coins/Watch Ads");
 		Engine.RunSeconds(3);
 		Assert.Equal(new[] { 0f, GameEnvironment.MusicVolume }, volumes);
 		Assert.Equal(new[] { 0, 1 }, screens);
@@ -188,7 +180,7 @@ public class ShopTests
 		// asked for anyway is refused.
 		timer.GetComponent<Button>().onClick.Invoke();
 		Assert.NotNull(GameObject.Find("Red Push(Clone)"));
-		Press(shop, "Coins/Watch Ads");
+		GameRun.Press(shop, "Coins/Watch Ads");
 		Engine.RunSeconds(3);
 		Assert.Equal(1100, GameEnvironment.Coins);
 		Assert.Equal(1, GameEnvironment.DataBase.AdsTime.Current);
@@ -196,7 +188,7 @@ public class ShopTests
 
 		// Once the cooldown is over the next ad pays its own reward once.
 		GameEnvironment.DataBase.AdsTime.LastShow = System.DateTime.Now.AddHours(-1);
-		Press(shop, "Coins/Watch Ads");
+		GameRun.Press(shop, "Coins/Watch Ads");
 		Engine.RunSeconds(3);
 		Assert.Equal(1250, GameEnvironment.Coins);
 	}

@@ -58,14 +58,6 @@ public class StageTests
 		return (GameObject)Object.Instantiate(Resources.Load(prefab), GameGUI.Instance.transform);
 	}
 
-	// A button of the panel pressed as a player presses it.
-	static void Press(GameObject panel, string button)
-	{
-		Button b = panel.transform.Find(button).GetComponent<Button>();
-		Assert.True(b.isActiveAndEnabled && b.interactable, button);
-		b.onClick.Invoke();
-	}
-
 	// What the engine reports as errors while the action runs.
 	static string Errors(System.Action act)
 	{
@@ -178,7 +170,7 @@ public class StageTests
 		Engine.Step();
 		Assert.True(GameGUI.isPaused);
 		Assert.Equal(0f, Time.timeScale);
-		Press(select, "Touch");
+		GameRun.Press(select.transform, "Touch");
 		Assert.False(GameGUI.isPaused);
 		Engine.RunSeconds(1.1f);
 		Assert.True(select == null);
@@ -378,7 +370,7 @@ public class StageTests
 		var win = Panel("Stage/Win");
 		Engine.Step();
 		Assert.Same(win.GetComponent<UI_Pnl_win>(), UI_Pnl_win.Instance);
-		Press(win, "Close");
+		GameRun.Press(win.transform, "Close");
 
 		var gb = Panel("Stage/Good Bad");
 		Finger(540, 960);
