@@ -11,11 +11,6 @@ using Xunit;
 
 public class PlayerStateTests
 {
-	static T Part<T>(string name) where T : Component
-	{
-		return new GameObject(name).AddComponent<T>();
-	}
-
 	static void SignInToPlayGames()
 	{
 		PlayGamesPlatform.InitializeInstance(new PlayGamesClientConfiguration.Builder().EnableSavedGames().Build());
@@ -191,23 +186,12 @@ public class PlayerStateTests
 	public void TheLanguageDropdownRetitlesTheStageButtons()
 	{
 		GameRun.Boot(GameRun.NewFolder());
-		var db = GameEnvironment.DataBase;
-		var stage = Part<UI_Btn_Stage>("Stage");
-		stage.Btn = stage.gameObject.AddComponent<Button>();
-		stage.Title = Part<Text>("Title"); stage.Number = Part<Text>("Number");
-		stage.ImgPos = Part<RectTransform>("Img");
-		stage.Init(db.Stages[0], null);
-		var survival = Part<UI_StBtn>("Survival");
-		survival.Btn = survival.gameObject.AddComponent<Button>();
-		survival.Title = Part<Text>("Title");
-		survival.Lock = Part<UI_Pnl_StageLock>("Lock");
-		survival.Lock.Rank = Part<Text>("Rank"); survival.Lock.Shevron = Part<Image>("Shevron");
-		var language = Part<UILanguage>("Language");
-		language.List = language.gameObject.AddComponent<Dropdown>();
-		language.List.options.AddRange(new[] { new Dropdown.OptionData { text = "English" }, new Dropdown.OptionData { text = "Русский" } });
-		language.lng = new[] { "en", "ru" };
-		language.List.onValueChanged.AddListener(v => language.OnChange());
+		MainMenu.Open();
+		var stage = GameEnvironment.DataBase.Stages[0].UI;
+		var survival = MainGUI.Instance.transform.Find("Main Menu/Survival").GetComponent<UI_StBtn>();
+		GameRun.Press(MainGUI.Instance, "Main Menu/Settings");
 		Engine.Step();
+		var language = UI_Pnl_Settings.Instance.GetComponentInChildren<UILanguage>();
 		Assert.Equal("Asteroid Belt", stage.Title.text);
 		Assert.Equal("Survival", survival.Title.text);
 
