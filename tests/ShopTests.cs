@@ -253,16 +253,7 @@ public class ShopTests
 
 	static UI_MailBox MailBox()
 	{
-		var box = Object.FindObjectOfType<UI_MailBox>();
-		if (box)
-			return box;
-		var go = new GameObject("Mail Box");
-		box = go.AddComponent<UI_MailBox>();
-		box.Count = new GameObject("Count").AddComponent<Text>();
-		box.Art = new GameObject("Art");
-		box.Pic = go.AddComponent<Image>();
-		Engine.Step();
-		return box;
+		return Object.FindObjectOfType<UI_MailBox>();
 	}
 
 	static UI_Pnl_MailInfo OpenMail(UI_MailBox box)

@@ -14,13 +14,6 @@ public class StageTests
 		GameEnvironment.ControlType = control;
 		if (!tutorial) foreach (TutorInfo t in GameEnvironment.DataBase.Tutorials) t.Done = t.Count;
 		StageRun.Place(level);
-		// The results window as a plain canvas when the game's settings hold none yet.
-		if (!GameSettings.Instance.FinalCheck)
-		{
-			var fc = new GameObject("FinalCheck");
-			fc.AddComponent<Canvas>();
-			GameSettings.Instance.FinalCheck = fc;
-		}
 		return ShipContol.Instance;
 	}
 
@@ -439,9 +432,7 @@ public class StageTests
 	public void TheStageEndStopsTheShipAndOpensTheResults()
 	{
 		var ship = Fly();
-		var end = new GameObject("Stage End").AddComponent<GameOver>();
-		end.HyperExitPrefab = new GameObject("Hyper Exit");
-		end.MovePrefab = ship.PrefabForHyper;
+		Object.Instantiate(Resources.Load("Stage/Stage End"));
 		Engine.Step(2);
 		Assert.True(ResultsOpen());
 		Assert.Equal(ShipControlType.Non, ship.ControlType);
