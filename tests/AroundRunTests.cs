@@ -89,9 +89,7 @@ public class AroundRunTests
 		Engine.Step(30);
 		Assert.Null(shop.transform.Find("Offers/Green"));
 		Assert.NotNull(shop.transform.Find("Offers/Yellow"));
-		var close = UI_Wnd_IAP.Instance.transform.Find("Close").GetComponent<Button>();
-		Assert.True(close.isActiveAndEnabled && close.interactable);
-		close.onClick.Invoke();
+		GameRun.Press(UI_Wnd_IAP.Instance, "Close");
 		Assert.False(MainGUI.Instance.Top.gameObject.activeSelf);
 
 		GameRun.Press(shop, "Play");

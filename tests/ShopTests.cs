@@ -282,7 +282,7 @@ public class ShopTests
 		Assert.NotEqual("", info.ModInfo.text);
 		Assert.Equal("1", box.Count.text);
 		Assert.False(GameEnvironment.GetMod("BLASTER 2").Enabled);
-		info.transform.Find("Close").GetComponent<Button>().onClick.Invoke();
+		GameRun.Press(info, "Close");
 		Engine.RunSeconds(0.5f);
 		Assert.True(info == null);
 		Assert.True(GameEnvironment.GetMod("BLASTER 2").Enabled);

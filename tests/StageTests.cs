@@ -219,7 +219,7 @@ public class StageTests
 		Assert.True(revive.gameObject.activeSelf);
 		Assert.False(ship.gameObject.activeSelf);
 		Assert.Equal("1000", revive.Price.text);
-		revive.transform.Find("Accept").GetComponent<Button>().onClick.Invoke();
+		GameRun.Press(revive, "Accept");
 		Engine.Step(2);
 		Assert.True(ship.gameObject.activeSelf);
 		Assert.Equal(ship.Health, ship._health);
@@ -246,7 +246,7 @@ public class StageTests
 		Ram(ship, 1000);
 		Engine.RunSeconds(1);
 		Assert.False(ResultsOpen());
-		GameGUI.Instance.Revive.transform.Find("Refuse").GetComponent<Button>().onClick.Invoke();
+		GameRun.Press(GameGUI.Instance.Revive, "Refuse");
 		Engine.RunSeconds(4);
 		Assert.False(ship.gameObject.activeSelf);
 		Assert.Equal(1000, GameEnvironment.Coins);
@@ -314,7 +314,7 @@ public class StageTests
 	{
 		var ship = Fly();
 		GameGUI.Instance.Pause();
-		Object.FindObjectOfType<UI_Pnl_Pause>().transform.Find("Menu").GetComponent<Button>().onClick.Invoke();
+		GameRun.Press(Object.FindObjectOfType<UI_Pnl_Pause>(), "Menu");
 		Engine.RunSeconds(5);
 		Assert.True(UI_ShowDialog.NotShow);
 		Assert.False(GameGUI.Instance.Revive.gameObject.activeSelf);
@@ -448,7 +448,7 @@ public class StageTests
 		ship._shild = 0;
 		ship.DoDamage(new DmgPar(1, ship.transform.position));
 		GameGUI.Instance.Pause();
-		Object.FindObjectOfType<UI_Pnl_Pause>().transform.Find("Menu").GetComponent<Button>().onClick.Invoke();
+		GameRun.Press(Object.FindObjectOfType<UI_Pnl_Pause>(), "Menu");
 		for (int i = 0; i < 20; i++)
 		{
 			Engine.Step();
