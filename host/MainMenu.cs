@@ -1,4 +1,5 @@
-// The main-menu scene as the engine would load it: the store's manager, the "Menu/MainGUI" prefab and its shop window.
+// The main-menu scene as the engine would load it: the store's manager, the "Menu/MainGUI" prefab and its shop window,
+// and on a first launch the story.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -14,6 +15,9 @@ public static class MainMenu
 		shop.transform.SetParent(menu.transform, false);
 		menu.GetComponent<MainGUI>().IAP_Shop = shop.GetComponent<UI_Wnd_IAP>();
 		Engine.Step();
+		// The scene has loaded: a first launch opens with the story.
+		if (GameEnvironment.isFirstStart)
+			Object.Instantiate(Resources.Load("MainMenuWindows/Story Line"));
 		return menu;
 	}
 

@@ -292,7 +292,6 @@ public class MainMenuTests
 	{
 		Menu();
 		Assert.True(GameEnvironment.isFirstStart);
-		Object.Instantiate(Resources.Load("MainMenuWindows/Story Line"));
 		Engine.RunSeconds(5.2f);
 		var sel = Find<Ui_Pnl_SelectChar>();
 		GameRun.Press(sel, "Select Girl");
@@ -315,9 +314,10 @@ public class MainMenuTests
 		string folder = GameRun.NewFolder();
 		GameRun.Boot(folder);
 		Menu(folder);
+		Assert.Null(Find<UI_StoryLine>());
 		Object.Instantiate(Resources.Load("MainMenuWindows/Story Line"));
 		Engine.Step();
-		UI_StoryLine.Instance.Skip();
+		GameRun.Press(UI_StoryLine.Instance, "Skip");
 		Engine.Step();
 		GameRun.Press(Find<Ui_Pnl_SelectChar>(), "Select Man");
 		Engine.RunSeconds(2.5f);
