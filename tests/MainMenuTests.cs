@@ -235,8 +235,10 @@ public class MainMenuTests
 		Assert.True(gui.IAP_Shop.BoxShop.activeSelf && !gui.IAP_Shop.CrystalShop.activeSelf);
 		GameRun.Press(gui, "Main Menu/Energy");
 		Assert.True(gui.IAP_Shop.CoinShop.activeSelf && !gui.IAP_Shop.BoxShop.activeSelf);
-		MainGUI.InDev();
+		GameRun.Press(gui, "Main Menu/Restore");
 		Assert.True(gui.InDevelopment.activeSelf);
+		GameRun.Press(gui, "Main Menu/In Development/Close");
+		Assert.False(gui.InDevelopment.activeSelf);
 
 		UI_Hungar.ActiveObj = gui.gameObject;
 		GameRun.Press(gui, "Main Menu/Hangar");
