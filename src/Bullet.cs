@@ -80,6 +80,7 @@ public class Bullet : MonoBehaviour {
 		gameObject.SetActive(true);
 		foreach(GameObject go in ListReNew) go.SetActive(true);
 		ListReNew.Clear();
+		if(MinTimeForDestroy>0) StartCoroutine( Dt() );
 	}
 
 	public void off(){
@@ -227,8 +228,9 @@ public class Bullet : MonoBehaviour {
 		if(!go) return;
 		go.SetActive(false);
 		ListReNew.Add(go);
-		go.transform.localPosition = Vector3.up * 100;
-		// Only the root bullet returns itself to the pool list.
+		// Only the root bullet is thrown aside and returns itself to the pool list; its parts keep
+		// their places on it.
+		if(go == gameObject) go.transform.localPosition = Vector3.up * 100;
 		if(go == gameObject && blst != null) blst.Add(this);
 	}
 

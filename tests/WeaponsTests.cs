@@ -94,6 +94,21 @@ public class WeaponsTests
 	}
 
 	[Fact]
+	public void PooledBulletsKeepTheirLifetimeAndTheirParts()
+	{
+		Stage(false);
+		Bullet proto = Resources.Load<GameObject>("Bullets/Remote").GetComponent<Bullet>();
+		proto.DestroyList = new List<GameObject> { proto.transform.Find("Body").gameObject };
+		proto.DestroyTimer = 0.1f;
+		proto.MinTimeForDestroy = proto.MaxTimeForDestroy = 0.5f;
+		Put("Enemies/Fighter", Ship(5, 10)).GetComponentInChildren<Turret>().Bullet = proto.gameObject;
+		Engine.RunSeconds(3);
+		Bullet[] shots = Object.FindObjectsOfType<Bullet>().Where(b => b.name.StartsWith("Remote")).ToArray();
+		Assert.InRange(shots.Length, 1, 2);
+		Assert.All(shots, b => Assert.Equal(Vector3.zero, b.transform.Find("Body").localPosition));
+	}
+
+	[Fact]
 	public void BulletFliesTurnsAndDiesAfterItsDistanceOrLifetime()
 	{
 		Stage(false);
