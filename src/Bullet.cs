@@ -98,7 +98,7 @@ public class Bullet : MonoBehaviour {
 		else {
 			// Converts the world step into the parent's space so Translate relative to the parent
 			// moves the same world distance.
-			d = (Vector3)(transform.parent.worldToLocalMatrix * d);
+			d = transform.parent.InverseTransformDirection(d);
 			transform.Translate(d, transform.parent);
 		}
 		transform.Rotate(Vector3.up, (RotateAngle + AddAngle) * Time.deltaTime);  
