@@ -77,8 +77,13 @@ public class ObjectShakerLine : MonoBehaviour
             // paused.
             yield return new WaitForSeconds(DeltaTime);
         }
-        // Restores the world position even in local-space mode; LateUpdate then eases to the start.
-        Obj.transform.position = StartPos;
+        // Restores the start position in the space it was taken in, then lets the object go.
+		if (LocalSpace) {
+            Obj.transform.localPosition = StartPos;
+		} else {
+			Obj.transform.position = StartPos;
+		}
         DestPos = StartPos;
+        enabled = false;
     }
 }

@@ -117,6 +117,9 @@ public class SceneHelpersTests
 		Assert.InRange(spinner.transform.eulerAngles.y, 20f, 35f);
 		Engine.RunSeconds(1f);
 		Near(new Vector3(0, 5, 0), cameraCont.transform.position);
+		cameraCont.transform.position = new Vector3(0, 5, 2);
+		Engine.Step();
+		Near(new Vector3(0, 5, 2), cameraCont.transform.position);
 	}
 
 	[Fact]
