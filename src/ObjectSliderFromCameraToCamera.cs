@@ -17,10 +17,9 @@ public class ObjectSliderFromCameraToCamera : MonoBehaviour {
     public bool UseYRotation = true;
 
 	void Start () {
-        // A missing tag makes FindGameObjectWithTag return null and the GetComponent call throws
-        // before the check below.
-        CamFrom = GameObject.FindGameObjectWithTag(CamFromTag).GetComponent<Camera>();
-        CamTo = GameObject.FindGameObjectWithTag(CamToTag).GetComponent<Camera>();
+        // A tag that no object carries leaves its camera null, and the check below turns this off.
+        CamFrom = GameObject.FindGameObjectWithTag(CamFromTag)?.GetComponent<Camera>();
+        CamTo = GameObject.FindGameObjectWithTag(CamToTag)?.GetComponent<Camera>();
         if (!CamFrom || !CamTo) {
             enabled = false;
         }

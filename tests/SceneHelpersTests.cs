@@ -61,6 +61,13 @@ public class SceneHelpersTests
 		var placed = Array.FindAll(UnityEngine.Object.FindObjectsOfType<GameObject>(), o => o.name == "Crater(Clone)");
 		Assert.Single(placed);
 		Near(carrier.GO.transform.position, placed[0].transform.position);
+
+		var lost = new GameObject("Lost").AddComponent<ObjectSliderFromCameraToCamera>();
+		lost.CamFromTag = "MainCamera";
+		lost.CamToTag = "Cam3D";
+		lost.GO = new GameObject("LostShadow");
+		Engine.Step();
+		Assert.False(lost.enabled);
 	}
 
 	[Fact]
