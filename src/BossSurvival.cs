@@ -281,7 +281,8 @@ public class BossSurvival : MonoBehaviour
     void MoveBoss()
     {
         Vector3 pos = transform.position;
-        pos.x += Speed * Time.deltaTime;
+        // While stopping, Stop or StopCenter moves the boss instead.
+        if (isMove) pos.x += Speed * Time.deltaTime;
         // Zeroing dt outside the bounds forces a new speed to be picked this frame, and it is
         // turned back inward.
         if (pos.x < LeftPos || pos.x > RightPos)
