@@ -40,8 +40,9 @@ public class JetPack : MonoBehaviour {
 				SpeedValue = SpeedLine[next].volue;
 				next ++;
 				if(next == SpeedLine.Count){ 
-					// Looping restarts at index 1, so entry 0 acts only as the initial value.
-					if(LoopSpeed) next = 1; //если цыкл то обнуляем сразу след переход делаем
+					// Looping restarts at index 1, so entry 0 acts only as the initial value; a line of
+					// one entry repeats it.
+					if(LoopSpeed) next = 1 % SpeedLine.Count; //если цыкл то обнуляем сразу след переход делаем
 					else end = true;
 				}
 			}
@@ -60,7 +61,7 @@ public class JetPack : MonoBehaviour {
 				SpeedAngle = AngleLine[next].volue;
 				next ++;
 				if(next == AngleLine.Count){ 
-					if(LoopAngle) next = 1;
+					if(LoopAngle) next = 1 % AngleLine.Count;
 					else end = true;
 				}
 			}
