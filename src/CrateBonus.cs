@@ -89,6 +89,7 @@ public class CrateBonus : MonoBehaviour
 				{ 
 					tries --;
 					pos.x = RespCenter.x + Random.Range(-RespLenght,RespLenght); 
+					pos.x = Mathf.Clamp(pos.x, CameraSlider.Instance.ScreenBorderLeft + 0.1f, CameraSlider.Instance.ScreenBorderRight- 0.1f);
 				}
 
 				if (tries <= 0)
@@ -100,6 +101,7 @@ public class CrateBonus : MonoBehaviour
 					{ 
 						tries --;
 						pos.x = RespCenter.x + Random.Range(-RespLenght,RespLenght); 
+						pos.x = Mathf.Clamp(pos.x, CameraSlider.Instance.ScreenBorderLeft + 0.1f, CameraSlider.Instance.ScreenBorderRight- 0.1f);
 					}
 				}
 			}
