@@ -573,7 +573,9 @@ public class UI_Wnd_FinalStat : MonoBehaviour
 
     public void ToMainMenu()
     {
-        inHyper = false;
+        // Like a start, the way to the menu collects the loot once; a second tap does nothing.
+        if (inHyper) return;
+        inHyper = true;
         StopAllCoroutines();
         StartCoroutine(Close());
     }

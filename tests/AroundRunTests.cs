@@ -156,6 +156,7 @@ public class AroundRunTests
 		Assert.Equal("120", fs.Coins.text);
 
 		GameRun.Press(fs, "Menu");
+		GameRun.Press(fs, "Menu");
 		Engine.RunSeconds(2);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.True(GameGUI.Instance == null && UI_Wnd_FinalStat.Instance == null);
