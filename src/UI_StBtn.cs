@@ -17,10 +17,14 @@ public class UI_StBtn : MonoBehaviour
         rank = GameEnvironment.DataBase.Survival.MinRank;
         Lock.SetRank(rank);
         Title.text = GameEnvironment.GetTextValue(GameEnvironment.DataBase.Survival.Title);
-        // The handler is never removed here, so the translator keeps a reference after destroy.
         GameEnvironment.Translator.OnChangeLanguage += new ChangeLanguageEventHandler(Translate);
 
 
+    }
+
+    public void OnDestroy()
+    {
+        GameEnvironment.Translator.OnChangeLanguage -= new ChangeLanguageEventHandler(Translate);
     }
 
     public void Translate(LanguageManager lm)

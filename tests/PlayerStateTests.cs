@@ -212,6 +212,12 @@ public class PlayerStateTests
 		Assert.Equal("en", GameEnvironment.CurrentLng);
 		Assert.Equal("Survival", survival.Title.text);
 		Assert.Equal("No_Such_Key", GameEnvironment.GetTextValue("No_Such_Key"));
+
+		UnityEngine.Object.Destroy(survival.gameObject);
+		Engine.Step();
+		language.List.value = 1;
+		Assert.Equal("Пояс астероидов", stage.Title.text);
+		Assert.Equal("Survival", survival.Title.text);
 	}
 
 	[Fact]
