@@ -37,8 +37,9 @@ public class UI_StoryLine : MonoBehaviour
 
 	public void Skip ()
 	{
-        // This stops the auto-advance so a manual skip does not spawn SelectCharacter twice.
+        // This stops the auto-advance and hides the skip button, so SelectCharacter is made once.
         StopAllCoroutines();
+        SkipBtn.SetActive(false);
         Instantiate(SelectCharacter);
 	}
 

@@ -295,6 +295,7 @@ public class MainMenuTests
 		Menu();
 		Assert.True(GameEnvironment.isFirstStart);
 		Engine.RunSeconds(5.2f);
+		Assert.False(UI_StoryLine.Instance.SkipBtn.activeInHierarchy);
 		var sel = Find<Ui_Pnl_SelectChar>();
 		GameRun.Press(sel, "Select Girl");
 		GameRun.Press(sel, "Select Man");
