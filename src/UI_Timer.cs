@@ -207,6 +207,7 @@ public class UI_Timer : MonoBehaviour {
 
 	internal void ReStart ()
 	{
+		Stop = false;
 		Start ();
 	}
 

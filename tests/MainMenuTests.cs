@@ -84,6 +84,11 @@ public class MainMenuTests
 		Engine.Step();
 		Assert.True(gui.LabComplete.activeSelf);
 		Assert.False(gui.ShopTimer.Art.activeSelf);
+		gui.ShopTimer.Art.SetActive(true);
+		gui.ShopTimer.ReStart();
+		System.Threading.Thread.Sleep(1100);
+		Engine.Step();
+		Assert.False(gui.ShopTimer.Art.activeSelf);
 
 		Finish(19);
 		gui.UpdateData();
