@@ -45,7 +45,7 @@ public class UI_Pnl_Timer : MonoBehaviour
         }
         int t = (int)_count;
         // Fraction as hundredths, e.g. 3.47 gives t = 3 and ms = 47.
-        float ms= (_count - t)*100;
+        int ms= (int)((_count - t)*100);
         if (_count < FinalCounter)
         {
             // Ticks once per whole second below FinalCounter, since _soundTime only changes when t
