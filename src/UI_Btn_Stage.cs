@@ -103,13 +103,17 @@ public class UI_Btn_Stage : MonoBehaviour, IPointerDownHandler
             StageLock.transform.localRotation = Quaternion.Euler(Vector3.zero);
             StageLock.GetComponent<UI_Pnl_StageLock>().SetRank(_stage.MinRank);
         }
+        else if (!StageLock)
+        {
+            isUnlocked = true;
+        }
 
         // With UnlockStages set, the stage unlocks even at a low rank, and the unlock popup is
         // skipped.
         if(GameEnvironment.Rank >= _stage.MinRank && StageLock || GameEnvironment.UnlockStages)
         {
-            // isUnlocked starts false, so a stage already open on the first Init still goes
-            // through this branch once.
+            // A stage already open on the first Init is marked unlocked above, so only a stage
+            // whose lock was made goes through this branch, once.
             if (!isUnlocked)
             {
                 isUnlocked = true;
