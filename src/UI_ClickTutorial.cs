@@ -62,7 +62,7 @@ public class UI_ClickTutorial : MonoBehaviour
         {
             Tut.Done++;
         }
-        Anim.SetBool("click", false);
+        Anim.SetBool("click", true);
         yield return new WaitForSeconds(0.5f);
         Destroy(gameObject);
     }
