@@ -117,6 +117,9 @@ public class TurretsTimeLine : MonoBehaviour {
             }
             idx++;
             if (idx == TimeLine.Length) idx = 0;
+            // Each round waits for the next frame, so a timeline whose steps take no time does not
+            // freeze the game.
+            if (idx == 0) yield return null;
         }
     }
     void StopBoss()

@@ -322,6 +322,12 @@ public class WeaponsTests
 		tl.Pause = false;
 		Engine.Step(2);
 		Assert.True(guns[0].enabled && !guns[1].enabled);
+
+		// A timeline whose one step comes at once still lets the frames run.
+		GameObject fast = Put("Enemies/Gunship", Ship(4, 8));
+		fast.GetComponent<TurretsTimeLine>().TimeLine = new[] { new TurretActionElmnt { Action = TurretAction.Activate, Idx = 1 } };
+		Engine.Step(2);
+		Assert.True(fast.GetComponentsInChildren<Turret>().All(g => g.enabled));
 	}
 
 	[Fact]
@@ -348,6 +354,12 @@ public class WeaponsTests
 		tl.Pause = false;
 		Engine.Step(2);
 		Assert.Equal(4, boss.Got.Count);
+
+		// A timeline whose one step comes at once still lets the frames run.
+		GameObject fast = Put("Enemies/Boss Guns", Ship(4, 8));
+		fast.GetComponent<TurretTimeLine>().TimeLine = new[] { new TurretActionElmnt { Action = TurretAction.Activate, Idx = 1 } };
+		Engine.Step(2);
+		Assert.True(fast.GetComponents<Turret>().All(g => g.enabled));
 	}
 
 	[Fact]
