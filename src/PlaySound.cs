@@ -44,6 +44,7 @@ public class PlaySound : MonoBehaviour
 
     private bool isStarting;
     private bool Pause;
+    private bool Counted;
 
     /// <summary>
     /// Per object name, the step counter for rising pitch on quick repeats.
@@ -206,8 +207,11 @@ public class PlaySound : MonoBehaviour
             }
             else
             {
-                // Counted on every enable, but decremented only once on destroy.
-                Count++;
+                // Counted once, on the first enable, and uncounted once on destroy.
+                if (!Counted) {
+                    Count++;
+                    Counted = true;
+                }
                 if (AS == null)
                 {
                 AS = Lisner.AddComponent<AudioSource>();
@@ -290,7 +294,7 @@ public class PlaySound : MonoBehaviour
         if (AdditivPitch != 0)
         {
             if (AdditivPitchCount != null) {
-                // Added to the current pitch, so steps accumulate across plays.
+                // One step higher for each quick repeat, back to the base pitch after a gap.
                 pitch = AdditivPitchCount[name].PitchCount * AdditivPitch;
             }
         }
@@ -299,7 +303,7 @@ public class PlaySound : MonoBehaviour
         {
             if (RestartPlay || !pAS.isPlaying)
             {
-                pAS.pitch += pitch;
+                pAS.pitch = 1 + UnityEngine.Random.Range(0, RandomPitch) + pitch;
 				pAS.clip = Sound[UnityEngine.Random.Range(0, Sound.Length)];
 				pAS.loop = Loop;
 				pAS.volume = Volume;
@@ -388,7 +392,7 @@ public class PlaySound : MonoBehaviour
 				else
 					Destroy(pAS, pAS.clip.length);
 			}
-        } else { 
+        } else if (Counted) { 
             Count--;
             // The shared source is removed only when its last user goes.
             if (Count == 0 && AS) {

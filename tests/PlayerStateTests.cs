@@ -337,5 +337,17 @@ public class PlayerStateTests
 		GameEnvironment.Sfx.Volume = 0.4f;
 		Assert.Equal(0.4f, button.volume, 3);
 		Assert.Equal(0.2f, theme.pAS.volume);
+
+		// A sound played in quick repeats rises a step each time, then starts low again after a gap.
+		var coin = new GameObject("Coin").AddComponent<PlaySound>();
+		coin.Sound = new[] { new AudioClip() };
+		coin.AdditivPitch = 0.1f;
+		coin.PlayOnStart = false;
+		Engine.Step();
+		for (int i = 0; i < 3; i++) coin.Play();
+		Assert.Equal(1.3f, coin.pAS.pitch, 3);
+		Engine.RunSeconds(4);
+		coin.Play();
+		Assert.Equal(1f, coin.pAS.pitch);
 	}
 }
