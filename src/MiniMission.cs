@@ -178,42 +178,44 @@ public class MiniMission
     /// <returns>Значение</returns>
     public int CurrentProgress()
     {
-        // The returned value is the banked Progress plus the live stage counter; targets with no
-        // counter here return only Progress.
+        // The returned value is the banked Progress plus the live stage counter, but a one-time
+        // mission not yet done counts this run alone; targets with no counter here return only
+        // Progress.
+        int banked = Type == ChallengeType.OneTime && Progress < Count ? 0 : Progress;
         switch (Target)
         {
             case Challenge.SpendCoins:
                 break;
             case Challenge.DestroyEnemy:
-                return StageEnviroment.DestroyEnemy + Progress;
+                return StageEnviroment.DestroyEnemy + banked;
             case Challenge.CollectCoins:
-                return StageEnviroment.Coins + Progress;
+                return StageEnviroment.Coins + banked;
             case Challenge.ReachDistance:
-                return (int)StageEnviroment.Time + Progress;
+                return (int)StageEnviroment.Time + banked;
             case Challenge.UseReviv:
-                return StageEnviroment.Reviv + Progress;
+                return StageEnviroment.Reviv + banked;
             case Challenge.CollectMod:
                 return Progress;
             case Challenge.CollectGreen:
-                return StageEnviroment.GreenBall + Progress;
+                return StageEnviroment.GreenBall + banked;
             case Challenge.PlaySurvival:
                 return Progress;
             case Challenge.DoCoreMod:
                 return Progress;
             case Challenge.UseDistanceBust:
-                return StageEnviroment.DistanceBoostOnStage + Progress;
+                return StageEnviroment.DistanceBoostOnStage + banked;
             case Challenge.UseCoinsMagnet:
-                return StageEnviroment.CoinMagnet + Progress;
+                return StageEnviroment.CoinMagnet + banked;
             case Challenge.Die:
-                return StageEnviroment.Die + Progress;
+                return StageEnviroment.Die + banked;
             case Challenge.PlayAllert:
                 return Progress;
             case Challenge.CollectRed:
-                return StageEnviroment.RedBall + Progress;
+                return StageEnviroment.RedBall + banked;
             case Challenge.CollectYellow:
-                return StageEnviroment.YellowBall + Progress;
+                return StageEnviroment.YellowBall + banked;
             case Challenge.KillTheBoss:
-                return StageEnviroment.KillBoss + Progress;
+                return StageEnviroment.KillBoss + banked;
         }
         // SpendCoins reaches this line, so its progress always reads 0 here.
         return 0;
@@ -332,9 +334,9 @@ public class MiniMission
     /// <param name="val">Текущий прогресс</param>
     private void Check(int val)
     {
-        // val is the stage counter after a change; adding Progress counts runs already banked
-        // toward Count.
-        if (val + Progress >= Count)
+        // val is the stage counter after a change; an all-time mission adds the runs already
+        // banked toward Count, a one-time mission counts this run alone.
+        if (val + (Type == ChallengeType.OneTime ? 0 : Progress) >= Count)
         {
             if (GameGUI.Instance)
             {

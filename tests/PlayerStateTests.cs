@@ -281,6 +281,11 @@ public class PlayerStateTests
 		Assert.Equal(new[] { 10, 30, 0, 0, 10 }, easy.Select(m => m.Progress));
 		Assert.Equal(1, stage.MissionsProgress());
 
+		// The coins mission counts one run alone: 30 banked and 20 now is not its 50.
+		StageRun.Place("S_01EASY");
+		StageEnviroment.Coins = 20;
+		Assert.False(GameGUI.Instance.MissionComplete.gameObject.activeSelf);
+
 		StageEnviroment.Reset();
 		StageEnviroment.DestroyEnemy = 4;
 		stage.Fix();
