@@ -12,8 +12,9 @@ public class MobileButton : MonoBehaviour
 
     void Start()
     {
-        // IPhoneOnly hides the button on every platform; AndroidOnly is not read.
-        if (IPhoneOnly)
+        // A button flagged for one platform is hidden on every other.
+        if ((IPhoneOnly && Application.platform != RuntimePlatform.IPhonePlayer)
+            || (AndroidOnly && Application.platform != RuntimePlatform.Android))
         {
             this.gameObject.SetActive(false);
         }
