@@ -171,12 +171,12 @@ public class Modificator
 
 
     /// <summary>
-    /// Indexes CurrentGrade − 1, so at grade 0 this is out of range.
+    /// Uses the stats of the current grade, falling back to the first entry at grade 0.
     /// </summary>
     internal string HungarDescription()
     {
         string text = string.Empty;
-        ModGrade gr = Grade[CurrentGrade - 1];
+        ModGrade gr = Grade[CurrentGrade > 0 ? CurrentGrade - 1 : 0];
         if (gr.Rate > 0)
         {
             text += string.Format("ROF {0}%\n", gr.Rate);

@@ -103,6 +103,7 @@ public class HangarLabTests
 	{
 		GameRun.Boot(GameRun.NewFolder());
 		GameEnvironment.HShipStatus[1] = HangarShipStatus.Equip;
+		Mods[0].Grade[0].Point = 5;   // a first grade the mod has not reached yet
 		MainMenu.Open();
 		var tab = new GameObject("Ships tab");
 		tab.SetActive(false);
@@ -125,6 +126,7 @@ public class HangarLabTests
 		}
 		Assert.Equal("SHIELD 1", Part<Text>(hangar, "Slider/Slot 3").text);
 
+		Assert.Equal("ROF 5%\nDMG 5%", Part<Text>(hangar, "Mods/Mod 1/Text").text);
 		UI_Mod shieldCard = Part<UI_Mod>(hangar, "Mods/Mod 7");
 		Assert.Equal("SHLD 8%", Part<Text>(shieldCard, "Text").text);
 		UI_ModInfo_drop drop = Part<UI_ModInfo_drop>(hangar, "Mod Info/Drop");
