@@ -375,7 +375,7 @@ public class UI_Mod : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
 		}
 		StartCoroutine(DragEnding());
 		cg.blocksRaycasts = true;
-		if (UI_Wnd_Lab.Instance) UI_Wnd_Lab.Instance.Selector.SetActive(true);
+		if (UI_Wnd_Lab.Instance) UI_Wnd_Lab.Instance.Selector.SetActive(false);
 	}
 
 	public Color ImgColor()

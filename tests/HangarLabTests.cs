@@ -238,7 +238,7 @@ public class HangarLabTests
 	}
 
 	[Fact]
-	public void ForgeSelectorDrawsItsLineFromTheForgedModUntilTheForgingEnds()
+	public void ForgeSelectorDrawsItsLineFromTheForgedModWhileACardIsDragged()
 	{
 		GameRun.Boot(GameRun.NewFolder());
 		Mods[0].Enabled = true;
@@ -256,6 +256,8 @@ public class HangarLabTests
 		// Card at (-520, 180), forge at (400, 0), less the forge radius 150.
 		Assert.Equal(Mathf.Sqrt(920 * 920 + 180 * 180) - 150, sel.LineTransform.sizeDelta.y, 2);
 		card.OnEndDrag(Pointer());
+		Engine.Step();
+		Assert.False(lab.Selector.activeSelf);
 
 		Mods[0].EndTime = DateTime.Now.Ticks - 1;
 		Engine.Step(2);
