@@ -92,6 +92,10 @@ public class UI_ShowDialog : MonoBehaviour, IPointerClickHandler
     {
         while (!NotShow)
             yield return null;
+        ShipContol.Instance.IDDQD = false;
+        Time.timeScale = 1;
+        TapControl.isStoped = false;
+        GameGUI.isPaused = false;
         IsShow = false;
         Destroy(gameObject);
     }

@@ -358,7 +358,8 @@ public class AroundRunTests
 		UI_ShowDialog.NotShow = true;
 		Engine.Step(2);
 		Assert.Empty(Object.FindObjectsOfType<UI_ShowDialog>());
-		Assert.False(UI_ShowDialog.IsShow);
+		Assert.False(UI_ShowDialog.IsShow || ShipContol.Instance.IDDQD);
+		Assert.Equal(1f, Time.timeScale);
 		UI_ShowDialog.NotShow = false;
 
 		GameEnvironment.GetDialogReplica("d27").Show = true;
