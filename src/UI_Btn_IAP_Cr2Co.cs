@@ -25,8 +25,7 @@ public class UI_Btn_IAP_Cr2Co : MonoBehaviour
 
     public void OnDisable()
     {
-        // Clears the shared lock so a trade cut short by closing the window does not block every
-        // shop button.
+        // Clears the shared lock when the window closes; a running trade still ends on MainGUI.
         UI_Wnd_IAP.Animating = false;
     }
 
@@ -66,7 +65,7 @@ public class UI_Btn_IAP_Cr2Co : MonoBehaviour
         }
         UI_Wnd_IAP.Animating = true;
         Fx();
-        StartCoroutine(ChangeRes(iap.coins, iap.crystals));
+        MainGUI.Instance.StartCoroutine(ChangeRes(iap.coins, iap.crystals));
     }
 
     //красный пуш

@@ -132,6 +132,15 @@ public class ShopTests
 		Assert.Equal("0", Saved("CRYSTALS"));
 		Assert.False(UI_Wnd_IAP.Animating);
 		Assert.Equal(0, Count<UIRespawn>());
+
+		// A trade still running when the shop is closed ends and is saved.
+		GameEnvironment.Crystals = 10;
+		GameRun.Press(shop, "Coins/Trade 1");
+		Engine.RunSeconds(0.5f);
+		GameRun.Press(shop, "Close");
+		Engine.RunSeconds(2);
+		Assert.Equal("3000", Saved("COINS"));
+		Assert.Equal("0", Saved("CRYSTALS"));
 	}
 
 	[Fact]
