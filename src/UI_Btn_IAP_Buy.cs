@@ -111,8 +111,9 @@ public class UI_Btn_IAP_Buy : MonoBehaviour
                 Destroy(Push);
             }
             BuyFx();
-            // Animating is not cleared on this path; it stays set after a successful buy.
-            StartCoroutine(ChangeRes(cr));
+            // The effect clears Animating when it ends; the count runs on MainGUI so that closing
+            // the window does not leave the balance half counted.
+            MainGUI.Instance.StartCoroutine(ChangeRes(cr));
         }
         else
         {

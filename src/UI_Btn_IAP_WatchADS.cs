@@ -150,7 +150,7 @@ public class UI_Btn_IAP_WatchADS : MonoBehaviour
     IEnumerator ShowBuyAnim()
     {
         Fx();
-        StartCoroutine(ChangeRes(BuyCount));
+        MainGUI.Instance.StartCoroutine(ChangeRes(BuyCount));
         // Waits for Animating to be cleared somewhere else before it refreshes the timer and
         // reward.
         while (UI_Wnd_IAP.Animating)

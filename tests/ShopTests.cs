@@ -113,6 +113,14 @@ public class ShopTests
 		Assert.Equal("0006000", MainGUI.Instance.Coins_UI[0].text);
 		Assert.True(fx == null);
 		Assert.False(UI_Wnd_IAP.Animating);
+
+		// Closing the shop while the coins count up keeps the whole pack.
+		StandardPurchasingModule.AllowNextPurchase();
+		GameRun.Press(shop, "Coins/Pack 1");
+		Engine.RunSeconds(0.5f);
+		GameRun.Press(shop, "Close");
+		Engine.RunSeconds(2);
+		Assert.Equal(11000, GameEnvironment.Coins);
 	}
 
 	[Fact]
@@ -195,9 +203,12 @@ public class ShopTests
 		Assert.Equal(1, GameEnvironment.DataBase.AdsTime.Current);
 		Assert.False(UI_Wnd_IAP.Animating);
 
-		// Once the cooldown is over the next ad pays its own reward once.
+		// Once the cooldown is over the next ad pays its own reward once, even with the shop closed
+		// while its coins count up.
 		GameEnvironment.DataBase.AdsTime.LastShow = System.DateTime.Now.AddHours(-1);
 		GameRun.Press(shop, "Coins/Watch Ads");
+		Engine.RunSeconds(0.5f);
+		GameRun.Press(shop, "Close");
 		Engine.RunSeconds(3);
 		Assert.Equal(1250, GameEnvironment.Coins);
 	}
