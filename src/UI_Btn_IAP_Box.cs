@@ -16,7 +16,6 @@ public class UI_Btn_IAP_Box : MonoBehaviour,IPointerClickHandler
 	public GameObject SoldOut;
 	public int CrystalPrice;
 	public GameObject PushPrefab;
-	private GameObject Push;
 	void Start () 
 	{
 		// The box is marked sold out once ship slot 2 is owned, for the FireFly box, or when every
@@ -71,7 +70,9 @@ public class UI_Btn_IAP_Box : MonoBehaviour,IPointerClickHandler
 
 	private IEnumerator StartBuy()
 	{
-		Push = GameEnvironment.Instantiate_IAP_FX(PushPrefab, transform);
+		// Each purchase keeps its own push, so a quick second click does not leave the first one
+		// behind.
+		GameObject Push = GameEnvironment.Instantiate_IAP_FX(PushPrefab, transform);
 		Animator anim = Push.GetComponent<Animator>();
 		float t = .0f;
 		while (t < .3f) 
