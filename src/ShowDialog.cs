@@ -38,11 +38,11 @@ public class ShowDialog : MonoBehaviour {
 		// Marks the replica as shown so it appears only once.
 		if (dr != null && dr.Show && !dr.DontShow) {
 			dr.Show = false;
-			GameObject go = Instantiate (dr.Pref) as GameObject;
-			UI_ShowDialog D = go.GetComponent<UI_ShowDialog>();
-			D.Replica = dr;
-			D.NoIncoming = NoIncoming;
-			D.NoStartTime = NoStartTime;
+			GameObject go = Instantiate (dr.Pref);
+			UI_ShowDialog dialog = go.GetComponent<UI_ShowDialog>();
+			dialog.Replica = dr;
+			dialog.NoIncoming = NoIncoming;
+			dialog.NoStartTime = NoStartTime;
 				return go;
 		} //if
 		return null;
