@@ -150,7 +150,7 @@ public class UI_Pnl_Settings : MonoBehaviour
     public void Credits()
     {
         MainGUI.Instance.ButtonSound.Play();
-        GameObject Creds = (GameObject)Instantiate(CreditsPref);
+        GameObject Creds = Instantiate(CreditsPref);
         // Parented under the main GUI and given its UI camera so the credits canvas renders there.
         Creds.transform.SetParent(MainGUI.Instance.transform);
         Creds.GetComponent<Canvas>().worldCamera = MainGUI.Instance.UI2Camera;
