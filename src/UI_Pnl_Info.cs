@@ -16,9 +16,9 @@ public class UI_Pnl_Info : MonoBehaviour
     /// </summary>
     void Start()
     {
-        foreach (Text T in Txt)
+        foreach (Text label in Txt)
         {
-            T.text = GameEnvironment.GetTextValue(T.text);
+            label.text = GameEnvironment.GetTextValue(label.text);
         }
 
         if (TimeDelay > 0)
