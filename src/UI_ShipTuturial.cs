@@ -32,11 +32,11 @@ public class UI_ShipTuturial : MonoBehaviour
     public void Start()
     {
         es = EventSystem.current;
-        foreach (TutorInfo i in GameEnvironment.DataBase.Tutorials)
+        foreach (TutorInfo info in GameEnvironment.DataBase.Tutorials)
         {
-            if (i.Id==Id)
+            if (info.Id==Id)
             {
-                Tut = i;
+                Tut = info;
                 break;
             }
         }

@@ -26,11 +26,11 @@ public class UI_SlideTuturial : MonoBehaviour
 
     public void Start()
     {
-        foreach (TutorInfo i in GameEnvironment.DataBase.Tutorials)
+        foreach (TutorInfo info in GameEnvironment.DataBase.Tutorials)
         {
-            if (i.Id == Id)
+            if (info.Id == Id)
             {
-                Tut = i;
+                Tut = info;
                 break;
             }
         }
