@@ -53,8 +53,7 @@ public class UI_DragDropTutorial : MonoBehaviour
             while (Parent && Pos.position != Get)
             {
                 t += Time.deltaTime;
-                var pos = Vector3.Lerp(sPos, Get, t / allt);
-		        Pos.position = pos;
+                Pos.position = Vector3.Lerp(sPos, Get, t / allt);
                 yield return null;
             }
             Anim.SetBool("click", true);
@@ -64,8 +63,7 @@ public class UI_DragDropTutorial : MonoBehaviour
             while (Parent && Pos.position != Drop)
             {
                 t += Time.deltaTime;
-                var pos = Vector3.Lerp(sPos, Drop, t / allt);
-		        Pos.position = pos;
+                Pos.position = Vector3.Lerp(sPos, Drop, t / allt);
                 yield return null;
             }
             Anim.SetBool("click", false);
