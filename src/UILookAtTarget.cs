@@ -40,8 +40,8 @@ public class UILookAtTarget : MonoBehaviour
 			direction.Normalize();
 			// Rotation is skipped once the forward vector is within about 0.03 of the direction.
 			// This avoids endless tiny slerps.
-			float number = (direction-transform.forward).sqrMagnitude;     
-			if(number > 0.001f)
+			float sqrDelta = (direction-transform.forward).sqrMagnitude;     
+			if(sqrDelta > 0.001f)
 				{
 					Quaternion rotation = Quaternion.LookRotation(transform.position - target.position);
 					
