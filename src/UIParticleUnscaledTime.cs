@@ -3,7 +3,7 @@ using UnityEngine;
 public class UIParticleUnscaledTime : MonoBehaviour 
 {
 
-	private ParticleSystem P;
+	private ParticleSystem particles;
 
 	// Use this for initialization
 	void Start () 
@@ -13,15 +13,15 @@ public class UIParticleUnscaledTime : MonoBehaviour
 
 	public void OnEnable()
 	{
-		P = GetComponent<ParticleSystem>();
-		if(!P) Destroy(this);
-		else P.Play(true);
+		particles = GetComponent<ParticleSystem>();
+		if(!particles) Destroy(this);
+		else particles.Play(true);
 	}
 
 	private void Update()
 	{
 		// The particles are advanced by real time so they keep moving when the game is paused or
 		// slowed.
-		P.Simulate(Time.unscaledDeltaTime,true,false);
+		particles.Simulate(Time.unscaledDeltaTime,true,false);
 	}
 }
