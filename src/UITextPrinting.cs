@@ -27,13 +27,13 @@ public class UITextPrinting : MonoBehaviour
 		float t = .0f;
 		// The total typing time is length divided by CharSec. For example, 40 characters at 20 per
 		// second take 2 seconds. A CharSec of 0 gives an infinite time.
-		float dt = (float)val.Length / (float)CharSec;
-		while(t <= dt)
+		float printTime = (float)val.Length / CharSec;
+		while(t <= printTime)
 		{
 			t += Time.unscaledDeltaTime;
 			// Lerp starts at 1, so the first character appears at once. The length only ever
 			// grows.
-			int count = (int)Mathf.Lerp(1,val.Length,t/dt);
+			int count = (int)Mathf.Lerp(1,val.Length,t/printTime);
 			if(text.text.Length < count)
 			{
 				text.text = val.Substring(0,count);
