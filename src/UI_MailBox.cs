@@ -48,9 +48,9 @@ public class UI_MailBox : MonoBehaviour, IPointerClickHandler
             return;
         }
         Messages.Clear();
-        Dictionary<string, string> LoadCript = SKConst.LoadCript();
+        Dictionary<string, string> data = SKConst.LoadCript();
         string MailBoxData;
-        if (!LoadCript.TryGetValue("MailBox", out MailBoxData))
+        if (!data.TryGetValue("MailBox", out MailBoxData))
         {
             return;
         }
@@ -62,13 +62,13 @@ public class UI_MailBox : MonoBehaviour, IPointerClickHandler
         for (int i = 0; i < MessList.Length; i += 4)
         {
             string ms_name = MessList[i];
-            int ms_prize_id = int.Parse(MessList[i + 1]);
-            int ms_rank = int.Parse(MessList[i + 2]);
+            int ms_rank = int.Parse(MessList[i + 1]);
+            int ms_prize_id = int.Parse(MessList[i + 2]);
             string ms_ddate = MessList[i + 3];
-            // The parse reads field 2 as prize and field 3 as rank, but passes them to the
-            // constructor as (rank, prize). SaveBox writes Nom then PrizId in the same slots, so
+            // The parse reads field 2 as rank and field 3 as prize, but passes them to the
+            // constructor as (prize, rank). SaveBox writes Nom then PrizId in the same slots, so
             // the two numbers end up in a consistent order across a save and reload.
-            Messages.Add(new MailMessage(ms_rank, ms_prize_id, ms_name, ms_ddate));
+            Messages.Add(new MailMessage(ms_prize_id, ms_rank, ms_name, ms_ddate));
         }
     }
 
@@ -112,8 +112,8 @@ public class UI_MailBox : MonoBehaviour, IPointerClickHandler
         // Each click opens the oldest message, removes it and saves at once.
         if (Messages.Count > 0)
         {
-            UI_Pnl_MailInfo uI_Pnl_MailInfo = UI_Pnl_MailInfo.Instantiate();
-            uI_Pnl_MailInfo.MSG = Messages[0];
+            UI_Pnl_MailInfo mailInfo = UI_Pnl_MailInfo.Instantiate();
+            mailInfo.MSG = Messages[0];
             Messages.RemoveAt(0);
             UpdateDate();
             SaveBox();
