@@ -72,9 +72,9 @@ public class UI_Core : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragH
         drag.transform.parent = transform.parent;
         drag.transform.localPosition = transform.localPosition;
         drag.transform.localScale = Vector3.one;
-        UI_Core loclcore = drag.GetComponent<UI_Core>();
-        loclcore.Count.text = String.Empty;
-        loclcore.DragInstance = true;
+        UI_Core dragCore = drag.GetComponent<UI_Core>();
+        dragCore.Count.text = String.Empty;
+        dragCore.DragInstance = true;
         CanvasGroup gr = drag.AddComponent<CanvasGroup>();
         // Lets raycasts reach drop targets under the copy while it is dragged.
         gr.blocksRaycasts = false;
