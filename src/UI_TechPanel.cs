@@ -134,7 +134,7 @@ public class UI_TechPanel : MonoBehaviour
 
 	public void send()
 	{
-		string ttt = GameEnvironment.DataBase.Achievements[0].ID;
+		string id = GameEnvironment.DataBase.Achievements[0].ID;
 	}
 
 	/// <summary>
