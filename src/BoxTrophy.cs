@@ -38,7 +38,7 @@ public class BoxTrophy : MonoBehaviour, IPointerClickHandler {
 		if(mod != null && !mod.Enabled){
 			SetupModeOnShip(mod);
 			Loot.ok = true;
-			GameObject go = Instantiate(ModPref) as GameObject;
+			GameObject go = Instantiate(ModPref);
 			go.transform.parent = PosPrize.transform;
 			go.transform.localScale = Vector3.one;
 			go.transform.localPosition = Vector3.zero;
@@ -53,7 +53,7 @@ public class BoxTrophy : MonoBehaviour, IPointerClickHandler {
 		}else{
 			CoreLoot c = DropLoot(Loot.Core);
 			if(c != null){
-				GameObject go = Instantiate(CorePref[(int)c.Type]) as GameObject;
+				GameObject go = Instantiate(CorePref[(int)c.Type]);
 				go.transform.parent = PosPrize.transform;
 				go.transform.localScale = Vector3.one;
 				go.transform.localPosition = Vector3.zero;

@@ -51,7 +51,7 @@ public class UI_Pnl_MailInfo : MonoBehaviour
 
     public static UI_Pnl_MailInfo Instantiate()
     {
-        GameObject res = (GameObject)Instantiate((GameObject)Resources.Load("GUI/Mail_Info"));
+        GameObject res = Instantiate((GameObject)Resources.Load("GUI/Mail_Info"));
         return res.GetComponent<UI_Pnl_MailInfo>();
     }
 
