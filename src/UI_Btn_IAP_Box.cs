@@ -95,7 +95,7 @@ public class UI_Btn_IAP_Box : MonoBehaviour,IPointerClickHandler
 	{
 		if(RareCore)
 		{
-			GameEnvironment.DataBase.CoreList[3].Count += 10;
+			GameEnvironment.DataBase.CoreList[(int)CoreType.Rare].Count += 10;
 		}
 		if(RandomMods.Length > 0)
 		{
