@@ -65,9 +65,7 @@ public class UI_MailBox : MonoBehaviour, IPointerClickHandler
             int ms_rank = int.Parse(MessList[i + 1]);
             int ms_prize_id = int.Parse(MessList[i + 2]);
             string ms_ddate = MessList[i + 3];
-            // The parse reads field 2 as rank and field 3 as prize, but passes them to the
-            // constructor as (prize, rank). SaveBox writes Nom then PrizId in the same slots, so
-            // the two numbers end up in a consistent order across a save and reload.
+            // Fields 2 and 3 are the rank (Nom) and the prize id (PrizId), as SaveBox writes them.
             Messages.Add(new MailMessage(ms_prize_id, ms_rank, ms_name, ms_ddate));
         }
     }
