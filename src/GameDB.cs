@@ -39,25 +39,25 @@ public class GameDB : MonoBehaviour {
             item.EvalID();
     }
 
-    public StageInfoData GetStageById(string tmp) {
+    public StageInfoData GetStageById(string id) {
         foreach (var item in Stages) {
             // Case-insensitive match on the stage id or any of its three difficulty scene names.
-            if (item.Id.ToUpper() == tmp.ToUpper() || item.EasyLevel.ToUpper() == tmp.ToUpper() 
-                || item.MediumLevel.ToUpper() == tmp.ToUpper() || item.HardLevel.ToUpper() == tmp.ToUpper())
+            if (item.Id.ToUpper() == id.ToUpper() || item.EasyLevel.ToUpper() == id.ToUpper() 
+                || item.MediumLevel.ToUpper() == id.ToUpper() || item.HardLevel.ToUpper() == id.ToUpper())
                 return item;
         }
 
-        if (Survival.Id.ToUpper() == tmp.ToUpper())
+        if (Survival.Id.ToUpper() == id.ToUpper())
             return Survival;
 
         return null;
     }
 
-    public MiniMission GetMissionById(string tmp) {
+    public MiniMission GetMissionById(string id) {
         foreach (var item in Missions) {
             // Mission key is Id plus a two-digit idx, e.g. Id "M" with idx 3 gives "M03"; only the
             // argument is upper-cased.
-            if (item.Id + item.idx.ToString("00") == tmp.ToUpper())
+            if (item.Id + item.idx.ToString("00") == id.ToUpper())
                 return item;
         }
 
