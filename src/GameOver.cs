@@ -43,26 +43,26 @@ public class GameOver : MonoBehaviour {
 		CameraSlider.isGameOver = false;
 		CameraSlider.Instance.GameOver(0f);
 		yield return new WaitForSeconds(TimeToHyper);
-		GameObject h = Instantiate (HyperExitPrefab, ShipContol.Player.transform.position, ShipContol.Player.transform.rotation) as GameObject;
-		GameObject m = Instantiate (MovePrefab, ShipContol.Player.transform.position, ShipContol.Player.transform.rotation) as GameObject;
+		GameObject hyperExit = Instantiate (HyperExitPrefab, ShipContol.Player.transform.position, ShipContol.Player.transform.rotation);
+		GameObject mover = Instantiate (MovePrefab, ShipContol.Player.transform.position, ShipContol.Player.transform.rotation);
 
 		// The player object stays alive but hidden; its forward vector still steers the moving
 		// prefab below.
 		ShipContol.Player.SetActive(false);
 		yield return new WaitForSeconds(TimeToMove);
-		Destroy(h);
+		Destroy(hyperExit);
 
 		float t = 0f;
 		while (t < TimeMove){
 			t += Time.deltaTime;
-			// Checks m because another script may destroy the prefab during the move.
-			if (m)
-				m.transform.position = Vector3.Lerp(m.transform.position, m.transform.position + ShipContol.Player.transform.forward * speed, Time.deltaTime * speed);
+			// Checks mover because another script may destroy the prefab during the move.
+			if (mover)
+				mover.transform.position = Vector3.Lerp(mover.transform.position, mover.transform.position + ShipContol.Player.transform.forward * speed, Time.deltaTime * speed);
 			yield return null;
 		}
 
-		if (m)
-			Destroy (m);
+		if (mover)
+			Destroy (mover);
 	}
 
 }
