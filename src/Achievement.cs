@@ -164,9 +164,9 @@ public class Achievement
         }
     }
 
-    private bool GetStageLock(string count)
+    private bool GetStageLock(string stageId)
     {
-        StageInfoData info = GameEnvironment.DataBase.GetStageById(count);
+        StageInfoData info = GameEnvironment.DataBase.GetStageById(stageId);
         return info.MinRank > GameEnvironment.Rank;
     }
 
