@@ -165,9 +165,9 @@ public class StageInfoData
         }
     }
 
-    private void UpdMisProg(MiniMission[] mission)
+    private void UpdMisProg(MiniMission[] missions)
     {
-        foreach (MiniMission mis in mission)
+        foreach (MiniMission mis in missions)
         {
             mis.UpdateProgress();
         }
