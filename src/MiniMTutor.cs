@@ -26,9 +26,9 @@ public class MiniMTutor : MonoBehaviour {
 			Destroy(this);
 			return;
 		}
-		foreach (TutorInfo a in GameEnvironment.DataBase.Tutorials) {
-			if (a.Id == Id) {
-				Tut = a;
+		foreach (TutorInfo info in GameEnvironment.DataBase.Tutorials) {
+			if (info.Id == Id) {
+				Tut = info;
 				break;
 			}
 		}
@@ -66,7 +66,7 @@ public class MiniMTutor : MonoBehaviour {
 		if (HideCam) {
 			HideCam.SetActive (false);
 		} //if
-		GameObject go = Instantiate (Pref) as GameObject;
+		GameObject go = Instantiate (Pref);
 		go.transform.SetParent (MainGUI.Instance.transform, false);
 		UI_ClickTutorial ct = go.GetComponent<UI_ClickTutorial>();
 		ct.Parent = Btn;
