@@ -110,10 +110,10 @@ public static class SincServerClass
 		_q = 0;
 		if (keys.Contains("missions"))
 		{
-			int[] ships = String2Array(GetStringPar(dict, "Missions"));
+			int[] missions = String2Array(GetStringPar(dict, "Missions"));
 			// Mission progress is only considered when exactly 30 values arrive; this loop only
 			// counts and writes no progress.
-			if (ships.Length == 30) 
+			if (missions.Length == 30) 
 			{
 				foreach (StageInfoData stage in GameEnvironment.DataBase.Stages)
 				{
@@ -127,7 +127,7 @@ public static class SincServerClass
     public static List<string> getValidKeys()
     {
         // Data is filled lazily, so the valid keys always match those that getDicSync produces.
-        if ((object)Data == null) {
+        if (Data == null) {
 			getDicSync();
 		}
 		List<string> keys = new List<string>();
@@ -174,31 +174,31 @@ public static class SincServerClass
 	{
 		// Order is by stage, then Mission1, Mission2, Mission3, and restoring has to read values
 		// in this same order.
-		List<int> Cout = new List<int>();
+		List<int> progress = new List<int>();
 		foreach (StageInfoData stage in GameEnvironment.DataBase.Stages)
 		{
 			foreach(MiniMission mission in stage.Mission1)
 			{
-				Cout.Add(mission.Progress);
+				progress.Add(mission.Progress);
 			}
 			foreach(MiniMission mission in stage.Mission2)
 			{
-				Cout.Add(mission.Progress);
+				progress.Add(mission.Progress);
 			}
 			foreach(MiniMission mission in stage.Mission3)
 			{
-				Cout.Add(mission.Progress);			}
+				progress.Add(mission.Progress);			}
 		}
-		return Array2String(Cout.ToArray());
+		return Array2String(progress.ToArray());
 	}
 
 	/// <summary>
 	/// Joins values with ';', so {1,0,2} gives "1;0;2" and an empty array gives "".
 	/// </summary>
-	private static string Array2String(int[] m)
+	private static string Array2String(int[] values)
     {
 		string res = string.Empty;
-		foreach (int elem in m) 
+		foreach (int elem in values) 
 		{
 			if (res != string.Empty) 
 			{
@@ -212,9 +212,9 @@ public static class SincServerClass
 	/// <summary>
 	/// Parts that don't parse become 0, so an empty string gives a one-element array holding 0.
 	/// </summary>
-	private static int[] String2Array(string m)
+	private static int[] String2Array(string text)
 	{
-		string[] str = m.Split(';');
+		string[] str = text.Split(';');
 		int[] res = new int[str.Length];
 		for (int i = 0; i < str.Length; i++)
 		{
