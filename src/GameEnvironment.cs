@@ -344,8 +344,8 @@ public class GameEnvironment
 
 		UpdateData();
 
-		var ll = GameObject.FindObjectsOfType<UI_Btn_Stage>();
-		foreach (var item in ll) 
+		var stageButtons = GameObject.FindObjectsOfType<UI_Btn_Stage>();
+		foreach (var item in stageButtons) 
 		{
 			item.Init();
 		}
@@ -606,16 +606,16 @@ public class GameEnvironment
 		if(achivementProgress == string.Empty)
 			return;
 
-		var temp = achivementProgress.Split('|');
+		var vals = achivementProgress.Split('|');
 		int cnt = 0;
 		// Achievements are stored as triples: progress, done flag, sent flag. A string
 		// "5|1|0|0|0|0" gives the first achievement progress 5, done and not sent, and leaves the
 		// second at zero.
-		for (int i = 0; i < temp.Length;i+=3) 
+		for (int i = 0; i < vals.Length;i+=3) 
 		{
-			DataBase.Achievements[cnt].Progress = int.Parse(temp[i]);
-			DataBase.Achievements[cnt].Done = temp[i+1] == "1";
-			DataBase.Achievements[cnt].Send= temp[i+2] == "1";
+			DataBase.Achievements[cnt].Progress = int.Parse(vals[i]);
+			DataBase.Achievements[cnt].Done = vals[i+1] == "1";
+			DataBase.Achievements[cnt].Send= vals[i+2] == "1";
 			cnt++;
 		}
 	}
@@ -648,13 +648,13 @@ public class GameEnvironment
 		// Offline energy regeneration: one point per Timer seconds since StartDisable. With Timer
 		// 300 and 1000 seconds away, countTimes is 3, Energy grows by 3, and 100 seconds are
 		// returned as the part of the next point already earned.
-		int TimeTemp = NowTime() - StartDisable;
-		int countTimes = (int)(TimeTemp / Timer);
+		int elapsed = NowTime() - StartDisable;
+		int countTimes = (int)(elapsed / Timer);
 		Energy += countTimes;
 		
         // The returned remainder is always below Timer, so the caller can resume its countdown
         // without losing partial progress.
-        return TimeTemp - (countTimes * Timer);
+        return elapsed - (countTimes * Timer);
 
     }
     
@@ -664,11 +664,11 @@ public class GameEnvironment
     /// </summary>
     public static int NowTime()
     {
-        long TimeBefore = DateTime.Now.Ticks;
+        long nowTicks = DateTime.Now.Ticks;
        
-        long MillisecondsPerSeconds = new DateTime(2016, 1, 1).Ticks;
+        long referenceTicks = new DateTime(2016, 1, 1).Ticks;
         
-        TimeSpan ts = new TimeSpan(TimeBefore - MillisecondsPerSeconds);
+        TimeSpan ts = new TimeSpan(nowTicks - referenceTicks);
         return (int)ts.TotalSeconds;
     }
 
@@ -709,12 +709,12 @@ public class GameEnvironment
 			return null;
 
 		Dictionary<string, string> res = new Dictionary<string, string>();
-		var t = s.Split('|');
+		var pairs = s.Split('|');
 
-		foreach (var item in t)
+		foreach (var item in pairs)
 		{
-			var t1 = item.Split('=');
-			res.Add(t1[0], t1[1]);
+			var pair = item.Split('=');
+			res.Add(pair[0], pair[1]);
 		}
 		return res;
 	}
