@@ -94,7 +94,7 @@ public class Boss6 : MonoBehaviour
         // takes 2 seconds; three planes per full turn.
         float fullTime = 120/CenterAngleSpeed;
         float tm = 0;
-        float sa = CenterAngle;
+        float startAngle = CenterAngle;
         
         while (fullTime > tm)
         {
@@ -103,7 +103,7 @@ public class Boss6 : MonoBehaviour
             yield return null;
         }
         // Snap to exactly start plus 120 so per-frame overshoot never accumulates across swaps.
-        CenterAngle = sa + 120;
+        CenterAngle = startAngle + 120;
         yield return null;
     }
 
@@ -128,11 +128,11 @@ public class Boss6 : MonoBehaviour
         foreach (NPCControl npc in ar)
             _activeNPC.Add(npc.gameObject);
 
-        foreach (NPCRemote npc in _npcRemote)
+        foreach (NPCRemote remote in _npcRemote)
         {
             // Remotes without a wired NPC are left untouched.
-            if (npc.NPC)
-                npc.gameObject.SetActive(_activeNPC.Contains(npc.NPC.gameObject));
+            if (remote.NPC)
+                remote.gameObject.SetActive(_activeNPC.Contains(remote.NPC.gameObject));
         }
 
     }
