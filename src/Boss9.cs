@@ -38,7 +38,7 @@ public class Boss9 : MonoBehaviour
     float NewSpeed;
 
     // timers for change speeds link with top variables
-    float t, dt;
+    float speedTimer, speedChangeTime;
 
     // part in grup - TimeLine
     int TekPart;
@@ -53,7 +53,7 @@ public class Boss9 : MonoBehaviour
 
         //---------- Boss paranoia -------
     private Image _HP;
-    private float _health;
+    private float _fullHealth;
     private NPCControl[] _npc;
 
     private bool isStart;
@@ -164,7 +164,7 @@ public class Boss9 : MonoBehaviour
         _HP = GameGUI.Instance.UI_BossHP;
         // Full health is taken while parts 1 and 2 are inactive but still counted, so the bar
         // covers all parts.
-        _health = Health();
+        _fullHealth = Health();
         StartCoroutine(ShowBar());
         BossParts[2].gameObject.SetActive(false);
         BossParts[1].gameObject.SetActive(false);
@@ -215,7 +215,7 @@ public class Boss9 : MonoBehaviour
         if (!isStart)
             return;
         MoveBoss();
-        _HP.fillAmount = Health()/_health;
+        _HP.fillAmount = Health()/_fullHealth;
     }
 
     private void MoveBoss()
@@ -225,11 +225,11 @@ public class Boss9 : MonoBehaviour
         Vector3 pos = transform.position;
         pos.x += Speed * Time.deltaTime;
         if (pos.x < LeftPos || pos.x > RightPos)
-            dt = 0;
+            speedChangeTime = 0;
         transform.position = pos;
 
-        t += Time.deltaTime;
-        if (t >= dt)
+        speedTimer += Time.deltaTime;
+        if (speedTimer >= speedChangeTime)
         {
             NewSpeed = Random.Range(-MaxSpeed, MaxSpeed);
             // Keeps magnitude between MinSpeed and MaxSpeed with the random sign; with MinSpeed -2
@@ -238,8 +238,8 @@ public class Boss9 : MonoBehaviour
             // Points the new speed back inside when the boss is at or past an edge.
             if ((pos.x >= RightPos && NewSpeed > 0) || pos.x <= LeftPos && NewSpeed < 0)
                 NewSpeed = -NewSpeed;
-            dt = Random.Range(MinTimeSpeedChange, MaxTimeSpeedChange);
-            t = 0;
+            speedChangeTime = Random.Range(MinTimeSpeedChange, MaxTimeSpeedChange);
+            speedTimer = 0;
 
             Anim[TekPart].SetBool("L", NewSpeed < Speed);
             Anim[TekPart].SetBool("R", NewSpeed > Speed);
