@@ -29,8 +29,8 @@ public class BossSurvival : MonoBehaviour
     public float MaxSpeed = 2;
     public float LeftPos = -6;
     public float RightPos = 6;
-    float t;
-    float dt;
+    float speedTimer;
+    float speedChangeTime;
 
     int TekPart;
 
@@ -145,7 +145,7 @@ public class BossSurvival : MonoBehaviour
 
         // Only the main turret is placed at MainGun here; the medium and side prefabs receive
         // their mount points through pos.
-        GameObject go = Instantiate(RandomTurret(MainTurrets)) as GameObject;
+        GameObject go = Instantiate(RandomTurret(MainTurrets));
         go.transform.parent = transform;
         go.transform.position = MainGun.position;
         go.transform.rotation = MainGun.rotation;
@@ -157,7 +157,7 @@ public class BossSurvival : MonoBehaviour
         GunsLine[0] = TimeLine;
         GunsLine[0].Pause = true;
 
-        go = Instantiate(RandomTurret(MediumTurrets,true)) as GameObject;
+        go = Instantiate(RandomTurret(MediumTurrets,true));
         go.transform.parent = transform;
         SurvivalBossTurrets surTurr = go.GetComponent<SurvivalBossTurrets>();
         surTurr.pos = MediumGun;
@@ -166,7 +166,7 @@ public class BossSurvival : MonoBehaviour
         GunsLine[1] = surTurr.tLine;
         GunsLine[1].Pause = true;
 
-        go = Instantiate(RandomTurret(SideTurrets,true)) as GameObject;
+        go = Instantiate(RandomTurret(SideTurrets,true));
         go.transform.parent = transform;
         surTurr = go.GetComponent<SurvivalBossTurrets>();
         surTurr.pos = SideGun;
@@ -180,11 +180,11 @@ public class BossSurvival : MonoBehaviour
     }
     /// <summary>
     /// Picks a random prefab whose TurretRankChanger range includes Rank. With dbl set, the rank is
-    /// read from the first inner turret. If nothing matches, lst2 is empty and indexing it throws.
+    /// read from the first inner turret. If nothing matches, fitting is empty and indexing it throws.
     /// </summary>
     GameObject RandomTurret(GameObject[] lst,bool dbl =false)
     {
-        List<GameObject> lst2 = new List<GameObject>();
+        List<GameObject> fitting = new List<GameObject>();
         foreach(GameObject go in lst)
         {
             if(dbl)
@@ -193,7 +193,7 @@ public class BossSurvival : MonoBehaviour
                 TurretRankChanger trch = so.Turrets[0].GetComponent<TurretRankChanger>();
                 if(trch.MinRank<= Rank && trch.MaxRank>=Rank)
                 {
-                    lst2.Add(go);
+                    fitting.Add(go);
                 }
             }
             else
@@ -201,11 +201,11 @@ public class BossSurvival : MonoBehaviour
             TurretRankChanger trch = go.GetComponent<TurretRankChanger>();
             if (trch.MinRank <= Rank && trch.MaxRank >= Rank)
             {
-                lst2.Add(go);
+                fitting.Add(go);
             }}
         }
-        int r = Random.Range(0, lst2.Count);
-        return lst2[r];
+        int r = Random.Range(0, fitting.Count);
+        return fitting[r];
     }
     TurretTimeLine[] GunsLine;
     int tIdx;
@@ -283,14 +283,14 @@ public class BossSurvival : MonoBehaviour
         Vector3 pos = transform.position;
         // While stopping, Stop or StopCenter moves the boss instead.
         if (isMove) pos.x += Speed * Time.deltaTime;
-        // Zeroing dt outside the bounds forces a new speed to be picked this frame, and it is
+        // Zeroing speedChangeTime outside the bounds forces a new speed to be picked this frame, and it is
         // turned back inward.
         if (pos.x < LeftPos || pos.x > RightPos)
-            dt = 0;
+            speedChangeTime = 0;
         transform.position = pos;
         if (!isMove) return;
-        t += Time.deltaTime;
-        if (t >= dt)
+        speedTimer += Time.deltaTime;
+        if (speedTimer >= speedChangeTime)
         {
             NewSpeed = Random.Range(-MaxSpeed, MaxSpeed);
             // Keeps |NewSpeed| inside [MinSpeed, MaxSpeed]. With the defaults (-2, 2), a roll of
@@ -298,9 +298,9 @@ public class BossSurvival : MonoBehaviour
             NewSpeed = Mathf.Sign(NewSpeed) * Mathf.Clamp(Mathf.Abs(NewSpeed), MinSpeed, MaxSpeed);
             if ((pos.x >= RightPos && NewSpeed > 0) || (pos.x <= LeftPos && NewSpeed < 0))
                 NewSpeed = -NewSpeed;
-            dt = Random.Range(MinTimeSpeedChange, MaxTimeSpeedChange);
+            speedChangeTime = Random.Range(MinTimeSpeedChange, MaxTimeSpeedChange);
 
-            t = 0;
+            speedTimer = 0;
         }
         Speed = Mathf.Lerp(Speed, NewSpeed, Time.deltaTime);
     }
