@@ -31,7 +31,7 @@ public class TurretTimeLine : MonoBehaviour {
                 // A turret entry pointing at this object is kept as is; other entries are replaced
                 // by clones mounted at the matching TPos index.
                 if (Turrets[i]==gameObject) continue;
-                Turrets[i] = Instantiate(Turrets[i].gameObject) as GameObject;
+                Turrets[i] = Instantiate(Turrets[i].gameObject);
                 Turrets[i].transform.position = TPos[i].transform.position;
                 Turrets[i].transform.rotation = TPos[i].transform.rotation;
                 Turrets[i].transform.parent = TPos[i].transform;
@@ -126,16 +126,14 @@ public class TurretTimeLine : MonoBehaviour {
     {
         int ii = (int)idx;
         int jj = (int)((idx - ii) * 10 + 0.5f);
-        TurretInfo Turret = Turretlist[ii-1];
-        Turret.Enable(jj - 1);
+        Turretlist[ii-1].Enable(jj - 1);
         
     }
     void DeActivateTurret(float idx)
     {
         int ii = (int)idx;
         int jj = (int)((idx - ii) * 10 + 0.5f);
-        TurretInfo Turret = Turretlist[ii - 1];
-        Turret.Disable(jj - 1);
+        Turretlist[ii - 1].Disable(jj - 1);
     }
 }
 
