@@ -31,7 +31,7 @@ public class TurretsTimeLine : MonoBehaviour {
             for (int i = 0; i < Turrets.Length; i++)
             {
                 if (Turrets[i] == gameObject) continue;
-                Turrets[i] = Instantiate(Turrets[i].gameObject) as GameObject;
+                Turrets[i] = Instantiate(Turrets[i].gameObject);
                 Turrets[i].transform.position = TPos[i].transform.position;
                 Turrets[i].transform.rotation = TPos[i].transform.rotation;
                 Turrets[i].transform.parent = TPos[i].transform;
@@ -54,9 +54,9 @@ public class TurretsTimeLine : MonoBehaviour {
     /// <summary>
     /// Unsubscribes on the first true, so the timeline is started only once.
     /// </summary>
-    void GoGo(bool y)
+    void GoGo(bool on)
     {
-        if(y)
+        if(on)
         {
             _npc.OnActivateTurrets -= GoGo;
             GoGoTurret();
@@ -137,16 +137,14 @@ public class TurretsTimeLine : MonoBehaviour {
     {
         int ii = (int)idx;
         int jj = (int)((idx - ii) * 10 + 0.5f);
-        TurretInfo Turret = Turretlist[ii-1];
-        Turret.Enable(jj - 1);
+        Turretlist[ii-1].Enable(jj - 1);
         
     }
     void DeActivateTurret(float idx)
     {
         int ii = (int)idx;
         int jj = (int)((idx - ii) * 10 + 0.5f);
-        TurretInfo Turret = Turretlist[ii - 1];
-        Turret.Disable(jj - 1);
+        Turretlist[ii - 1].Disable(jj - 1);
     }
 }
 
