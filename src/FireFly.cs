@@ -42,11 +42,11 @@ public class FireFly : MonoBehaviour
         YellowB = GameGUI.Instance.YellowB;
         RedB = GameGUI.Instance.RedB;
         
-        // These locals shadow the S1..S3 fields, which stay null; the listeners are removed in
+        // These fill the S1..S3 fields; the listeners are removed in
         // OnDestroy with RemoveAllListeners, not through these delegates.
-        UnityEngine.Events.UnityAction S1 = () => Special1();
-        UnityEngine.Events.UnityAction S2 = () => Special2();
-        UnityEngine.Events.UnityAction S3 = () => Special3();
+        S1 = () => Special1();
+        S2 = () => Special2();
+        S3 = () => Special3();
         
         GreenB.onClick.AddListener(S1);
         YellowB.onClick.AddListener(S2);

@@ -45,11 +45,11 @@ public class MeatBall : MonoBehaviour
         YellowB = GameGUI.Instance.YellowB;
         RedB = GameGUI.Instance.RedB;
         
-        // These locals shadow the S1..S3 fields, which stay null; OnDestroy clears every listener
+        // These fill the S1..S3 fields, but OnDestroy clears every listener
         // on the buttons instead.
-        UnityEngine.Events.UnityAction S1 = () => Special1();
-        UnityEngine.Events.UnityAction S2 = () => Special2();
-        UnityEngine.Events.UnityAction S3 = () => Special3();
+        S1 = () => Special1();
+        S2 = () => Special2();
+        S3 = () => Special3();
         
         GreenB.onClick.AddListener(S1);
         YellowB.onClick.AddListener(S2);
