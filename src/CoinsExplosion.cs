@@ -20,7 +20,7 @@ public class CoinsExplosion : MonoBehaviour {
     {
         for(int i =0; i< count; i++)
         {
-            GameObject go = Instantiate(Cont) as GameObject;
+            GameObject go = Instantiate(Cont);
             go.transform.position = transform.position + new Vector3(Random.Range(-radius, radius), 0, Random.Range(-radius, radius));
             yield return new WaitForSeconds(DTime);
         }

@@ -85,7 +85,7 @@ public class ColorBallBonus : MonoBehaviour
 		{
 			StageEnviroment.Scores += Scores;
 			RectTransform canvasRectTransform = GameGUI.Instance.MainCanvas.gameObject.GetComponent<RectTransform>();
-			Text t = Instantiate(GameGUI.Instance.ScoresGUI) as Text;
+			Text t = Instantiate(GameGUI.Instance.ScoresGUI);
 			t.rectTransform.SetParent(canvasRectTransform);
 
 			// Viewport coordinates run from 0 to 1; scaling by the canvas size and subtracting
