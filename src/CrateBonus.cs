@@ -36,7 +36,7 @@ public class CrateBonus : MonoBehaviour
 
 	protected float Speed;
 	
-	bool  LootOnStart;
+	bool  lootDropped;
 
 	MeshRenderer mr;
 	protected Collider coll;
@@ -127,10 +127,10 @@ public class CrateBonus : MonoBehaviour
 
 	void Update()
 	{
-		Vector3 pos = Vector3.back * Speed * Time.deltaTime;
-		transform.Translate(pos, Space.World);
+		Vector3 move = Vector3.back * Speed * Time.deltaTime;
+		transform.Translate(move, Space.World);
 
-		dist += pos.magnitude;
+		dist += move.magnitude;
 
 		if (transform.position.z + 3 < CameraSlider.Instance.ScreenBorderDown || dist >= 40)
 		{
@@ -163,12 +163,12 @@ public class CrateBonus : MonoBehaviour
 	{
 		// Guards against dropping loot twice, as DoDamage can run again before the destroy takes
 		// effect.
-		if (LootOnStart)
+		if (lootDropped)
 		{
 			return;
 		}
 
-		LootOnStart = true;
+		lootDropped = true;
 
 		if (Count > 0 && loot)
 		{
@@ -179,7 +179,7 @@ public class CrateBonus : MonoBehaviour
 			float rotate = Random.Range(0, 60);
 			for (float i = MinAngle; i < MaxAngle; i += angle)
 			{
-				GameObject l = Instantiate(loot, transform.position, Quaternion.identity) as GameObject;
+				GameObject l = Instantiate(loot, transform.position, Quaternion.identity);
 				CoinBonus c = l.GetComponent<CoinBonus>();
 
 				// Rotates temporarily so forward gives the launch direction, then undoes it so the
@@ -219,12 +219,12 @@ public class CrateBonus : MonoBehaviour
 		Destroy(gameObject);
 		if (ArtOfDie)
 		{
-			GameObject spash = Instantiate(ArtOfDie, transform.position, transform.rotation) as GameObject;
+			GameObject splash = Instantiate(ArtOfDie, transform.position, transform.rotation);
 			// The break effect copies the crate's RandomRotation angle so it spins the same way.
 			RandomRotation r = gameObject.GetComponent<RandomRotation>();
 			if (r)
 			{
-				RandomRotation randRot = spash.AddComponent<RandomRotation>();
+				RandomRotation randRot = splash.AddComponent<RandomRotation>();
 				randRot.Angle = r.Angle;
 				randRot.UseRandom = false;
 			}
@@ -234,7 +234,7 @@ public class CrateBonus : MonoBehaviour
 		{
 			StageEnviroment.Scores += Scores;
 			RectTransform canvasRectTransform = GameGUI.Instance.MainCanvas.gameObject.GetComponent<RectTransform>();
-			Text t = Instantiate(GameGUI.Instance.ScoresGUI) as Text;
+			Text t = Instantiate(GameGUI.Instance.ScoresGUI);
 			t.rectTransform.SetParent(canvasRectTransform);
 
 			Vector3 localPosition = Camera.main.WorldToViewportPoint(transform.position);
