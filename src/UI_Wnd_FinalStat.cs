@@ -91,9 +91,9 @@ public class UI_Wnd_FinalStat : MonoBehaviour
 
 	public static void Instantiate()
 	{
-        GameObject G = (GameObject)Instantiate(GameSettings.Instance.FinalCheck);
-        G.transform.SetParent(GameGUI.Instance.transform);
-        G.GetComponent<Canvas>().worldCamera = GameGUI.Instance.UICamera;
+        GameObject window = Instantiate(GameSettings.Instance.FinalCheck);
+        window.transform.SetParent(GameGUI.Instance.transform);
+        window.GetComponent<Canvas>().worldCamera = GameGUI.Instance.UICamera;
 	}
     public void Start()
     {
@@ -162,11 +162,10 @@ public class UI_Wnd_FinalStat : MonoBehaviour
         // value is cast to int, which truncates it, so the end value shows only on the final
         // frame.
         float time = 0;
-        float Progress = ProgressCountersTime;
-        while (time < Progress)
+        while (time < ProgressCountersTime)
         {
             time += Time.unscaledDeltaTime;
-            Txt.text = ((int)(Mathf.Lerp(strt, end, time / Progress))).ToString();
+            Txt.text = ((int)(Mathf.Lerp(strt, end, time / ProgressCountersTime))).ToString();
             yield return null;
         }
         if (MainGUI.Instance) MainGUI.Instance.UpdateData();
@@ -256,11 +255,11 @@ public class UI_Wnd_FinalStat : MonoBehaviour
         CoinsDown.SetActive(CoinsDowns);
 
         // A run counts as won only if it is not also flagged as lost.
-        bool w = StageEnviroment.Win && !StageEnviroment.Lose;
-        Win.SetActive(w);
-        WinBack.SetActive(w);
-        Lose.SetActive(!w);
-        LoseBack.SetActive(!w);
+        bool won = StageEnviroment.Win && !StageEnviroment.Lose;
+        Win.SetActive(won);
+        WinBack.SetActive(won);
+        Lose.SetActive(!won);
+        LoseBack.SetActive(!won);
 
         // The "00" format pads to at least two digits, so 5 is shown as "05".
         Energy.text = _stage.EnergyCost.ToString("00");
@@ -341,7 +340,7 @@ public class UI_Wnd_FinalStat : MonoBehaviour
     /// </summary>
     private IEnumerator showBaner(GameObject Pref)
     {        
-        var ObjBaner = (GameObject)Instantiate(Pref);
+        var ObjBaner = Instantiate(Pref);
         GameObject.DontDestroyOnLoad(ObjBaner);
 
         while (ObjBaner)
@@ -362,12 +361,12 @@ public class UI_Wnd_FinalStat : MonoBehaviour
     {
         GameObject FX = GameEnvironment.Instantiate_IAP_FX(FxPrefab, tr);
         if (!FX) return;
-        UIRespawn D = FX.GetComponent<UIRespawn>();
-        if (D)
+        UIRespawn respawn = FX.GetComponent<UIRespawn>();
+        if (respawn)
         {
-            D.Count = FxCount;
-            D.EndPoint = FxEndPoint;
-            D.DeleteAfterEnd = true;
+            respawn.Count = FxCount;
+            respawn.EndPoint = FxEndPoint;
+            respawn.DeleteAfterEnd = true;
         }
         // The effect is moved three levels up in the hierarchy so that it is not clipped or hidden
         // with its original parent.
@@ -400,7 +399,7 @@ public class UI_Wnd_FinalStat : MonoBehaviour
             // Progress.Length.
             for (int i = 0; i < stageProgress; i++)
             {
-                Progress[i].sprite = (Sprite)Instantiate(FullStar);
+                Progress[i].sprite = Instantiate(FullStar);
             }
         }
     }
@@ -411,11 +410,10 @@ public class UI_Wnd_FinalStat : MonoBehaviour
         while (ShowCounter != order) yield return null;
         isShowCounter = true;
         float time = 0;
-        float Progress = ProgressCountersTime;
-        while (time < Progress)
+        while (time < ProgressCountersTime)
         {
             time += Time.unscaledDeltaTime;
-            Txt.text = ((int)(Mathf.Lerp(0, count, time / Progress))).ToString();
+            Txt.text = ((int)(Mathf.Lerp(0, count, time / ProgressCountersTime))).ToString();
             yield return null;
         }
         // The amount is added to the totals only after the count-up finishes. The cleared flag
@@ -452,7 +450,7 @@ public class UI_Wnd_FinalStat : MonoBehaviour
         float StartAmount = Mission.Progress.fillAmount;
         // The fill fraction is capped at 1. With 3 of 4 done it is 0.75. Gains under 0.01 skip the
         // animation and move straight to the next step.
-        float EndAmount = Mathf.Min(1, ((float)Mission.Mission.Progress / (float)Mission.Mission.Count));
+        float EndAmount = Mathf.Min(1, ((float)Mission.Mission.Progress / Mission.Mission.Count));
         if (EndAmount - StartAmount < 0.01f)
         {
             ShowCounter++;
@@ -495,7 +493,7 @@ public class UI_Wnd_FinalStat : MonoBehaviour
         // and the mission adds a star and one rank point.
         if (Mission.Progress.fillAmount == 1)
         {
-            GameObject go = (GameObject)Instantiate(GameEnvironment.DataBase.CompletePref);
+            GameObject go = Instantiate(GameEnvironment.DataBase.CompletePref);
             go.transform.SetParent(Mission.Progress.transform.parent.parent);
             go.transform.SetAsLastSibling();
             go.transform.localPosition = Mission.Progress.transform.parent.localPosition;
@@ -504,7 +502,7 @@ public class UI_Wnd_FinalStat : MonoBehaviour
             Mission.Progress.fillAmount = 0;
             yield return new WaitForUnscaledSeconds(0.5f);
             Transform mis = Mission.Progress.transform.parent;
-            go = (GameObject)Instantiate(GameEnvironment.DataBase.NoMissionPref);
+            go = Instantiate(GameEnvironment.DataBase.NoMissionPref);
             go.transform.parent = mis.parent.parent;
 
             go.transform.position = mis.parent.position;
@@ -581,20 +579,20 @@ public class UI_Wnd_FinalStat : MonoBehaviour
     }
     private void GetLoot()
     {
-        foreach (SpecialLoot L in StageEnviroment.Specials)
+        foreach (SpecialLoot loot in StageEnviroment.Specials)
         {
-            if (L.ok) continue;
-            Modificator M = null;
-            if (L.Mod != ModsType.None) M = GameEnvironment.DataBase.ModList[(int)L.Mod];
-            if (M != null && !M.Enabled)
+            if (loot.ok) continue;
+            Modificator mod = null;
+            if (loot.Mod != ModsType.None) mod = GameEnvironment.DataBase.ModList[(int)loot.Mod];
+            if (mod != null && !mod.Enabled)
             {
-                BoxTrophy.SetupModeOnShip(GameEnvironment.DataBase.ModList[(int)L.Mod]);
+                BoxTrophy.SetupModeOnShip(GameEnvironment.DataBase.ModList[(int)loot.Mod]);
                 continue;
             }
-            var C = BoxTrophy.DropLoot(L.Core);
-            if (C != null)
+            var core = BoxTrophy.DropLoot(loot.Core);
+            if (core != null)
             {
-                GameEnvironment.DataBase.CoreList[(int)C.Type].Count++;
+                GameEnvironment.DataBase.CoreList[(int)core.Type].Count++;
             }
         }
         GameEnvironment.Energy += StageEnviroment.Energy;
