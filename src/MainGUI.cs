@@ -367,9 +367,9 @@ public class MainGUI : MonoBehaviour
     public void Lab()
     {
         ButtonSound.Play();
-        GameObject l = Instantiate(LabWin) as GameObject;
-        l.transform.SetParent(this.transform);
-        l.GetComponent<Canvas>().worldCamera = UI2Camera;
+        GameObject lab = Instantiate(LabWin);
+        lab.transform.SetParent(this.transform);
+        lab.GetComponent<Canvas>().worldCamera = UI2Camera;
     }
 
     public void Tech()
@@ -383,17 +383,17 @@ public class MainGUI : MonoBehaviour
     public void ShowSettings()
     {
         ButtonSound.Play();
-        GameObject s = Instantiate(Settings) as GameObject;
-        s.transform.SetParent(this.transform);
-        s.GetComponent<Canvas>().worldCamera = UI2Camera;
+        GameObject settings = Instantiate(Settings);
+        settings.transform.SetParent(this.transform);
+        settings.GetComponent<Canvas>().worldCamera = UI2Camera;
     }
 
     public void ShowPlayerInfo()
     {
         ButtonSound.Play();
-        GameObject p = Instantiate(PlayerInfoPref) as GameObject;
-        p.transform.SetParent(this.transform);
-        p.GetComponent<Canvas>().worldCamera = UI2Camera;
+        GameObject playerInfo = Instantiate(PlayerInfoPref);
+        playerInfo.transform.SetParent(this.transform);
+        playerInfo.GetComponent<Canvas>().worldCamera = UI2Camera;
     }
 
     public void ShowHungar()
@@ -411,7 +411,7 @@ public class MainGUI : MonoBehaviour
     public void LoadLevelWithScreen(GameObject Pref, string nm)
     {
         Instantiate(Pref);
-        StartCoroutine(llws(nm));
+        StartCoroutine(LoadLevelDelayed(nm));
     }
 
     /// <summary>
@@ -420,14 +420,14 @@ public class MainGUI : MonoBehaviour
     public void LoadLevelWithScreen(GameObject Pref, int nom)
     {
         Instantiate(LoadingScreenPref);
-        StartCoroutine(llws(nom));
+        StartCoroutine(LoadLevelDelayed(nom));
     }
 
     /// <summary>
     /// Waits one frame and then about half a second of real time so the loading screen can appear
     /// before the load starts.
     /// </summary>
-    private IEnumerator llws(int nm)
+    private IEnumerator LoadLevelDelayed(int nm)
     {
         yield return null;
         float t = 0;
@@ -442,7 +442,7 @@ public class MainGUI : MonoBehaviour
     /// <summary>
     /// Same as the index overload, but holds the loading screen for about one second.
     /// </summary>
-    private IEnumerator llws(string nm)
+    private IEnumerator LoadLevelDelayed(string nm)
     {
         yield return null;
         float t = 0;
@@ -464,7 +464,7 @@ public class MainGUI : MonoBehaviour
         }
 
         ButtonSound.Play();
-        GameObject go = Instantiate(SurvivalInfo) as GameObject;
+        GameObject go = Instantiate(SurvivalInfo);
         go.transform.SetParent(transform);
         go.GetComponent<Canvas>().worldCamera = UI2Camera;
     }
