@@ -78,12 +78,12 @@ public class UI_Btn_Stage : MonoBehaviour, IPointerDownHandler
             transform.localScale = Vector3.one;
         }
         LockUnLock();
-        int st = _stage.MissionsProgress();
-        // Ticks Progress[0] up to Progress[st-1]; an st larger than Progress.Length just lights
+        int stars = _stage.MissionsProgress();
+        // Ticks Progress[0] up to Progress[stars-1]; a stars value above Progress.Length just lights
         // them all.
         for (int i = 0; i < Progress.Length; i++)
         {
-            Progress[i].SetActive(i < st);
+            Progress[i].SetActive(i < stars);
         }
     }
 
@@ -120,11 +120,11 @@ public class UI_Btn_Stage : MonoBehaviour, IPointerDownHandler
                 Destroy(StageLock);
                 if (!GameEnvironment.UnlockStages)
                 {
-                    var un = Instantiate(MainGUI.Instance.UnlockStagesPref) as GameObject;
-                    un.transform.SetParent(MainGUI.Instance.MainMenu.transform.parent);
-                    un.transform.localPosition = Vector3.zero;
-                    un.transform.localScale = Vector3.one;
-                    un.GetComponent<UI_Pnl_UnlockStage>().init(_stage);
+                    var unlockPopup = Instantiate(MainGUI.Instance.UnlockStagesPref);
+                    unlockPopup.transform.SetParent(MainGUI.Instance.MainMenu.transform.parent);
+                    unlockPopup.transform.localPosition = Vector3.zero;
+                    unlockPopup.transform.localScale = Vector3.one;
+                    unlockPopup.GetComponent<UI_Pnl_UnlockStage>().init(_stage);
                 }
                
             }
