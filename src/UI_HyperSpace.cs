@@ -112,9 +112,9 @@ public class UI_HyperSpace : MonoBehaviour
 				}
 
 		// Shows the ship's hyperspace prefab under ShipPivot at the pivot's origin.
-		GameObject sh = Instantiate(GameEnvironment.CurrentShip.GetComponent<ShipContol>().PrefabForHyper);
-		sh.transform.SetParent(ShipPivot.transform, true);
-		sh.transform.localPosition = Vector3.zero;
+		GameObject ship = Instantiate(GameEnvironment.CurrentShip.GetComponent<ShipContol>().PrefabForHyper);
+		ship.transform.SetParent(ShipPivot.transform, true);
+		ship.transform.localPosition = Vector3.zero;
 
 		// Input is blocked for 2 unscaled seconds so taps during the intro don't trigger
 		// purchases.
