@@ -54,14 +54,14 @@ public class Ui_Pnl_SelectChar : MonoBehaviour {
     {
         UI_StoryLine.Instance.MainSound.Stop();
         ChoseSound.Play();
-        StartCoroutine(Cl());
+        StartCoroutine(CloseRoutine());
     }
 
     #endregion
 
     #region Methods
 
-    IEnumerator Cl() {
+    IEnumerator CloseRoutine() {
 
         // Kept alive across the scene load so this coroutine keeps running after the menu scene
         // replaces the current one.
@@ -92,9 +92,9 @@ public class Ui_Pnl_SelectChar : MonoBehaviour {
             yield return new WaitForSeconds(UI_StoryLine.Instance.FinalTime - TimeForHyperSound);
 
             GameObject go = Instantiate(UI_StoryLine.Instance.HypLoading);
-            var SS = go.GetComponent<UI_Loading>();
+            var loading = go.GetComponent<UI_Loading>();
             // Keeps the loading screen up across both scene loads until the stage is ready.
-            SS.DontClose = true;
+            loading.DontClose = true;
 
             yield return new WaitForSeconds(.5f);
             yield return Application.LoadLevelAsync(GameSettings.Instance.MainMenuName);
@@ -118,7 +118,7 @@ public class Ui_Pnl_SelectChar : MonoBehaviour {
             StageEnviroment.FreeRevive=true;
 
             
-            SS.DontClose = false;
+            loading.DontClose = false;
             Destroy(this.gameObject);
 
             UI_HyperSpace.NoNeed = false;
