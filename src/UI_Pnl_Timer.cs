@@ -75,9 +75,9 @@ public class UI_Pnl_Timer : MonoBehaviour
         // The dialog is only queued if the stage is not won and a ship still exists.
         if (!StageEnviroment.Win && ShipContol.Instance)
         {
-            ShowDialog D=gameObject.AddComponent<ShowDialog>();
-            D.ReplicaId = "d27";
-            D.DelayTimer = 2;
+            ShowDialog dialog=gameObject.AddComponent<ShowDialog>();
+            dialog.ReplicaId = "d27";
+            dialog.DelayTimer = 2;
         }
     }
 }
