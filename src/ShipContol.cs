@@ -119,7 +119,7 @@ public class ShipContol : MonoBehaviour {
     //*********************************************************************
     internal float Damage()
     {
-        float Dp = 0, Dd = 0;
+        float rofAdd = 0, dmgAdd = 0;
         foreach (ModSlot s in Slots) {
             if (s.Mod == null) {
                 continue;
@@ -137,21 +137,21 @@ public class ShipContol : MonoBehaviour {
                     // one's. For example, with Point 10 and 30 and Points 20, k is 0.5, so halfway
                     // between the two Rate and Damage values is added. At the last grade no
                     // interpolation happens.
-                    float k = (float)(m.Points - mg.Point) / (float)(mg1.Point - mg.Point);
+                    float k = (float)(m.Points - mg.Point) / (mg1.Point - mg.Point);
                     r += (mg1.Rate - mg.Rate) * k;
                     d += (mg1.Damage - mg.Damage) * k;
                 }
             }
-            Dp += r;
-            Dd += d;
+            rofAdd += r;
+            dmgAdd += d;
         }
-        float dd = 0;
+        float dps = 0;
         foreach(Turret t in OriginalTurrets) {
             float dmg, rof;
-            AddModsTurrets(Dp, Dd, t, out dmg, out rof);
-            dd += dmg / rof;
+            AddModsTurrets(rofAdd, dmgAdd, t, out dmg, out rof);
+            dps += dmg / rof;
         }
-        return dd;
+        return dps;
     }
 
     /// <summary>
@@ -188,7 +188,7 @@ public class ShipContol : MonoBehaviour {
                     p += mg.Armor;
                     if (m.CurrentGrade < m.Grade.Length) {
                         ModGrade mg1 = m.Grade[m.CurrentGrade];
-                        float k = (float)(m.Points - mg.Point) / (float)(mg1.Point - mg.Point);                       
+                        float k = (float)(m.Points - mg.Point) / (mg1.Point - mg.Point);                       
                         p += (mg1.Armor - mg.Armor) * k;
                     }
                 }
@@ -216,7 +216,7 @@ public class ShipContol : MonoBehaviour {
                 p += mg.Shild;
                 if (m.CurrentGrade < m.Grade.Length) {
                     ModGrade mg1 = m.Grade[m.CurrentGrade];
-                    float k = (float)(m.Points - mg.Point) / (float)(mg1.Point - mg.Point);                   
+                    float k = (float)(m.Points - mg.Point) / (mg1.Point - mg.Point);                   
                     p += (mg1.Shild - mg.Shild) * k;
                 }
             }
@@ -281,13 +281,13 @@ public class ShipContol : MonoBehaviour {
             }
             Damage();
 
-            MeshRenderer p = GetComponentInChildren<MeshRenderer>();
+            MeshRenderer meshRenderer = GetComponentInChildren<MeshRenderer>();
 
-            BB = p.bounds.extents.z + FingerSize;  
+            BB = meshRenderer.bounds.extents.z + FingerSize;  
 
             // Screen-space height of the ship's half-depth plus FingerSize, measured from the
             // world origin. ShipController0 uses it as the finger offset.
-            DFinger = GCam.WorldToScreenPoint(Vector3.zero).y - GCam.WorldToScreenPoint(p.bounds.extents + new Vector3(0,0,FingerSize)).y;
+            DFinger = GCam.WorldToScreenPoint(Vector3.zero).y - GCam.WorldToScreenPoint(meshRenderer.bounds.extents + new Vector3(0,0,FingerSize)).y;
 
             Health = TekHealth();
             Shild = TekShild();
@@ -661,19 +661,19 @@ public class ShipContol : MonoBehaviour {
         StageEnviroment.Reviv++;
     }
 
-    private void HideShip(List<GameObject> mr)
+    private void HideShip(List<GameObject> hidden)
     {
         for (int i = 0; i < transform.childCount; ++i) {
-            hd(transform.GetChild(i), mr);
+            HideActive(transform.GetChild(i), hidden);
         }
     }
-    void hd(Transform tr, List<GameObject> mr) {
+    void HideActive(Transform tr, List<GameObject> hidden) {
         if (tr.gameObject.activeSelf) {
             tr.gameObject.SetActive(false);
-            mr.Add(tr.gameObject);
+            hidden.Add(tr.gameObject);
         }
         for (int i = 0; i < tr.childCount; ++i) {
-            hd(tr.GetChild(i), mr);
+            HideActive(tr.GetChild(i), hidden);
         }
     }
     /// <summary>
@@ -931,7 +931,7 @@ public class ShipContol : MonoBehaviour {
 
     public void OrbFX(GameObject fx)
     {
-        GameObject fx1 = Instantiate(fx) as GameObject;
+        GameObject fx1 = Instantiate(fx);
         fx1.transform.SetParent(GameGUI.Instance.CollectSlots.transform);
         fx1.transform.localPosition = Vector3.zero;
         fx1.transform.localRotation = Quaternion.Euler(Vector3.zero);
