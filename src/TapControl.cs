@@ -69,12 +69,12 @@ public class TapControl : MonoBehaviour
 			// Viewport coordinates run 0..1, so scaling by the screen rect and subtracting half
 			// its size gives a position centred on the rect. For example, on a 1000-wide rect,
 			// viewport 0.75 maps to 750 - 500 = 250.
-			Vector3 WolrdPointPos = GCam.ScreenToViewportPoint(Input.mousePosition);
-			WolrdPointPos.x *= Screen.rect.width;
-			WolrdPointPos.x -= dx;
-			WolrdPointPos.y *= Screen.rect.height;
-			WolrdPointPos.y -= dy;
-            TouchPointer.localPosition = WolrdPointPos;
+			Vector3 pointerPos = GCam.ScreenToViewportPoint(Input.mousePosition);
+			pointerPos.x *= Screen.rect.width;
+			pointerPos.x -= dx;
+			pointerPos.y *= Screen.rect.height;
+			pointerPos.y -= dy;
+            TouchPointer.localPosition = pointerPos;
 			TouchAnim.SetBool("show",Input.GetMouseButton(0) && !ShipContol.ButtonDown && ShipContol.Instance.ControlType == ShipControlType.Relative);
 
         }
@@ -140,12 +140,12 @@ public class TapControl : MonoBehaviour
         PauseButton.SetActive(true);
 
 		BoostPointer.localPosition = TouchPointer.localPosition;
-        float dd = GameGUI.Instance.BoostButtonXMax - GameGUI.Instance.BoostButtonXMin;
+        float range = GameGUI.Instance.BoostButtonXMax - GameGUI.Instance.BoostButtonXMin;
         // This maps the pointer's distance from the centre onto 0..1 between BoostButtonXMin and
         // BoostButtonXMax. That tilts the boost pointer up to 90 degrees towards the side it is
         // on. For example, with min 100, max 300 and x = -200, cf is 0.5, giving -45 degrees.
         float cf = Mathf.Abs(BoostPointer.localPosition.x) - GameGUI.Instance.BoostButtonXMin;
-        cf = Mathf.Clamp(cf / dd, -1f, 1f);
+        cf = Mathf.Clamp(cf / range, -1f, 1f);
         float Angle = Mathf.Lerp(0, Mathf.Sign(BoostPointer.localPosition.x) * 90f, cf);
         BoostPointer.localEulerAngles = new Vector3(0,0,Angle);
 
