@@ -57,10 +57,10 @@ public class Bullet : MonoBehaviour {
 		// ListReNew exists only for turret bullets, which are the ones that reach ReNew and
 		// dactiv.
 		if(trt) ListReNew = new List<GameObject>();
-		if(MinTimeForDestroy>0) StartCoroutine( Dt() );
+		if(MinTimeForDestroy>0) StartCoroutine( DestroyAfterRandomTime() );
 	}
 
-	IEnumerator Dt(){
+	IEnumerator DestroyAfterRandomTime(){
 		float t = Random.Range(MinTimeForDestroy, MaxTimeForDestroy);
 		yield return new WaitForSeconds(t);
 		DestroyBullet(false, true);
@@ -80,7 +80,7 @@ public class Bullet : MonoBehaviour {
 		gameObject.SetActive(true);
 		foreach(GameObject go in ListReNew) go.SetActive(true);
 		ListReNew.Clear();
-		if(MinTimeForDestroy>0) StartCoroutine( Dt() );
+		if(MinTimeForDestroy>0) StartCoroutine( DestroyAfterRandomTime() );
 	}
 
 	public void off(){
@@ -131,9 +131,9 @@ public class Bullet : MonoBehaviour {
 					Health -= npc.Health;
 					Damage = Health;
 				}
-				Bullet p = collision.gameObject.GetComponent<Bullet>();
-				if(p){
-					p.cp = cp;
+				Bullet otherBullet = collision.gameObject.GetComponent<Bullet>();
+				if(otherBullet){
+					otherBullet.cp = cp;
 				}
 			}
 			
@@ -155,7 +155,7 @@ public class Bullet : MonoBehaviour {
 			d.y = 0;
 			transform.LookAt(transform.position + d);
 			if(ArtOfRicochet){
-				GameObject go = Instantiate(ArtOfRicochet, transform.position, transform.rotation) as GameObject;
+				GameObject go = Instantiate(ArtOfRicochet, transform.position, transform.rotation);
 				go.transform.parent = transform;
 			}
 		}
