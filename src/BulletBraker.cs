@@ -8,19 +8,19 @@ public class BulletBraker : MonoBehaviour {
 	public	float EndSpeed;
 
 	private	float t;
-	private	Bullet b;
-	private float s;
+	private	Bullet bullet;
+	private float startSpeed;
 
 	// Use this for initialization
 	void Start () {
-		b = GetComponent<Bullet>();
-		s = b.Speed;
+		bullet = GetComponent<Bullet>();
+		startSpeed = bullet.Speed;
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		t += Time.deltaTime;
-		b.Speed = Mathf.Lerp(s, EndSpeed, t / TimeForStop);
+		bullet.Speed = Mathf.Lerp(startSpeed, EndSpeed, t / TimeForStop);
 		// Removing the component leaves Speed at EndSpeed.
 		if(t >= TimeForStop) Destroy(this);
 	}
