@@ -14,7 +14,7 @@ public class Bullet_elipse : MonoBehaviour {
 	private	Vector3 offset;
 	private	Bullet bul;
 	private	float a;
-	private	float sa;
+	private	float travelledAngle;
 	private	int loop;
 
 	void Start () {
@@ -46,8 +46,8 @@ public class Bullet_elipse : MonoBehaviour {
 
 		float d = AngleSpeed * Time.deltaTime;
 		a += d; 
-		sa += d;
-		if(Mathf.Abs(sa) >= LoopAngle){
+		travelledAngle += d;
+		if(Mathf.Abs(travelledAngle) >= LoopAngle){
 			bul.DestroyBullet(false);
 		}
 	}
