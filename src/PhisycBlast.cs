@@ -12,8 +12,8 @@ public class PhisycBlast : MonoBehaviour
 
         // Casting along up from the centre mainly collects colliders touching the sphere at its
         // start.
-        RaycastHit[] dd = Physics.SphereCastAll(transform.position, BlastRadius, Vector3.up);
-        foreach (RaycastHit item in dd) {
+        RaycastHit[] hits = Physics.SphereCastAll(transform.position, BlastRadius, Vector3.up);
+        foreach (RaycastHit item in hits) {
             if (!item.rigidbody) continue;
             Vector3 dir = item.transform.position - transform.position;
             // Impulse scales with the distance vector times a falloff, so it is zero at the blast
