@@ -20,7 +20,7 @@ public class ObjectListRespawn : MonoBehaviour
         while (count>0) {
 
             GameObject go;
-            go = Instantiate(Obj[Random.Range(0,Obj.Length)]) as GameObject;
+            go = Instantiate(Obj[Random.Range(0,Obj.Length)]);
             
             count--;
             yield return new WaitForSeconds(TimeDelay);

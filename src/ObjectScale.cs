@@ -32,7 +32,7 @@ public class ObjectScale : MonoBehaviour
             // Spawns ArtOfDie once on leaving the Pump state, only if pumping had started.
             if (_time != 0) {
                 _time = 0;
-                GameObject go = Instantiate(ArtOfDie) as GameObject;
+                GameObject go = Instantiate(ArtOfDie);
                 go.transform.position = transform.position;
 			}
         }

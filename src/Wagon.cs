@@ -33,13 +33,13 @@ public class Wagon : MonoBehaviour
 	void Start () 
 	{
         int i;
-        int m = Mathf.Min(TurretList.Length, PositionList.Length);
+        int count = Mathf.Min(TurretList.Length, PositionList.Length);
 
-        for (i = 0; i < m; i++)
+        for (i = 0; i < count; i++)
         {
             // Replaces each prefab reference with a fresh instance, so TurretList holds scene
             // objects after Start; turrets past the shorter of the two arrays are left as prefabs.
-            TurretList[i] = (Instantiate(TurretList[i].gameObject) as GameObject).GetComponent<Turret>() as Turret;
+            TurretList[i] = Instantiate(TurretList[i].gameObject).GetComponent<Turret>();
 
             TurretList[i].transform.parent = PositionList[i];
 
@@ -53,7 +53,7 @@ public class Wagon : MonoBehaviour
 
         foreach (var connect in ForwardConnect)
         {
-            GameObject wagonConnect = Instantiate(Connector) as GameObject;
+            GameObject wagonConnect = Instantiate(Connector);
             wagonConnect.transform.parent = connect;
             wagonConnect.transform.localPosition = Vector3.zero;
             wagonConnect.transform.localScale = Vector3.one;
