@@ -32,11 +32,11 @@ public class ObjectSliderFromCameraToCamera : MonoBehaviour {
             return;
         }
 
-        Vector3 _view = CamFrom.WorldToScreenPoint(transform.position);
+        Vector3 screenPoint = CamFrom.WorldToScreenPoint(transform.position);
 
-        Ray _sd = CamTo.ScreenPointToRay(_view);
+        Ray ray = CamTo.ScreenPointToRay(screenPoint);
         // Same ground-plane intersection as ObjectSlider, but with CamTo's ray.
-        var view = _sd.origin - _sd.direction * (_sd.origin.y / _sd.direction.y);
+        var view = ray.origin - ray.direction * (ray.origin.y / ray.direction.y);
 
         GO.transform.position = view;
         GO.transform.rotation = transform.rotation;
