@@ -26,9 +26,9 @@ public class ParticleUnscaledTime : MonoBehaviour
     /// </summary>
     private void getParticleSystem(Transform _transform, List<ParticleSystem> lst) {
 
-        var g = _transform.gameObject.GetComponent<ParticleSystem>();
-        if (g)
-            lst.Add(g);
+        var ps = _transform.gameObject.GetComponent<ParticleSystem>();
+        if (ps)
+            lst.Add(ps);
 
         for (int i = 0; i < _transform.childCount; i++)
         {
