@@ -20,8 +20,8 @@ public class RayCastFromCameraToCamera : MonoBehaviour {
             return;
         }
 
-        Vector3 _v = camFrom.WorldToScreenPoint(transform.position);
-        Ray _ray = camTo.ScreenPointToRay(_v);
+        Vector3 screenPoint = camFrom.WorldToScreenPoint(transform.position);
+        Ray _ray = camTo.ScreenPointToRay(screenPoint);
 
         RaycastHit _rh;
         // Nothing is placed when the ray hits no collider.
@@ -37,12 +37,12 @@ public class RayCastFromCameraToCamera : MonoBehaviour {
 
     Camera FindCam(string tag)
     {
-        GameObject _o = GameObject.FindGameObjectWithTag(tag);
+        GameObject tagged = GameObject.FindGameObjectWithTag(tag);
 
-        if (!_o) {
+        if (!tagged) {
             return null;
         }
 
-        return _o.GetComponent<Camera>() as Camera;
+        return tagged.GetComponent<Camera>();
     }
 }
