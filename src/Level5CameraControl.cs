@@ -17,7 +17,7 @@ public class Level5CameraControl : MonoBehaviour
     public float AngleKfCam2;
     public Boss5 Boss;
     public PlaySound BossSound;
-    GameObject gameObject2;
+    GameObject cameraPivot;
     ShipContol Ship;
     Camera CamFrom, CamTo;
     bool LastTap;
@@ -60,23 +60,23 @@ public class Level5CameraControl : MonoBehaviour
 
         // Projects this object through CamFrom onto the y = 0 plane seen by CamTo; that hit point
         // becomes the game camera pivot.
-        Vector3 vector = CamFrom.WorldToScreenPoint(transform.position);
-        Ray ray__1 = CamTo.ScreenPointToRay(vector);
+        Vector3 screenPoint = CamFrom.WorldToScreenPoint(transform.position);
+        Ray ray = CamTo.ScreenPointToRay(screenPoint);
         // Walks back along the ray to where y becomes 0. Example: origin y 10, direction y -0.5
         // gives origin + 20 * direction.
-        Vector3 point = ray__1.origin - ray__1.direction * (ray__1.origin.y / ray__1.direction.y);
+        Vector3 point = ray.origin - ray.direction * (ray.origin.y / ray.direction.y);
 
-        gameObject2 = new GameObject();
-        gameObject2.transform.position = point;
-        gameObject2.name = "Пивот  игровой камеры";
+        cameraPivot = new GameObject();
+        cameraPivot.transform.position = point;
+        cameraPivot.name = "Пивот  игровой камеры";
         Cam1.transform.parent = this.transform;
-        Cam2.transform.parent = gameObject2.transform;
+        Cam2.transform.parent = cameraPivot.transform;
 
         GameObject go = new GameObject();
         go.transform.position = Vector3.zero;
         go.transform.rotation = Quaternion.identity;
 
-        go.transform.parent = gameObject2.transform;
+        go.transform.parent = cameraPivot.transform;
         Ship = ShipContol.Instance;
         ControlType = Ship.ControlType;
         // The ship's own controller is turned off and its mode is kept here; Update takes back any
@@ -150,7 +150,7 @@ public class Level5CameraControl : MonoBehaviour
         x /= CameraSlider.Instance.ScreenBorderRight - NoRotateSpace;
         float speedRatation = valX * Mathf.Lerp(0, MaxRotateSpeed, x);
         transform.Rotate(Vector3.up, -speedRatation * Time.deltaTime);
-        gameObject2.transform.Rotate(Vector3.up, -speedRatation * AngleKfCam2 * Time.deltaTime);
+        cameraPivot.transform.Rotate(Vector3.up, -speedRatation * AngleKfCam2 * Time.deltaTime);
         if (StageEnviroment.Win) BossSound.Stop();
     }
 
@@ -161,8 +161,8 @@ public class Level5CameraControl : MonoBehaviour
     void ShipController0()
     {
         Vector3 oldPos = Ship.transform.position;
-        Ray ray__1 = CamTo.ScreenPointToRay(Input.mousePosition - new Vector3(0, Ship.DFinger, 0));
-        Vector3 point = ray__1.origin - ray__1.direction * (ray__1.origin.y / ray__1.direction.y);
+        Ray ray = CamTo.ScreenPointToRay(Input.mousePosition - new Vector3(0, Ship.DFinger, 0));
+        Vector3 point = ray.origin - ray.direction * (ray.origin.y / ray.direction.y);
         if (!LastTap)
         {
             if ((point - oldPos).magnitude > Ship.RadiusOfReaction)
@@ -206,8 +206,8 @@ public class Level5CameraControl : MonoBehaviour
         LastPos.x = Mathf.Clamp(LastPos.x, 0, Screen.width);
         LastPos.y = Mathf.Clamp(LastPos.y, 0, Screen.height);
 
-        Ray ray__1 = CamTo.ScreenPointToRay(LastPos);
-        Vector3 point = ray__1.origin - ray__1.direction * (ray__1.origin.y / ray__1.direction.y);
+        Ray ray = CamTo.ScreenPointToRay(LastPos);
+        Vector3 point = ray.origin - ray.direction * (ray.origin.y / ray.direction.y);
 
 
         Vector3 newPos = Vector3.Lerp(oldPos, point, Time.deltaTime * Ship.RelativSpeed);
