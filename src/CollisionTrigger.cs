@@ -7,12 +7,12 @@ public class CollisionTrigger : MonoBehaviour
 	public bool OneTimeOnly = true;
 	public float PlaceTime = 0.1f;
 	public bool NotDestroy;
-	bool one;
+	bool first;
 	float time;
 
 	void Start()
 	{
-		one = true;
+		first = true;
 	}
 
 	/// <summary>
@@ -21,9 +21,9 @@ public class CollisionTrigger : MonoBehaviour
 	/// </summary>
 	void OnCollisionEnter(Collision collision)
 	{
-		if (one || !OneTimeOnly)
+		if (first || !OneTimeOnly)
 		{
-			one = false;
+			first = false;
 			Instantiate(PlaceObject, transform.position, transform.rotation);  
 		}
 		if (!NotDestroy)
