@@ -94,7 +94,7 @@ public class StartLevel : MonoBehaviour
         }
         if (!GameEnvironment.CurrentShip) return;
 
-        GameObject go = Instantiate(GameEnvironment.CurrentShip, transform.position, transform.rotation) as GameObject;
+        GameObject go = Instantiate(GameEnvironment.CurrentShip, transform.position, transform.rotation);
         go.name = GameEnvironment.CurrentShip.name;
         // The ship travels with the camera.
         go.transform.parent = CameraSlider.Instance ? CameraSlider.Instance.transform : transform;

@@ -17,7 +17,7 @@ public class SurvivalBossTurrets : MonoBehaviour
         GameObject[] lst = new GameObject[pos.Length];
         for (int i = 0; i < pos.Length; i++)
         {
-            GameObject go = Instantiate(Turrets[Mathf.Min(i, Turrets.Length - 1)], pos[i].position, pos[i].rotation) as GameObject;
+            GameObject go = Instantiate(Turrets[Mathf.Min(i, Turrets.Length - 1)], pos[i].position, pos[i].rotation);
             go.transform.parent = pos[i];
             foreach (Turret t in go.GetComponents<Turret>())
                 t.Rank = Rank;

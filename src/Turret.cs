@@ -96,7 +96,7 @@ public class Turret : MonoBehaviour
         }
         else
         {
-            GameObject go = Instantiate(Bullet, tube.position, tube.rotation) as GameObject;
+            GameObject go = Instantiate(Bullet, tube.position, tube.rotation);
             b = go.GetComponent<Bullet>();
             if (b)
             {
@@ -112,7 +112,7 @@ public class Turret : MonoBehaviour
         if (b && proto) b.Damage = proto.Damage + addDMG;
         if (proto && proto.ArtOfShoot)
         {
-            GameObject fx = Instantiate(proto.ArtOfShoot, tube.position, tube.rotation) as GameObject;
+            GameObject fx = Instantiate(proto.ArtOfShoot, tube.position, tube.rotation);
             fx.transform.parent = tube;
         }
     }
