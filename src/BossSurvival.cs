@@ -283,8 +283,8 @@ public class BossSurvival : MonoBehaviour
         Vector3 pos = transform.position;
         // While stopping, Stop or StopCenter moves the boss instead.
         if (isMove) pos.x += Speed * Time.deltaTime;
-        // Zeroing speedChangeTime outside the bounds forces a new speed to be picked this frame, and it is
-        // turned back inward.
+        // Zeroing speedChangeTime outside the bounds forces a new speed to be picked this frame,
+        // and it is turned back inward.
         if (pos.x < LeftPos || pos.x > RightPos)
             speedChangeTime = 0;
         transform.position = pos;

@@ -42,8 +42,7 @@ public class FireFly : MonoBehaviour
         YellowB = GameGUI.Instance.YellowB;
         RedB = GameGUI.Instance.RedB;
         
-        // These fill the S1..S3 fields; the listeners are removed in
-        // OnDestroy with RemoveAllListeners, not through these delegates.
+        // These fill the S1..S3 fields; OnDestroy removes the listeners with RemoveAllListeners.
         S1 = () => Special1();
         S2 = () => Special2();
         S3 = () => Special3();

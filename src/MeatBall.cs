@@ -45,8 +45,7 @@ public class MeatBall : MonoBehaviour
         YellowB = GameGUI.Instance.YellowB;
         RedB = GameGUI.Instance.RedB;
         
-        // These fill the S1..S3 fields, but OnDestroy clears every listener
-        // on the buttons instead.
+        // These fill the S1..S3 fields; OnDestroy clears every listener on the buttons instead.
         S1 = () => Special1();
         S2 = () => Special2();
         S3 = () => Special3();
